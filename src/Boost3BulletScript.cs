@@ -1,0 +1,104 @@
+/*
+ * Flies a booster projectile onto a target cube and shakes it there before removing both. Start
+ * doubles the sprite's scale, moves it 400 units left and down, and tweens it linearly back to
+ * where it was placed over 0.4 s while Update shrinks it. When it arrives, a star effect plays and
+ * Update twists its rotation randomly for a fixed number of frames, then destroys itself and the
+ * cube. GameEngine.FlyingPropsNum goes up in Start and down only at that end, so it counts
+ * projectiles still flying or shaking.
+ */
+using UnityEngine;
+
+public class Boost3BulletScript : MonoBehaviour {
+
+	private UISprite _sprite;
+	
+	private const float TWEEN_TIME = 0.4f;
+
+	private const int INIT_OFFSET_X = -400;
+	private const int INIT_OFFSET_Y = -400;
+	private const float INIT_SCALE = 2f;
+	
+	private Vector3 origPos;
+	private Vector3 origScale;
+	private Quaternion origRotation;
+
+	private float _currentScale;
+	
+	private float	_scaleStep;
+	
+	private bool shakingFlag;
+	private int shakingFameIndex;
+	private const int SHAKING_FRAME_COUNT = 10;
+	
+	private const float SHAKING_OFFSET_MAX = 7.8f;
+	
+	private GameCube _targetCube;
+
+	public GameCube TargetCube {
+		set {
+			_targetCube = value;
+		}
+		
+	}
+
+	// Use this for initialization
+	void Start () {
+		_sprite = GetComponent( typeof(UISprite) ) as UISprite;
+		_sprite.MakePixelPerfect();
+		
+		origPos = _sprite.transform.localPosition;
+	    origScale = _sprite.transform.localScale;
+	    origRotation = _sprite.transform.localRotation;
+		_currentScale = INIT_SCALE;
+		// The scale factor starts at 2 and drops by 10 per second, so it reaches its 0.6 floor
+		// after (2 - 0.6) / 10 = 0.14 s, well before the 0.4 s flight ends.
+		_scaleStep = 10;
+	    
+	    _sprite.transform.localScale = origScale * _currentScale;
+		_sprite.transform.localPosition = new Vector3(_sprite.transform.localPosition.x + INIT_OFFSET_X, _sprite.transform.localPosition.y + INIT_OFFSET_Y, _sprite.transform.localPosition.z);
+		
+		MusicManager.GetInstance().PlaySE(50, 100, 4);
+		
+		iTween.MoveTo(gameObject, iTween.Hash("position", new Vector3(origPos.x, origPos.y, origPos.z), "time", TWEEN_TIME, 
+        	"islocal", true,
+        	"easetype", iTween.EaseType.linear,
+			"onComplete", "TweenCompleteHandle1", 
+           	"onCompleteTarget", gameObject ) ); 
+
+		GameEngine.GetInstance().FlyingPropsNum += 1;
+	}
+	
+	private void TweenCompleteHandle1() {
+		shakingFlag = true;
+		shakingFameIndex = 0;
+
+		GameEngine.GetInstance().PlayStarEffect(_targetCube.transform.position);
+		MusicManager.GetInstance().PlaySE(51, 100, 4);
+	}
+
+	// Update is called once per frame
+	void Update () {
+		_currentScale -= _scaleStep * Time.deltaTime;
+		if (_currentScale < 0.6f) {
+			_currentScale = 0.6f;
+		}
+		transform.localScale = origScale * _currentScale;
+		
+		if (shakingFlag) {
+			// The shake is counted in frames, not time: frames 1 to 10 jitter and the cleanup runs
+			// on the 11th, so how long it lasts depends on the frame rate.
+			shakingFameIndex++;
+			if (shakingFameIndex > SHAKING_FRAME_COUNT) {
+				Destroy(gameObject);
+				_targetCube.DestroyMeBySuperPower(false);
+				GameEngine.GetInstance().ResetBackgroundBlockFlags();
+				GameEngine.GetInstance().FlyingPropsNum -= 1;
+			} else {
+				// Rotation is reset before each random twist, so the jitter stays within plus or
+				// minus 7.8 degrees of the original instead of adding up.
+				transform.localRotation = origRotation;
+				transform.Rotate(new Vector3(0, 0, 1), Random.Range(-SHAKING_OFFSET_MAX, SHAKING_OFFSET_MAX));
+			}
+		}
+	}
+}

@@ -1,0 +1,94 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+public class GatherGeneralSpriteBulletScript : MonoBehaviour
+{
+	private const float speed = 56f;
+	public Transform targetTransform;
+	public int cubeType;
+	private int _frames;
+	private float _targetX;
+	private float _targetY;
+	private const int FLY_FRAMES = 60;
+	private float _speedFacter;
+	private const float X_OFFSET_FACTOR = 0.3f;
+	private const float Y_OFFSET_FACTOR = 0.25f;
+	private const float FALLING_TIME = 0.25f;
+	private const float FALL_X_SPEED = -36f;
+	private const float FALL_Y_SPEED = -150f;
+	private int offsetDirection = 1;
+	private bool _fallingFlag = true;
+	private int _output = 1;
+
+	public int Output
+	{
+		get
+		{
+			return this._output;
+		}
+		set
+		{
+			this._output = value;
+		}
+	}
+
+	private void Start()
+	{
+		this._frames = 0;
+		this.offsetDirection = UnityEngine.Random.Range(1, 3);
+		this.offsetDirection = 2;
+		this._fallingFlag = true;
+		base.StartCoroutine("StartFallCo");
+	}
+
+	private IEnumerator StartFallCo()
+	{
+		yield return new WaitForSeconds(0.25f);
+		this._fallingFlag = false;
+		yield break;
+	}
+
+	private void Update()
+	{
+		if (this.targetTransform == null)
+		{
+			UnityEngine.Object.Destroy(base.gameObject);
+			GameEngine.GetInstance().FlyingGatherBulletSpriteNum--;
+			return;
+		}
+		if (this._fallingFlag)
+		{
+			base.transform.localPosition = new Vector3(base.transform.localPosition.x + -36f * Time.deltaTime, base.transform.localPosition.y + -150f * Time.deltaTime, base.transform.localPosition.z);
+			return;
+		}
+		this._frames++;
+		if (this._frames < 60)
+		{
+			this._speedFacter += 0.008f;
+			float num = (this.targetTransform.position.x - base.transform.position.x) * this._speedFacter;
+			float num2 = (this.targetTransform.position.y - base.transform.position.y) * this._speedFacter;
+			base.transform.position = new Vector3(base.transform.position.x + num, base.transform.position.y + num2, base.transform.position.z);
+			base.transform.localScale = new Vector3((float)(60 - this._frames) * 0.6f / 60f + 0.6f, (float)(60 - this._frames) * 0.6f / 60f + 0.6f, (float)(60 - this._frames) * 0.6f / 60f + 0.6f);
+			if (StageManager.GetInstance().StageMode == 13)
+			{
+				base.transform.localPosition = new Vector3(base.transform.localPosition.x + (float)(60 - this._frames) * 0.3f, base.transform.localPosition.y, base.transform.localPosition.z);
+			}
+			else if (this.offsetDirection == 1)
+			{
+				base.transform.localPosition = new Vector3(base.transform.localPosition.x + (float)(60 - this._frames) * 0.3f, base.transform.localPosition.y, base.transform.localPosition.z);
+			}
+			else
+			{
+				base.transform.localPosition = new Vector3(base.transform.localPosition.x - (float)(60 - this._frames) * 0.3f, base.transform.localPosition.y, base.transform.localPosition.z);
+			}
+			base.transform.localPosition = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y - (float)(60 - this._frames) * 0.25f, base.transform.localPosition.z);
+			return;
+		}
+		MusicManager.GetInstance().PlaySE(5, 100, 3);
+		base.gameObject.name = "unnamed";
+		UnityEngine.Object.Destroy(base.gameObject);
+		GameEngine.GetInstance().FlyingGatherBulletSpriteNum--;
+		StageManager.GetInstance().AddGatherTypeN(this.cubeType, this._output);
+	}
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class MapSecScript : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+
+	Vector3 _touchStartPosition;
+	bool _press = false;
+
+	void OnPress(bool press)
+	{
+		if(press){
+			_press = true;
+			_touchStartPosition = Input.GetTouch(0).position;
+		}
+		else{
+			_press = false;
+			MapPanel.GetInstance().NotifyMapDragStop(_touchStartPosition);
+		}
+	}
+
+	void OnGUI()
+	{
+		if(_press){
+			MapPanel.GetInstance().NotifyMapDragged(_touchStartPosition, Input.GetTouch(0).position);
+		}
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class OptionsButton : MonoBehaviour {
+	void OnClick () {
+	}
+
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class PauseResumeButton : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	
+	void OnClick() {
+		MessageWindow.GetInstance().ClosePauseWindow();
+		MusicManager.GetInstance().PlayButtonClickSound();
+	}
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class WaterFlowScript : MonoBehaviour {
+
+	private UISprite _sprite;
+	private bool jumping = false;
+	private const int MAX_FRAMES = 30;
+	private int fishFrameIndex;
+	private const int FISH_JUMP_RATE = 100;
+	private const int JUMP_FRAME_GAP = 2;
+	// Use this for initialization
+	void Start () {
+		_sprite = transform.Find("waterFlow").GetComponent(typeof(UISprite)) as UISprite;
+		_sprite.alpha = 1;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		fishFrameIndex++;
+		if(fishFrameIndex > 60) {
+			fishFrameIndex = 0;
+			_sprite.spriteName = "waterflow0001";
+			return;
+		}
+		if(fishFrameIndex % 2 == 0) {
+			_sprite.spriteName = "waterflow" + (fishFrameIndex/2).ToString("0000");
+		}
+	}
+}
