@@ -1,5 +1,4 @@
 using UnityEngine;
-using Facebook;
 using Facebook.Unity;
 
 public class FacebookConnectButton : MonoBehaviour {

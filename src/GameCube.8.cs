@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using DarkTonic.MasterAudio;
 
 public partial class GameCube : MonoBehaviour {
 	public void SetCubeType (int type, bool selected = false) {

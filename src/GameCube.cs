@@ -1,5 +1,4 @@
 using UnityEngine;
-using DreamMatch.DataPool;
 
 public partial class GameCube : MonoBehaviour
 {

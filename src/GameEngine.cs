@@ -5,9 +5,6 @@ using System.Linq;
 using UnityEngine;
 using FB = Facebook.Unity.FB;
 
-using MatchThree.Game;
-using MatchThree.Game.Manager;
-using Match3.GameCore;
 
 using UnitySceneManager = UnityEngine.SceneManagement.SceneManager;
 

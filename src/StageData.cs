@@ -1,5 +1,3 @@
-using Puzzle;
-using PathologicalGames;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 

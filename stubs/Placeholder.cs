@@ -1,0 +1,1 @@
+// Placeholder so the stand-in library builds while its files are written.
