@@ -1,1 +1,0 @@
-// Placeholder so the stand-in library builds while its files are written.
