@@ -45,6 +45,7 @@ public static class Scene
 		("ChuiScript", typeof(ChuiScript)),
 		("FacebookLeaderboardPannel", typeof(FacebookLeaderboardPannel)),
 		("FacebookPlayer", typeof(FacebookPlayer)),
+		("GameView", typeof(GameView)),
 		("UIManager", typeof(UIManager)),
 	};
 
@@ -57,7 +58,7 @@ public static class Scene
 			if (go == null)
 			{
 				int cut = path.LastIndexOf('/');
-				go = cut < 0 ? Host.CreateRoot(path, true) : new GameObject(path.Substring(cut + 1));
+				go = Host.CreateRoot(path.Substring(cut + 1), true);
 				if (cut >= 0)
 				{
 					go.transform.parent = Parent(path.Substring(0, cut)).transform;
@@ -86,7 +87,7 @@ public static class Scene
 			return go;
 		}
 		int cut = path.LastIndexOf('/');
-		go = new GameObject(path.Substring(cut + 1));
+		go = Host.CreateRoot(path.Substring(cut + 1), true);
 		go.transform.parent = Parent(path.Substring(0, cut)).transform;
 		return go;
 	}

@@ -23,6 +23,10 @@ public class Boost2BulletScript : MonoBehaviour {
 		
 	}
 
+	public void SetTargetCube(GameCube tCube) {
+		_targetCube = tCube;
+	}
+
 	// Use this for initialization
 	void Start () {
 		_sprite = GetComponent( typeof(UISprite) ) as UISprite;

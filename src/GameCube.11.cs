@@ -187,7 +187,7 @@ public partial class GameCube : MonoBehaviour {
             spark.transform.localScale = new Vector3 (1f, 1f, 1f);
 		
 
-            GameEngine.GetInstance ().FlyingGatherBulletNum++;
+            GameEngine.GetInstance ().FlyingGatherBulletSpriteNum++;
 
             {
                 UISprite sprite = spark.transform.Find ("s").GetComponent (typeof(UISprite)) as UISprite;
@@ -196,27 +196,27 @@ public partial class GameCube : MonoBehaviour {
                 sprite.depth = 50;
                 
                 if (StageManager.GetInstance ().GetGatherType (1) == 86) {
-                    GatherBullet gb = spark.GetComponent (typeof(GatherBullet)) as GatherBullet;
+                    GatherGeneralSpriteBulletScript gb = spark.GetComponent (typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
                     gb.targetTransform = GameTopBannerView.GetInstance ()._gatherFruit1.transform;
 
                     gb.cubeType = 86;
                 }
                 else if (StageManager.GetInstance ().GetGatherType (2) == 86) {
-                    GatherBullet gb = spark.GetComponent (typeof(GatherBullet)) as GatherBullet;
+                    GatherGeneralSpriteBulletScript gb = spark.GetComponent (typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
 
                     gb.targetTransform = GameTopBannerView.GetInstance ()._gatherFruit2.transform;
 
                     gb.cubeType = 86;
                 }
                 else if (StageManager.GetInstance ().GetGatherType (3) == 86) {
-                    GatherBullet gb = spark.GetComponent (typeof(GatherBullet)) as GatherBullet;
+                    GatherGeneralSpriteBulletScript gb = spark.GetComponent (typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
 
                     gb.targetTransform = GameTopBannerView.GetInstance ()._gatherFruit3.transform;
 
                     gb.cubeType = 86;
                 }
                 else if (StageManager.GetInstance ().GetGatherType (4) == 86) {
-                    GatherBullet gb = spark.GetComponent (typeof(GatherBullet)) as GatherBullet;
+                    GatherGeneralSpriteBulletScript gb = spark.GetComponent (typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
 
                     gb.targetTransform = GameTopBannerView.GetInstance ()._gatherFruit4.transform;
 

@@ -32,7 +32,7 @@ public partial class GameCube : MonoBehaviour  {
 		if(normalMatchFlag==false) {
 			_bowlingLevel++;
 			if(_bowlingLevel<=10) {
-				GameEngine.GetInstance().PlayBowlingBallDropEffect(_bowlingBallSprites[_bowlingLevel-1].transform.position);
+				GameEngine.GetInstance().PlayBowlingBallDropEffect(_bowlingBallSprites[_bowlingLevel-2].transform.position);
 			}
 		}
 		
@@ -564,30 +564,30 @@ public partial class GameCube : MonoBehaviour  {
 			bulletObj.transform.parent = this.transform.parent.parent;
 			bulletObj.transform.position = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z-0.01f);
 			bulletObj.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-			GameEngine.GetInstance().FlyingGatherBulletNum++;
+			GameEngine.GetInstance().FlyingGatherBulletSpriteNum++;
 
 			UISprite buttleSprite = bulletObj.transform.Find("s").GetComponent(typeof (UISprite)) as UISprite;
 			buttleSprite.spriteName = "cubeFlower3";
 			buttleSprite.depth = 50;
 			
-			GatherBullet bullet;
+			GatherGeneralSpriteBulletScript bullet;
 			if(StageManager.GetInstance().GetGatherType(1)==38) {
-				bullet = bulletObj.GetComponent(typeof (GatherBullet)) as GatherBullet;
+				bullet = bulletObj.GetComponent(typeof (GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
 				bullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
 				bullet.cubeType = this._type;
 			}
 			else if(StageManager.GetInstance().GetGatherType(2)==38) {
-				bullet = bulletObj.GetComponent(typeof (GatherBullet)) as GatherBullet;
+				bullet = bulletObj.GetComponent(typeof (GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
 				bullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
 				bullet.cubeType = this._type;
 			}
 			else if(StageManager.GetInstance().GetGatherType(3)==38) {
-				bullet = bulletObj.GetComponent(typeof (GatherBullet)) as GatherBullet;
+				bullet = bulletObj.GetComponent(typeof (GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
 				bullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit3.transform;
 				bullet.cubeType = this._type;
 			}
 			else if(StageManager.GetInstance().GetGatherType(4)==38) {
-				bullet = bulletObj.GetComponent(typeof (GatherBullet)) as GatherBullet;
+				bullet = bulletObj.GetComponent(typeof (GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
 				bullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit4.transform;
 				bullet.cubeType = this._type;
 			}

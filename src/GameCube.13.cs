@@ -80,50 +80,50 @@ public partial class GameCube : MonoBehaviour {
 			newGatherBullet.transform.parent = transform.parent.parent;
 			newGatherBullet.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - 10 * 0.001f);
 			newGatherBullet.transform.localScale = new Vector3(1, 1, 1);
-			GameEngine.GetInstance().FlyingGatherBulletNum += 1;
+			GameEngine.GetInstance().FlyingGatherBulletSpriteNum += 1;
 			UISprite sprite = (newGatherBullet.transform.Find("s").GetComponent(typeof(UISprite))) as UISprite;
 			sprite.spriteName = "cubeEgg4";
 			sprite.depth = 50;
 			if (StageManager.GetInstance().IsGatherBird()) {
 				if (StageManager.GetInstance().GetGatherType(1) == 35) {
-					GatherBullet newGatherBullet_CS = (newGatherBullet.GetComponent(typeof(GatherBullet))) as GatherBullet;
+					GatherGeneralSpriteBulletScript newGatherBullet_CS = (newGatherBullet.GetComponent(typeof(GatherGeneralSpriteBulletScript))) as GatherGeneralSpriteBulletScript;
 					newGatherBullet_CS.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
 					newGatherBullet_CS.cubeType = _type;
 				}
 				else if (StageManager.GetInstance().GetGatherType(2) == 35) {
-					GatherBullet newGatherBullet_CS = (newGatherBullet.GetComponent(typeof(GatherBullet))) as GatherBullet;
+					GatherGeneralSpriteBulletScript newGatherBullet_CS = (newGatherBullet.GetComponent(typeof(GatherGeneralSpriteBulletScript))) as GatherGeneralSpriteBulletScript;
 					newGatherBullet_CS.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
 					newGatherBullet_CS.cubeType = _type;
 				}
 				else if (StageManager.GetInstance().GetGatherType(3) == 35) {
-					GatherBullet newGatherBullet_CS = (newGatherBullet.GetComponent(typeof(GatherBullet))) as GatherBullet;
+					GatherGeneralSpriteBulletScript newGatherBullet_CS = (newGatherBullet.GetComponent(typeof(GatherGeneralSpriteBulletScript))) as GatherGeneralSpriteBulletScript;
 					newGatherBullet_CS.targetTransform = GameTopBannerView.GetInstance()._gatherFruit3.transform;
 					newGatherBullet_CS.cubeType = _type;
 				}
 				else if (StageManager.GetInstance().GetGatherType(4) == 35) {
-					GatherBullet newGatherBullet_CS = (newGatherBullet.GetComponent(typeof(GatherBullet))) as GatherBullet;
+					GatherGeneralSpriteBulletScript newGatherBullet_CS = (newGatherBullet.GetComponent(typeof(GatherGeneralSpriteBulletScript))) as GatherGeneralSpriteBulletScript;
 					newGatherBullet_CS.targetTransform = GameTopBannerView.GetInstance()._gatherFruit4.transform;
 					newGatherBullet_CS.cubeType = _type;
 				}
 			}
 			else {
 				if (StageManager.GetInstance().GetGatherType(1) == 35) {
-					GatherBullet newGatherBullet_CS = (newGatherBullet.GetComponent(typeof(GatherBullet))) as GatherBullet;
+					GatherGeneralSpriteBulletScript newGatherBullet_CS = (newGatherBullet.GetComponent(typeof(GatherGeneralSpriteBulletScript))) as GatherGeneralSpriteBulletScript;
 					newGatherBullet_CS.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
 					newGatherBullet_CS.cubeType = _type;
 				}
 				else if (StageManager.GetInstance().GetGatherType(2) == 35) {
-					GatherBullet newGatherBullet_CS = (newGatherBullet.GetComponent(typeof(GatherBullet))) as GatherBullet;
+					GatherGeneralSpriteBulletScript newGatherBullet_CS = (newGatherBullet.GetComponent(typeof(GatherGeneralSpriteBulletScript))) as GatherGeneralSpriteBulletScript;
 					newGatherBullet_CS.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
 					newGatherBullet_CS.cubeType = _type;
 				}
 				else if (StageManager.GetInstance().GetGatherType(3) == 35) {
-					GatherBullet newGatherBullet_CS = (newGatherBullet.GetComponent(typeof(GatherBullet))) as GatherBullet;
+					GatherGeneralSpriteBulletScript newGatherBullet_CS = (newGatherBullet.GetComponent(typeof(GatherGeneralSpriteBulletScript))) as GatherGeneralSpriteBulletScript;
 					newGatherBullet_CS.targetTransform = GameTopBannerView.GetInstance()._gatherFruit3.transform;
 					newGatherBullet_CS.cubeType = _type;
 				}
 				else if (StageManager.GetInstance().GetGatherType(4) == 35) {
-					GatherBullet newGatherBullet_CS = (newGatherBullet.GetComponent(typeof(GatherBullet))) as GatherBullet;
+					GatherGeneralSpriteBulletScript newGatherBullet_CS = (newGatherBullet.GetComponent(typeof(GatherGeneralSpriteBulletScript))) as GatherGeneralSpriteBulletScript;
 					newGatherBullet_CS.targetTransform = GameTopBannerView.GetInstance()._gatherFruit4.transform;
 					newGatherBullet_CS.cubeType = _type;
 				}				
@@ -236,28 +236,28 @@ public partial class GameCube : MonoBehaviour {
 			newGatherBullet.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - 100 * 0.001f);
 			newGatherBullet.name = "HoneyBullet";
 			newGatherBullet.transform.localScale = new Vector3(1, 1, 1);
-			GameEngine.GetInstance().FlyingGatherBulletNum += 1;
+			GameEngine.GetInstance().FlyingGatherBulletSpriteNum += 1;
 			UISprite sprite = (newGatherBullet.transform.Find("s").GetComponent(typeof(UISprite))) as UISprite;
 			sprite.spriteName = "CubeHoneyGather";
 			sprite.depth = 50;
 			
 			if (StageManager.GetInstance().GetGatherType(1) == 86) {
-				GatherBullet newGatherBullet_CS = (newGatherBullet.GetComponent(typeof(GatherBullet))) as GatherBullet;
+				GatherGeneralSpriteBulletScript newGatherBullet_CS = (newGatherBullet.GetComponent(typeof(GatherGeneralSpriteBulletScript))) as GatherGeneralSpriteBulletScript;
 				newGatherBullet_CS.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
 				newGatherBullet_CS.cubeType = 86;
 			}
 			else if (StageManager.GetInstance().GetGatherType(2) == 86) {
-				GatherBullet newGatherBullet_CS = (newGatherBullet.GetComponent(typeof(GatherBullet))) as GatherBullet;
+				GatherGeneralSpriteBulletScript newGatherBullet_CS = (newGatherBullet.GetComponent(typeof(GatherGeneralSpriteBulletScript))) as GatherGeneralSpriteBulletScript;
 				newGatherBullet_CS.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
 				newGatherBullet_CS.cubeType = 86;
 			}
 			else if (StageManager.GetInstance().GetGatherType(3) == 86) {
-				GatherBullet newGatherBullet_CS = (newGatherBullet.GetComponent(typeof(GatherBullet))) as GatherBullet;
+				GatherGeneralSpriteBulletScript newGatherBullet_CS = (newGatherBullet.GetComponent(typeof(GatherGeneralSpriteBulletScript))) as GatherGeneralSpriteBulletScript;
 				newGatherBullet_CS.targetTransform = GameTopBannerView.GetInstance()._gatherFruit3.transform;
 				newGatherBullet_CS.cubeType = 86;
 			}
 			else if (StageManager.GetInstance().GetGatherType(4) == 86) {
-				GatherBullet newGatherBullet_CS = (newGatherBullet.GetComponent(typeof(GatherBullet))) as GatherBullet;
+				GatherGeneralSpriteBulletScript newGatherBullet_CS = (newGatherBullet.GetComponent(typeof(GatherGeneralSpriteBulletScript))) as GatherGeneralSpriteBulletScript;
 				newGatherBullet_CS.targetTransform = GameTopBannerView.GetInstance()._gatherFruit4.transform;
 				newGatherBullet_CS.cubeType = 86;
 			}

@@ -142,19 +142,19 @@ public partial class GameCube:MonoBehaviour
 				obj.name = "HoneyBullet";
 				obj.transform.localScale = new Vector3 (1f, 1f, 1f);
 
-				GameEngine.GetInstance ().FlyingGatherBulletNum += 1;
+				GameEngine.GetInstance ().FlyingGatherBulletSpriteNum += 1;
 
 				UISprite sprite = obj.transform.Find ("s").GetComponent (typeof(UISprite)) as UISprite;
 				sprite.spriteName = "CubeHoneyGather";
 				sprite.depth = 50;
 
 
-				GatherBullet script;
+				GatherGeneralSpriteBulletScript script;
 
 
 				if (StageManager.GetInstance().GetGatherType(1) == 86 )
 				{	
-					script = obj.GetComponent (typeof(GatherBullet)) as GatherBullet;
+					script = obj.GetComponent (typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
 					script.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
 					script.cubeType = 86;
 					
@@ -162,7 +162,7 @@ public partial class GameCube:MonoBehaviour
 				else if (StageManager.GetInstance().GetGatherType(2) == 86 )
 				{
 					
-					script = obj.GetComponent (typeof(GatherBullet)) as GatherBullet;
+					script = obj.GetComponent (typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
 					script.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
 					script.cubeType = 86;
 					
@@ -170,14 +170,14 @@ public partial class GameCube:MonoBehaviour
 				else if (StageManager.GetInstance().GetGatherType(3) == 86 )
 				{
 					
-					script = obj.GetComponent (typeof(GatherBullet)) as GatherBullet;
+					script = obj.GetComponent (typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
 					script.targetTransform = GameTopBannerView.GetInstance()._gatherFruit3.transform;
 					script.cubeType = 86;
 				} 
 				else if (StageManager.GetInstance().GetGatherType(4) == 86 )
 				{
 					
-					script = obj.GetComponent (typeof(GatherBullet)) as GatherBullet;
+					script = obj.GetComponent (typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
 					script.targetTransform = GameTopBannerView.GetInstance()._gatherFruit4.transform;
 					script.cubeType = 86;
 					
@@ -637,7 +637,7 @@ public partial class GameCube:MonoBehaviour
 		}
 
 		if (_powerDestroyAll) {
-			_powerDestroyThisType = false;
+			_powerDestroyAll = false;
 			
 			GameEngine.GetInstance ().InvokePowerGemEx(this._lastCOX, this._lastCOY, 7, this, -1);
 		}

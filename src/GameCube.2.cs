@@ -13,6 +13,7 @@ public partial class GameCube : MonoBehaviour {
 				go.transform.parent = this.transform.parent.parent;
 				go.transform.position = new Vector3(this.transform.position.x,this.transform.position.y,this.transform.position.z-0.1f);
 				go.transform.localScale = new Vector3(1,1,1);
+				GameEngine.GetInstance().FlyingGatherBulletSpriteNum++;
 				
 				UISprite sprite = ((Transform)go.transform.Find("s")).GetComponent(typeof(UISprite)) as UISprite;
 	
@@ -50,22 +51,22 @@ public partial class GameCube : MonoBehaviour {
 				sprite.depth = 50;
 				if(StageManager.GetInstance().GetGatherType(1) == 880)
 				{
-					GatherBullet bullet = go.GetComponent(typeof(GatherBullet)) as GatherBullet;
+					GatherGeneralSpriteBulletScript bullet = go.GetComponent(typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
 					bullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
 					bullet.cubeType = 880;
 				}else if(StageManager.GetInstance().GetGatherType(2) == 880)
 				{
-					GatherBullet bullet = go.GetComponent(typeof(GatherBullet)) as GatherBullet;
+					GatherGeneralSpriteBulletScript bullet = go.GetComponent(typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
 					bullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
 					bullet.cubeType = 880;
 				}else if(StageManager.GetInstance().GetGatherType(3) == 880)
 				{
-					GatherBullet bullet = go.GetComponent(typeof(GatherBullet)) as GatherBullet;
+					GatherGeneralSpriteBulletScript bullet = go.GetComponent(typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
 					bullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit3.transform;
 					bullet.cubeType = 880;
 				}else if(StageManager.GetInstance().GetGatherType(4) == 880)
 				{
-					GatherBullet bullet = go.GetComponent(typeof(GatherBullet)) as GatherBullet;
+					GatherGeneralSpriteBulletScript bullet = go.GetComponent(typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
 					bullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit4.transform;
 					bullet.cubeType = 880;
 				}

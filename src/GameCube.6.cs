@@ -505,7 +505,7 @@ public partial class GameCube : MonoBehaviour
 				gameObject.transform.parent = transform;
 				gameObject.transform.localScale = new Vector3(90f, 90f, 1f);
 				gameObject.transform.localPosition = new Vector3(-60f, -40f, -2f);
-				(gameObject.GetComponent(typeof(ChuiPropBulletScript)) as ChuiPropBulletScript).SetTargetCube(this);
+				(gameObject.GetComponent(typeof(Boost2BulletScript)) as Boost2BulletScript).SetTargetCube(this);
 				GameBottomBannerView.GetInstance().NotifyPropUsed(1);
 			}
 			return;
@@ -580,7 +580,6 @@ public partial class GameCube : MonoBehaviour
 		{
 			return;
 		}
-		_press = true;
 		if (GameEngine.GetInstance().NotifyClickCube(_xCo, _yCo, gameObject))
 		{
 			return;
@@ -749,31 +748,31 @@ public partial class GameCube : MonoBehaviour
 		gameObject.transform.parent = transform.parent.parent;
 		gameObject.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - 0.1f);
 		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-		GameEngine.GetInstance().FlyingGatherBulletNum++;
+		GameEngine.GetInstance().FlyingGatherBulletSpriteNum++;
 		UISprite uISprite = gameObject.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
 		uISprite.spriteName = "CubeDiamondGather";
 		uISprite.depth = 50;
 		if (StageManager.GetInstance().GetGatherType(1) == 64)
 		{
-			GatherBullet gatherBullet = gameObject.GetComponent(typeof(GatherBullet)) as GatherBullet;
+			GatherGeneralSpriteBulletScript gatherBullet = gameObject.GetComponent(typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
 			gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
 			gatherBullet.cubeType = _type;
 		}
 		else if (StageManager.GetInstance().GetGatherType(2) == 64)
 		{
-			GatherBullet gatherBullet = gameObject.GetComponent(typeof(GatherBullet)) as GatherBullet;
+			GatherGeneralSpriteBulletScript gatherBullet = gameObject.GetComponent(typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
 			gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
 			gatherBullet.cubeType = _type;
 		}
 		else if (StageManager.GetInstance().GetGatherType(3) == 64)
 		{
-			GatherBullet gatherBullet = gameObject.GetComponent(typeof(GatherBullet)) as GatherBullet;
+			GatherGeneralSpriteBulletScript gatherBullet = gameObject.GetComponent(typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
 			gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit3.transform;
 			gatherBullet.cubeType = _type;
 		}
 		else if (StageManager.GetInstance().GetGatherType(4) == 64)
 		{
-			GatherBullet gatherBullet = gameObject.GetComponent(typeof(GatherBullet)) as GatherBullet;
+			GatherGeneralSpriteBulletScript gatherBullet = gameObject.GetComponent(typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
 			gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit4.transform;
 			gatherBullet.cubeType = _type;
 		}

@@ -21,12 +21,13 @@ public partial class GameCube : MonoBehaviour
                 bullet.transform.parent = transform.parent.parent;
                 bullet.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - 0.1f);
                 bullet.transform.localScale = new Vector3(1, 1, 1);
+                GameEngine.GetInstance().FlyingGatherBulletSpriteNum++;
 
                 UISprite bulletSprite = (bullet.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite);
                 bulletSprite.spriteName = "CubePig";
                 bulletSprite.depth = 50;
 
-                var  gb = (bullet.GetComponent(typeof(GatherBullet)) as GatherBullet);
+                var  gb = (bullet.GetComponent(typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript);
                 gb.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
                 gb.cubeType = _type;
 

@@ -360,6 +360,7 @@ public partial class GameEngine : MonoBehaviour
 		}
 		
 		allCubes.Remove(cube);
+		GameView.GetInstance().AddScore(cubeScript.FruitScore);
 	
 		// notify target display
 		GetInstance().NotifyDestroyCubes(xCo, yCo, cube);

@@ -17,7 +17,8 @@ public partial class GameEngine : MonoBehaviour
             tempObject1.transform.position = cubePos;
             tempObject1.transform.localPosition = new Vector3(tempObject1.transform.localPosition.x, tempObject1.transform.localPosition.y, tempObject1.transform.localPosition.z - 10.0f);
             tempObject1.transform.localScale = new Vector3(1, 1, 1);
-            GatherCandyBulletScript tempBulletScript = tempObject1.GetComponent(typeof(GatherCandyBulletScript)) as GatherCandyBulletScript;
+            GatherGeneralSpriteBulletScript tempBulletScript = tempObject1.GetComponent(typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
+            GetInstance().FlyingGatherBulletSpriteNum += 1;
             if (StageManager.GetInstance().GetGatherType(1) == 716)
             {
                 tempBulletScript.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
@@ -68,7 +69,8 @@ public partial class GameEngine : MonoBehaviour
             tempObject1.transform.position = cubePos;
             tempObject1.transform.localPosition = new Vector3(tempObject1.transform.localPosition.x, tempObject1.transform.localPosition.y, tempObject1.transform.localPosition.z - 10.0f);
             tempObject1.transform.localScale = new Vector3(1, 1, 1);
-            GatherCandyBulletScript tempBulletScript = tempObject1.GetComponent(typeof(GatherCandyBulletScript)) as GatherCandyBulletScript;
+            GatherGeneralSpriteBulletScript tempBulletScript = tempObject1.GetComponent(typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
+            GetInstance().FlyingGatherBulletSpriteNum += 1;
             if (StageManager.GetInstance().GetGatherType(1) == 948)
             {
                 tempBulletScript.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
@@ -118,7 +120,8 @@ public partial class GameEngine : MonoBehaviour
         tempObject1.transform.position = cubePos;
         tempObject1.transform.localPosition = new Vector3(tempObject1.transform.localPosition.x, tempObject1.transform.localPosition.y, tempObject1.transform.localPosition.z - 10.0f);
         tempObject1.transform.localScale = new Vector3(1, 1, 1);
-        GatherCandyBulletScript tempBulletScript = tempObject1.GetComponent(typeof(GatherCandyBulletScript)) as GatherCandyBulletScript;
+        GatherGeneralSpriteBulletScript tempBulletScript = tempObject1.GetComponent(typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
+        GetInstance().FlyingGatherBulletSpriteNum += 1;
         if (StageManager.GetInstance().GetGatherType(1) == 752)
         {
             tempBulletScript.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
@@ -173,7 +176,8 @@ public partial class GameEngine : MonoBehaviour
         tempObject1.transform.position = cubePos;
         tempObject1.transform.localPosition = new Vector3(tempObject1.transform.localPosition.x, tempObject1.transform.localPosition.y, tempObject1.transform.localPosition.z - 10.0f);
         tempObject1.transform.localScale = new Vector3(1, 1, 1);
-        GatherCandyBulletScript tempBulletScript = tempObject1.GetComponent(typeof(GatherCandyBulletScript)) as GatherCandyBulletScript;
+        GatherGeneralSpriteBulletScript tempBulletScript = tempObject1.GetComponent(typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
+        GetInstance().FlyingGatherBulletSpriteNum += 1;
         if (StageManager.GetInstance().GetGatherType(1) == 765)
         {
             tempBulletScript.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
@@ -221,7 +225,8 @@ public partial class GameEngine : MonoBehaviour
         tempObject1.transform.position = cubePos;
         tempObject1.transform.localPosition = new Vector3(tempObject1.transform.localPosition.x, tempObject1.transform.localPosition.y, tempObject1.transform.localPosition.z - 10.0f);
         tempObject1.transform.localScale = new Vector3(1, 1, 1);
-        GatherCandyBulletScript tempBulletScript = tempObject1.GetComponent(typeof(GatherCandyBulletScript)) as GatherCandyBulletScript;
+        GatherGeneralSpriteBulletScript tempBulletScript = tempObject1.GetComponent(typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
+        GetInstance().FlyingGatherBulletSpriteNum += 1;
         if (StageManager.GetInstance().GetGatherType(1) == 769)
         {
             tempBulletScript.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
@@ -269,7 +274,8 @@ public partial class GameEngine : MonoBehaviour
         tempObject1.transform.position = cubePos;
         tempObject1.transform.localPosition = new Vector3(tempObject1.transform.localPosition.x, tempObject1.transform.localPosition.y, tempObject1.transform.localPosition.z - 10.0f);
         tempObject1.transform.localScale = new Vector3(1, 1, 1);
-        GatherCandyBulletScript tempBulletScript = tempObject1.GetComponent(typeof(GatherCandyBulletScript)) as GatherCandyBulletScript;
+        GatherGeneralSpriteBulletScript tempBulletScript = tempObject1.GetComponent(typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
+        GetInstance().FlyingGatherBulletSpriteNum += 1;
         if (StageManager.GetInstance().GetGatherType(1) == 773)
         {
             tempBulletScript.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
@@ -318,7 +324,8 @@ public partial class GameEngine : MonoBehaviour
         tempObject1.transform.position = cubePos;
         tempObject1.transform.localPosition = new Vector3(tempObject1.transform.localPosition.x, tempObject1.transform.localPosition.y, tempObject1.transform.localPosition.z - 10.0f);
         tempObject1.transform.localScale = new Vector3(1, 1, 1);
-        GatherCandyBulletScript tempBulletScript = tempObject1.GetComponent(typeof(GatherCandyBulletScript)) as GatherCandyBulletScript;
+        GatherGeneralSpriteBulletScript tempBulletScript = tempObject1.GetComponent(typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
+        GetInstance().FlyingGatherBulletSpriteNum += 1;
         if (StageManager.GetInstance().GetGatherType(1) == 759)
         {
             tempBulletScript.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
@@ -366,7 +373,8 @@ public partial class GameEngine : MonoBehaviour
         tempObject1.transform.position = cubePos;
         tempObject1.transform.localPosition = new Vector3(tempObject1.transform.localPosition.x, tempObject1.transform.localPosition.y, tempObject1.transform.localPosition.z - 10.0f);
         tempObject1.transform.localScale = new Vector3(1, 1, 1);
-        GatherCandyBulletScript tempBulletScript = tempObject1.GetComponent(typeof(GatherCandyBulletScript)) as GatherCandyBulletScript;
+        GatherGeneralSpriteBulletScript tempBulletScript = tempObject1.GetComponent(typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
+        GetInstance().FlyingGatherBulletSpriteNum += 1;
         if (StageManager.GetInstance().GetGatherType(1) == 747)
         {
             tempBulletScript.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
@@ -414,7 +422,8 @@ public partial class GameEngine : MonoBehaviour
         tempObject1.transform.position = cubePos;
         tempObject1.transform.localPosition = new Vector3(tempObject1.transform.localPosition.x, tempObject1.transform.localPosition.y, tempObject1.transform.localPosition.z - 10.0f);
         tempObject1.transform.localScale = new Vector3(1, 1, 1);
-        GatherCandyBulletScript tempBulletScript = tempObject1.GetComponent(typeof(GatherCandyBulletScript)) as GatherCandyBulletScript;
+        GatherGeneralSpriteBulletScript tempBulletScript = tempObject1.GetComponent(typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
+        GetInstance().FlyingGatherBulletSpriteNum += 1;
         if (StageManager.GetInstance().GetGatherType(1) == 787)
         {
             tempBulletScript.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
@@ -462,7 +471,8 @@ public partial class GameEngine : MonoBehaviour
         tempObject1.transform.position = cubePos;
         tempObject1.transform.localPosition = new Vector3(tempObject1.transform.localPosition.x, tempObject1.transform.localPosition.y, tempObject1.transform.localPosition.z - 10.0f);
         tempObject1.transform.localScale = new Vector3(1, 1, 1);
-        GatherCandyBulletScript tempBulletScript = tempObject1.GetComponent(typeof(GatherCandyBulletScript)) as GatherCandyBulletScript;
+        GatherGeneralSpriteBulletScript tempBulletScript = tempObject1.GetComponent(typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
+        GetInstance().FlyingGatherBulletSpriteNum += 1;
         if (StageManager.GetInstance().GetGatherType(1) == 666)
         {
             tempBulletScript.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
@@ -517,7 +527,8 @@ public partial class GameEngine : MonoBehaviour
         tempObject1.transform.position = cubePos;
         tempObject1.transform.localPosition = new Vector3(tempObject1.transform.localPosition.x, tempObject1.transform.localPosition.y, tempObject1.transform.localPosition.z - 10.0f);
         tempObject1.transform.localScale = new Vector3(1, 1, 1);
-        GatherCandyBulletScript tempBulletScript = tempObject1.GetComponent(typeof(GatherCandyBulletScript)) as GatherCandyBulletScript;
+        GatherGeneralSpriteBulletScript tempBulletScript = tempObject1.GetComponent(typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
+        GetInstance().FlyingGatherBulletSpriteNum += 1;
         if (StageManager.GetInstance().GetGatherType(1) == 702)
         {
             tempBulletScript.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
@@ -565,7 +576,8 @@ public partial class GameEngine : MonoBehaviour
         tempObject1.transform.position = cubePos;
         tempObject1.transform.localPosition = new Vector3(tempObject1.transform.localPosition.x, tempObject1.transform.localPosition.y, tempObject1.transform.localPosition.z - 10.0f);
         tempObject1.transform.localScale = new Vector3(1, 1, 1);
-        GatherCandyBulletScript tempBulletScript = tempObject1.GetComponent(typeof(GatherCandyBulletScript)) as GatherCandyBulletScript;
+        GatherGeneralSpriteBulletScript tempBulletScript = tempObject1.GetComponent(typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
+        GetInstance().FlyingGatherBulletSpriteNum += 1;
         if (StageManager.GetInstance().GetGatherType(1) == 663)
         {
             tempBulletScript.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
@@ -613,7 +625,8 @@ public partial class GameEngine : MonoBehaviour
         tempObject1.transform.position = cubePos;
         tempObject1.transform.localPosition = new Vector3(tempObject1.transform.localPosition.x, tempObject1.transform.localPosition.y, tempObject1.transform.localPosition.z - 10.0f);
         tempObject1.transform.localScale = new Vector3(1, 1, 1);
-        GatherCandyBulletScript tempBulletScript = tempObject1.GetComponent(typeof(GatherCandyBulletScript)) as GatherCandyBulletScript;
+        GatherGeneralSpriteBulletScript tempBulletScript = tempObject1.GetComponent(typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
+        GetInstance().FlyingGatherBulletSpriteNum += 1;
         if (StageManager.GetInstance().GetGatherType(1) == 786)
         {
             tempBulletScript.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
@@ -662,7 +675,8 @@ public partial class GameEngine : MonoBehaviour
         tempObject1.transform.position = cubePos;
         tempObject1.transform.localPosition = new Vector3(tempObject1.transform.localPosition.x, tempObject1.transform.localPosition.y, tempObject1.transform.localPosition.z - 10.0f);
         tempObject1.transform.localScale = new Vector3(1, 1, 1);
-        GatherCandyBulletScript tempBulletScript = tempObject1.GetComponent(typeof(GatherCandyBulletScript)) as GatherCandyBulletScript;
+        GatherGeneralSpriteBulletScript tempBulletScript = tempObject1.GetComponent(typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
+        GetInstance().FlyingGatherBulletSpriteNum += 1;
         if (StageManager.GetInstance().GetGatherType(1) == 751)
         {
             tempBulletScript.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;

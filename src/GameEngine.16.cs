@@ -12,7 +12,8 @@ public partial class GameEngine : MonoBehaviour {
         tmp.transform.position = cubePos;
         tmp.transform.localPosition = new Vector3(tmp.transform.localPosition.x, tmp.transform.localPosition.y, tmp.transform.localPosition.z - 10);
         tmp.transform.localScale = new Vector3(1, 1, 1);
-        var script = tmp.GetComponent(typeof(GatherCandyBulletScript)) as GatherCandyBulletScript;
+        var script = tmp.GetComponent(typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
+        GetInstance().FlyingGatherBulletSpriteNum += 1;
 
         if (StageManager.GetInstance().GetGatherType(1) == 956) {
             script.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
@@ -49,7 +50,8 @@ public partial class GameEngine : MonoBehaviour {
         tmp.transform.position = cubePos;
         tmp.transform.localPosition = new Vector3(tmp.transform.localPosition.x, tmp.transform.localPosition.y, tmp.transform.localPosition.z - 10);
         tmp.transform.localScale = new Vector3(1, 1, 1);
-        var script = tmp.GetComponent(typeof(GatherCandyBulletScript)) as GatherCandyBulletScript;
+        var script = tmp.GetComponent(typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
+        GetInstance().FlyingGatherBulletSpriteNum += 1;
 
         if (StageManager.GetInstance().GetGatherType(1) == 763) {
             script.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
@@ -87,7 +89,8 @@ public partial class GameEngine : MonoBehaviour {
             tmp.transform.position = cubePos;
             tmp.transform.localPosition = new Vector3(tmp.transform.localPosition.x, tmp.transform.localPosition.y, tmp.transform.localPosition.z - 10);
             tmp.transform.localScale = new Vector3(1, 1, 1);
-            var script = tmp.GetComponent(typeof(GatherCandyBulletScript)) as GatherCandyBulletScript;
+            var script = tmp.GetComponent(typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
+            GetInstance().FlyingGatherBulletSpriteNum += 1;
 
             if (StageManager.GetInstance().GetGatherType(1) == 745) {
                 script.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
@@ -126,7 +129,8 @@ public partial class GameEngine : MonoBehaviour {
             tmp.transform.position = cubePos;
             tmp.transform.localPosition = new Vector3(tmp.transform.localPosition.x, tmp.transform.localPosition.y, tmp.transform.localPosition.z - 10);
             tmp.transform.localScale = new Vector3(1, 1, 1);
-            var script = tmp.GetComponent(typeof(GatherCandyBulletScript)) as GatherCandyBulletScript;
+            var script = tmp.GetComponent(typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
+            GetInstance().FlyingGatherBulletSpriteNum += 1;
 
             if (StageManager.GetInstance().GetGatherType(1) == 960) {
                 script.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
@@ -161,7 +165,7 @@ public partial class GameEngine : MonoBehaviour {
         tmp.transform.localScale = new Vector3(1, 1, 1);
         tmp.transform.localPosition = GetCubePosition(xCo, yCo);
 
-        SailBoatPowerPiece script = tmp.GetComponent(typeof(SailBoatPowerPiece)) as SailBoatPowerPiece;
+        CarriagePowerPiece script = tmp.GetComponent(typeof(CarriagePowerPiece)) as CarriagePowerPiece;
         script.SetDirection(direction);
         tmp.name = "powerTag";
     }
@@ -300,7 +304,7 @@ public partial class GameEngine : MonoBehaviour {
             tmp.transform.localPosition = GetCubePosition(xCo, yCo);
             tmp.transform.localPosition = new Vector3(tmp.transform.localPosition.x, tmp.transform.localPosition.y, tmp.transform.localPosition.z - 10);
 
-            DartsPowerBullet script = tmp.GetComponent(typeof(DartsPowerBullet)) as DartsPowerBullet;
+            CrossBowBulletScript script = tmp.GetComponent(typeof(CrossBowBulletScript)) as CrossBowBulletScript;
             script.SetTargetCube(cubesScriptReflection[xcoTarget, ycoTarget]);
             script.SetThisXY(xCo, yCo);
             cubesScriptReflection[xcoTarget, ycoTarget].DartsTargetted = true;
@@ -348,7 +352,8 @@ public partial class GameEngine : MonoBehaviour {
             tmp.transform.position = cubePos;
             tmp.transform.localPosition = new Vector3(tmp.transform.localPosition.x, tmp.transform.localPosition.y, tmp.transform.localPosition.z - 10);
             tmp.transform.localScale = new Vector3(1, 1, 1);
-            var script = tmp.GetComponent(typeof(GatherCandyBulletScript)) as GatherCandyBulletScript;
+            var script = tmp.GetComponent(typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
+            GetInstance().FlyingGatherBulletSpriteNum += 1;
 
             if (StageManager.GetInstance().GetGatherType(1) == 65) {
                 script.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
@@ -395,7 +400,8 @@ public partial class GameEngine : MonoBehaviour {
             tmp.transform.position = cubePos;
             tmp.transform.localPosition = new Vector3(tmp.transform.localPosition.x, tmp.transform.localPosition.y, tmp.transform.localPosition.z - 10);
             tmp.transform.localScale = new Vector3(1, 1, 1);
-            var script = tmp.GetComponent(typeof(GatherCandyBulletScript)) as GatherCandyBulletScript;
+            var script = tmp.GetComponent(typeof(GatherGeneralSpriteBulletScript)) as GatherGeneralSpriteBulletScript;
+            GetInstance().FlyingGatherBulletSpriteNum += 1;
 
             if (cType == StageManager.GetInstance().GetGatherType(1)) {
                 script.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;

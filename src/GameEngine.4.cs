@@ -534,6 +534,8 @@ public partial class GameEngine : MonoBehaviour
     _gamePendingV = false;
 
     StageManager.GetInstance().ReInitStageData(GameView.GetInstance().Stage);
+    row = StageData.GetInstance().GetStageRow();
+    colum = StageData.GetInstance().GetStageColum();
 
     _cubeTypeCount = StageManager.GetInstance().CubeTypeCount;
     _leftDiamondNum = StageManager.GetInstance().TargetDiamondNum;

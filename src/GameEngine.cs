@@ -1329,7 +1329,7 @@ public partial class GameEngine : MonoBehaviour
                            || StageManager.GetInstance().BackgroundBearTop(_gameInitIndexX, _gameInitIndexY)
                         )
                         {
-                            gameCube.PanBaseCube = (GameObject)cubesScriptReflection[_gameInitIndexX - 1, _gameInitIndexY];
+                            gameCube.PanBaseCube = cubesScriptReflection[_gameInitIndexX - 1, _gameInitIndexY];
 
                             StageManager.GetInstance().SetBackgroundBlank(_gameInitIndexX, _gameInitIndexY);
                         }
@@ -1339,7 +1339,7 @@ public partial class GameEngine : MonoBehaviour
                            || StageManager.GetInstance().BackgroundBearRight(_gameInitIndexX, _gameInitIndexY)
                         )
                         {
-                            gameCube.PanBaseCube = (GameObject)cubesScriptReflection[_gameInitIndexX, _gameInitIndexY - 1];
+                            gameCube.PanBaseCube = cubesScriptReflection[_gameInitIndexX, _gameInitIndexY - 1];
 
                             StageManager.GetInstance().SetBackgroundBlank(_gameInitIndexX, _gameInitIndexY);
                         }
@@ -1348,7 +1348,7 @@ public partial class GameEngine : MonoBehaviour
                            || StageManager.GetInstance().BackgroundBearTopRight(_gameInitIndexX, _gameInitIndexY)
                         )
                         {
-                            gameCube.PanBaseCube = (GameObject)cubesScriptReflection[_gameInitIndexX - 1, _gameInitIndexY - 1];
+                            gameCube.PanBaseCube = cubesScriptReflection[_gameInitIndexX - 1, _gameInitIndexY - 1];
 
                             StageManager.GetInstance().SetBackgroundBlank(_gameInitIndexX, _gameInitIndexY);
                         }

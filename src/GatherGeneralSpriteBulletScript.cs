@@ -20,6 +20,7 @@ public class GatherGeneralSpriteBulletScript : MonoBehaviour
 	private int offsetDirection = 1;
 	private bool _fallingFlag = true;
 	private int _output = 1;
+	private int _leftDirection;
 
 	public int Output
 	{
@@ -33,11 +34,23 @@ public class GatherGeneralSpriteBulletScript : MonoBehaviour
 		}
 	}
 
+	public bool LeftFlag
+	{
+		set
+		{
+			this._leftDirection = (value ? 2 : 1);
+		}
+	}
+
 	private void Start()
 	{
 		this._frames = 0;
 		this.offsetDirection = UnityEngine.Random.Range(1, 3);
 		this.offsetDirection = 2;
+		if (this._leftDirection != 0)
+		{
+			this.offsetDirection = this._leftDirection;
+		}
 		this._fallingFlag = true;
 		base.StartCoroutine("StartFallCo");
 	}

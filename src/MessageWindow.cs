@@ -147,6 +147,14 @@ public class MessageWindow : MonoBehaviour
 	public const int MESSAGE_WINDOW_NEW_GAME_WARNING_2 = 10;
 	public const int MESSAGE_WINDOW_FACEBOOK_LOGIN = 11;
 
+	public const int MESSAGE_GAME_OVER = MESSAGE_WINDOW_EXIT_GAME_CONFIRM;
+	public const int MESSAGE_EXIT_APP = MESSAGE_WINDOW_QUIT_GAME;
+	public const int MESSAGE_CONFIRM_NEW_GAME = MESSAGE_WINDOW_NEW_GAME_WARNING_1;
+	public const int MESSAGE_NEW_GAME = MESSAGE_WINDOW_NEW_GAME_WARNING_2;
+	public const int MESSAGE_FACEBOOK_LOGIN = MESSAGE_WINDOW_FACEBOOK_LOGIN;
+	public const int MESSAGE_GET_COINS = 12;
+	public const int MESSAGE_OUT_OF_CONTINUE = 13;
+
 	private const int TRAING_IMAGE_FLOWER = 1;
 	private const int TRAING_IMAGE_EGG = 2;
 	private const int TRAING_IMAGE_ENEMY = 3;

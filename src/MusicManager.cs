@@ -29,6 +29,7 @@ public class MusicManager : MonoBehaviour {
     public const int SE_CLIP_CHAIN_OUT = 16;
     public const int SE_CLIP_WARNING = 17;
     public const int SE_CLIP_CORNS = 18;
+    public const int FAIRY_GET_COINS = SE_CLIP_CORNS;
     public const int SE_CLIP_USE_CORNS = 19;
     public const int SE_CLIP_SAND = 20;
     public const int SE_CLIP_ROCK = 21;
