@@ -12,6 +12,27 @@ public static class Scene
 	{
 		("MyUIRoot", typeof(MyUIRoot)),
 		("GameEngine", typeof(GameEngine)),
+		("MessageWindow", typeof(MessageWindow)),
+		("MusicManager", typeof(MusicManager)),
+		("GameTopBannerView", typeof(GameTopBannerView)),
+		("GameBottomBannerView", typeof(GameBottomBannerView)),
+		("GameBottomBannerView/prop1Script", typeof(BoosterItemScript)),
+		("GameBottomBannerView/prop2Script", typeof(BoosterItemScript)),
+		("GameBottomBannerView/prop3Script", typeof(BoosterItemScript)),
+		("GameBottomBannerView/prop4Script", typeof(BoosterItemScript)),
+		("GameBottomBannerView/BombButton", typeof(BombButton)),
+		("GameClock", typeof(GameClock)),
+		("GameHint", typeof(GameHint)),
+		("AdBannerManager", typeof(AdBannerManager)),
+		("RewardAdManager", typeof(RewardAdManager)),
+		("DataServerManager", typeof(DataServerManager)),
+		("UserRewardManager", typeof(UserRewardManager)),
+		("ShareManager", typeof(ShareManager)),
+		("HouseAdManager", typeof(HouseAdManager)),
+		("MapCloudManager", typeof(MapCloudManager)),
+		("ChuiScript", typeof(ChuiScript)),
+		("FacebookLeaderboardPannel", typeof(FacebookLeaderboardPannel)),
+		("FacebookPlayer", typeof(FacebookPlayer)),
 		("MainView", typeof(MainView)),
 		("MainView/stageViewObj/PlayGameButton", typeof(PlayGameButton)),
 		("MainView/stageViewObj/StageDescribeCloseButton", typeof(StageDescribeCloseButton)),
@@ -28,23 +49,6 @@ public static class Scene
 		("MainView/bottomObjs/PurchaseVIPButton", typeof(PurchaseVIPButton)),
 		("MainView/bottomObjs/MusicButton", typeof(MuteButtonClick)),
 		("MainView/bottomObjs/SoundButton", typeof(MuteButtonClick)),
-		("MessageWindow", typeof(MessageWindow)),
-		("MusicManager", typeof(MusicManager)),
-		("GameTopBannerView", typeof(GameTopBannerView)),
-		("GameBottomBannerView", typeof(GameBottomBannerView)),
-		("GameBottomBannerView/BombButton", typeof(BombButton)),
-		("GameClock", typeof(GameClock)),
-		("GameHint", typeof(GameHint)),
-		("AdBannerManager", typeof(AdBannerManager)),
-		("RewardAdManager", typeof(RewardAdManager)),
-		("DataServerManager", typeof(DataServerManager)),
-		("UserRewardManager", typeof(UserRewardManager)),
-		("ShareManager", typeof(ShareManager)),
-		("HouseAdManager", typeof(HouseAdManager)),
-		("MapCloudManager", typeof(MapCloudManager)),
-		("ChuiScript", typeof(ChuiScript)),
-		("FacebookLeaderboardPannel", typeof(FacebookLeaderboardPannel)),
-		("FacebookPlayer", typeof(FacebookPlayer)),
 		("GameView", typeof(GameView)),
 		("UIManager", typeof(UIManager)),
 	};
@@ -70,13 +74,25 @@ public static class Scene
 				BuildMap();
 			}
 		}
-		MuteButtonClick sound = Host.FindPath("MainView/bottomObjs/SoundButton").GetComponent<MuteButtonClick>();
-		typeof(MuteButtonClick).GetField("_forMusic", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.SetValue(sound, false);
+		Host.FindPath("MainView/bottomObjs/MusicButton").GetComponent<MuteButtonClick>()._forMusic = true;
+		GameBottomBannerView boosters = Host.FindPath("GameBottomBannerView").GetComponent<GameBottomBannerView>();
+		boosters.prop1Script = Slot(1);
+		boosters.prop2Script = Slot(2);
+		boosters.prop3Script = Slot(3);
+		boosters.prop4Script = Slot(4);
 		UIManager ui = Host.FindPath("UIManager").GetComponent<UIManager>();
 		ui.mapPanelViewObj = Host.FindPath("MapPanel");
 		MainView main = Host.FindPath("MainView").GetComponent<MainView>();
 		main.stageViewObj = Host.FindPath("MainView/stageViewObj");
 		main.bottomObjs = Host.FindPath("MainView/bottomObjs");
+	}
+
+	// the bottom banner's booster slot N, numbered as the scene numbers it
+	static BoosterItemScript Slot(int index)
+	{
+		BoosterItemScript slot = Host.FindPath("GameBottomBannerView/prop" + index + "Script").GetComponent<BoosterItemScript>();
+		slot.__index = index;
+		return slot;
 	}
 
 	static GameObject Parent(string path)

@@ -1,0 +1,80 @@
+using UnityEngine;
+using UnityHost;
+using Xunit;
+
+public class PlayStageTests
+{
+	// A swap of (x,y) with its right or upper neighbour that lines up three of a kind, or null.
+	static (int x, int y, string dir)? MatchingSwap(GameEngine engine)
+	{
+		for (int x = 0; x < engine.row; x++)
+		{
+			for (int y = 0; y < engine.colum; y++)
+			{
+				foreach (var (dx, dy, dir) in new[] { (0, 1, "right"), (1, 0, "up") })
+				{
+					int[,] t = new int[engine.row, engine.colum];
+					for (int i = 0; i < engine.row; i++)
+					{
+						for (int j = 0; j < engine.colum; j++)
+						{
+							t[i, j] = engine.GetCubeTypeEx(i, j);
+						}
+					}
+					if (x + dx >= engine.row || y + dy >= engine.colum)
+					{
+						continue;
+					}
+					(t[x, y], t[x + dx, y + dy]) = (t[x + dx, y + dy], t[x, y]);
+					if (Lines(t, x, y) || Lines(t, x + dx, y + dy))
+					{
+						return (x, y, dir);
+					}
+				}
+			}
+		}
+		return null;
+	}
+
+	static bool Lines(int[,] t, int x, int y)
+	{
+		int v = t[x, y];
+		int Run(int dx, int dy)
+		{
+			int n = 0;
+			for (int i = x + dx, j = y + dy; i >= 0 && j >= 0 && i < t.GetLength(0) && j < t.GetLength(1) && t[i, j] == v; i += dx, j += dy)
+			{
+				n++;
+			}
+			return n;
+		}
+		return v > 0 && (Run(1, 0) + Run(-1, 0) >= 2 || Run(0, 1) + Run(0, -1) >= 2);
+	}
+
+	[Fact]
+	public void PlayBuildsTheBoardAndAMatchingSwipeClearsAndScores()
+	{
+		using Play play = new Play();
+		play.StartStage(1);
+		GameEngine engine = GameEngine.GetInstance();
+		Assert.Equal(2, UIManager.GetInstance().CurrentView());
+		for (int x = 0; x < engine.row; x++)
+		{
+			for (int y = 0; y < engine.colum; y++)
+			{
+				Assert.NotNull(engine.GetCubeWithTarget(x, y));
+			}
+		}
+		// stage 1 teaches the first swap: every other cell is covered
+		play.Do("swipe 3 3 down", "wait 3");
+		Assert.True(GameView.GetInstance().Score > 0);
+		for (int x = 0; x < engine.row; x++)
+		{
+			for (int y = 0; y < engine.colum; y++)
+			{
+				Assert.NotNull(engine.GetCubeWithTarget(x, y));
+			}
+		}
+		Assert.Empty(Host.Errors);
+	}
+}
