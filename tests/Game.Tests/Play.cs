@@ -14,6 +14,17 @@ public sealed class Play : IDisposable
 	public readonly StringWriter Output = new StringWriter();
 	readonly StubServer.LocalServer _server;
 
+	// A data folder in which the stages up to the given one are cleared, as a player who got there.
+	public static string Cleared(int stage)
+	{
+		using Play first = new Play();
+		for (int s = 1; s <= stage; s++)
+		{
+			StageManager.GetInstance().StageClear(s, 1);
+		}
+		return first.Folder;
+	}
+
 	public Play(string folder = null)
 	{
 		Folder = folder ?? Path.Combine(Path.GetTempPath(), "match3-test-" + Guid.NewGuid().ToString("N"));
@@ -50,6 +61,21 @@ public sealed class Play : IDisposable
 	public static T Get<T>(object target, string field)
 	{
 		return (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+	}
+
+	public static void Set(object target, string field, object value)
+	{
+		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
+	}
+
+	// A button of a window's prefab, put into the window the game opened (the prefabs' contents are not written).
+	public GameObject Button<T>(string window) where T : Component
+	{
+		GameObject button = Host.CreateRoot(typeof(T).Name, true);
+		button.transform.parent = Find(window).transform;
+		button.AddComponent<T>();
+		Host.Frame();
+		return button;
 	}
 
 	// Opens a stage from the map and starts it; the board is built when this returns.

@@ -5,7 +5,7 @@ using Xunit;
 public class PlayStageTests
 {
 	// A swap of (x,y) with its right or upper neighbour that lines up three of a kind, or null.
-	static (int x, int y, string dir)? MatchingSwap(GameEngine engine)
+	public static (int x, int y, string dir)? MatchingSwap(GameEngine engine)
 	{
 		for (int x = 0; x < engine.row; x++)
 		{
@@ -76,5 +76,52 @@ public class PlayStageTests
 			}
 		}
 		Assert.Empty(Host.Errors);
+	}
+}
+
+public class StageEndTests
+{
+	// stage 3 played on a board whose goal is a score of 100: one match wins it
+	static void ScoreGoal()
+	{
+		int[,] grid = (int[,])typeof(StageData).GetField("stage1Data", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+		grid = (int[,])grid.Clone();
+		grid[10, 0] = StageManager.MODE_SCORE;
+		grid[10, 2] = 100;
+		typeof(StageData).GetField("stage3Data", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, grid);
+	}
+
+	[Fact]
+	public void WinningAStageKeepsItsStarsAndUnlocksTheNext()
+	{
+		ScoreGoal();
+		using Play play = new Play(Play.Cleared(2));
+		play.StartStage(3);
+		var swap = PlayStageTests.MatchingSwap(GameEngine.GetInstance());
+		play.Do($"swipe {swap.Value.x} {swap.Value.y} {swap.Value.dir}", "wait 8");
+		Assert.Equal(1, UIManager.GetInstance().CurrentView());
+		Assert.True(StageManager.StageStars(3) >= 1);
+		Assert.False(StageManager.StageLocked(4));
+		Assert.Equal("StageOn", play.Sprite("MapPanel/AAATempO/chapter1/Stage4/stageBg"));
+		Assert.Empty(UnityHost.Host.Errors);
+	}
+
+	[Fact]
+	public void RunningOutOfTimeLosesAndAVideoPlaysOn()
+	{
+		using Play play = new Play();
+		play.StartStage(1);
+		GameEngine engine = GameEngine.GetInstance();
+		Play.Set(engine, "_gameStartTime", System.DateTime.Now.AddSeconds(-Play.Get<int>(engine, "timeLimit") - 1));
+		play.Do("wait 2");
+		Assert.NotNull(play.Find("MessageWindow/stageFailedWindowPrefab(Clone)"));
+		Assert.True(Play.Get<bool>(engine, "_gamePause"));
+
+		UnityHost.Host.Tap(play.Button<VideoAdsStageBonusButton>("MessageWindow/stageFailedWindowPrefab(Clone)"));
+		play.Do("wait 2");
+		Assert.Null(play.Find("MessageWindow/stageFailedWindowPrefab(Clone)"));
+		Assert.False(Play.Get<bool>(engine, "_gamePause"));
+		Assert.Equal(2, UIManager.GetInstance().CurrentView());
+		Assert.Empty(UnityHost.Host.Errors);
 	}
 }
