@@ -38,6 +38,7 @@ public static class Scene
 		("MainView/stageViewObj/StageDescribeCloseButton", typeof(StageDescribeCloseButton)),
 		("MainView/stageViewObj/StageDescPanel", typeof(StageDescPanel)),
 		("MainView/stageViewObj/StageTargetObj", typeof(StageTargetObj)),
+		("MainView/topObjs/PurchaseCoinsButton", typeof(PurchaseCoinsButton)),
 		("MainView/bottomObjs/ShopViewButton", typeof(ShopViewButton)),
 		("MainView/bottomObjs/MoreAppButton", typeof(MoreAppButton)),
 		("MainView/bottomObjs/AboutButton", typeof(AboutButton)),
@@ -84,6 +85,7 @@ public static class Scene
 		ui.mapPanelViewObj = Host.FindPath("MapPanel");
 		MainView main = Host.FindPath("MainView").GetComponent<MainView>();
 		main.stageViewObj = Host.FindPath("MainView/stageViewObj");
+		main.topObjs = Host.FindPath("MainView/topObjs");
 		main.bottomObjs = Host.FindPath("MainView/bottomObjs");
 	}
 

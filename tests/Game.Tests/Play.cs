@@ -37,6 +37,7 @@ public sealed class Play : IDisposable
 				f.SetValue(null, null);
 			}
 		}
+		typeof(Facebook.Unity.FB).GetField("_loggedIn", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
 		_server = Program.Start(Folder);
 	}
 

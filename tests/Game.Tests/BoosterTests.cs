@@ -1,0 +1,36 @@
+using UnityEngine;
+using UnityHost;
+using Xunit;
+
+public class BoosterTests
+{
+	[Fact]
+	public void AHammerOnACubeBreaksItAndSpendsTheBooster()
+	{
+		using Play play = new Play(Play.Cleared(2));
+		play.StartStage(3);
+		GameCube target = GameEngine.GetInstance().GetCubeWithTarget(4, 4);
+		PackageManager.GetInstance().AddBooster(PackageManager.BOOSTER_CHUI, 1);
+		play.Do("tap GameBottomBannerView/prop1Script");
+		Assert.True(GameBottomBannerView.GetInstance().ChuiPressed);
+		Host.Tap(target.gameObject);
+		play.Do("wait 3");
+		Assert.True(target == null);
+		Assert.NotNull(GameEngine.GetInstance().GetCubeWithTarget(4, 4));
+		Assert.Equal(0, PackageManager.GetInstance().GetBoosterNum(PackageManager.BOOSTER_CHUI));
+		Assert.False(GameBottomBannerView.GetInstance().ChuiPressed);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void ABoosterWithNoneLeftOpensTheStoreOnItsBoostersTab()
+	{
+		using Play play = new Play(Play.Cleared(2));
+		play.StartStage(3);
+		play.Do("tap GameBottomBannerView/prop1Script", "wait 1");
+		Assert.False(GameBottomBannerView.GetInstance().ChuiPressed);
+		StoreWindow store = play.Find("MessageWindow/goldCornsPurchaseWindowPrefab(Clone)").GetComponent<StoreWindow>();
+		Assert.Equal(StoreWindow.TAB_BOOSTERS, store.CurrentTabIndex);
+		Assert.Empty(Host.Errors);
+	}
+}
