@@ -12,7 +12,8 @@ public sealed class Play : IDisposable
 {
 	public readonly string Folder;
 	public readonly StringWriter Output = new StringWriter();
-	readonly StubServer.LocalServer _server;
+	public readonly StubServer.LocalServer Server;
+	readonly TextWriter _console = Console.Out;
 
 	// A data folder in which the stages up to the given one are cleared, as a player who got there.
 	public static string Cleared(int stage)
@@ -38,7 +39,8 @@ public sealed class Play : IDisposable
 			}
 		}
 		typeof(Facebook.Unity.FB).GetField("_loggedIn", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
-		_server = Program.Start(Folder);
+		Console.SetOut(Output);
+		Server = Program.Start(Folder);
 	}
 
 	public void Do(params string[] commands)
@@ -89,6 +91,7 @@ public sealed class Play : IDisposable
 
 	public void Dispose()
 	{
-		_server.Stop();
+		Server.Stop();
+		Console.SetOut(_console);
 	}
 }

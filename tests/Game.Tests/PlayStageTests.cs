@@ -125,3 +125,52 @@ public class StageEndTests
 		Assert.Empty(UnityHost.Host.Errors);
 	}
 }
+
+public class BackKeyTests
+{
+	[Fact]
+	public void BackPausesTheRoundAndResumeGoesOn()
+	{
+		using Play play = new Play(Play.Cleared(2));
+		play.StartStage(3);
+		GameEngine engine = GameEngine.GetInstance();
+		play.Do("key Escape", "wait 1");
+		Assert.True(Play.Get<bool>(engine, "_gamePause"));
+		UnityHost.Host.Tap(play.Button<PauseResumeButton>("MessageWindow/pauseWindowPrefab(Clone)"));
+		play.Do("wait 1");
+		Assert.False(Play.Get<bool>(engine, "_gamePause"));
+		Assert.Null(play.Find("MessageWindow/pauseWindowPrefab(Clone)"));
+		Assert.Empty(UnityHost.Host.Errors);
+	}
+
+	[Fact]
+	public void BackOnTheMapClosesTheStageViewThenAsksToQuit()
+	{
+		using Play play = new Play();
+		play.Do("tap MapPanel/AAATempO/chapter1/Stage1", "wait 1", "key Escape", "wait 1");
+		Assert.False(MainView.GetInstance().IsStageViewShow());
+		Assert.False(UnityHost.Host.QuitCalled);
+		play.Do("key Escape", "wait 1");
+		UnityHost.Host.Tap(play.Button<MessageOKButton>("MessageWindow/messageWindowPrefab(Clone)"));
+		Assert.True(UnityHost.Host.QuitCalled);
+		Assert.Empty(UnityHost.Host.Errors);
+	}
+}
+
+public class GameOverTests
+{
+	[Fact]
+	public void GivingUpARoundEndsItAndShowsAnInterstitial()
+	{
+		using Play play = new Play(Play.Cleared(2));
+		play.StartStage(3);
+		play.Do("key Escape", "wait 1");
+		UnityHost.Host.Tap(play.Button<PauseBackButton>("MessageWindow/pauseWindowPrefab(Clone)"));
+		UnityHost.Host.Tap(play.Button<MessageOKButton>("MessageWindow/messageWindowPrefab(Clone)"));
+		play.Do("wait 1");
+		Assert.Equal(UIManager.MAIN_MENU_VIEW, UIManager.GetInstance().CurrentView());
+		Assert.False(Play.Get<bool>(GameEngine.GetInstance(), "_gamePlaying"));
+		Assert.Contains("Displayed", play.Output.ToString());
+		Assert.Empty(UnityHost.Host.Errors);
+	}
+}

@@ -41,7 +41,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void LoggingInToFacebookRewardsOnceAndReadsTheServer()
+	public void LoggingInToFacebookRewardsOnceAndKeepsTheCoinsOnTheServer()
 	{
 		using Play play = new Play();
 		int corns = UserManager.GetInstance().Corns;
@@ -49,9 +49,13 @@ public class ShopTests
 		GameObject connect = play.Button<FacebookConnectButton>("MessageWindow/facebookWindowPrefab(Clone)");
 		Host.Tap(connect);
 		Host.Tap(connect);
-		play.Do("wait 1");
+		play.Do("wait 11");
 		Assert.Equal("local-player", DataServerManager.GetInstance().Facebook_ID);
 		Assert.Equal(corns + 1000, UserManager.GetInstance().Corns);
+		Assert.Single(play.Server.StoredPosts("launch"));
+		var adds = play.Server.StoredPosts("add");
+		Assert.Equal((corns + 1000).ToString(), adds[adds.Count - 1]["money"]);
+		Assert.Equal("local-player", adds[adds.Count - 1]["facebook_id"]);
 		Assert.Empty(Host.Errors);
 	}
 
