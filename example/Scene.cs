@@ -15,6 +15,7 @@ public static class Scene
 		("MessageWindow", typeof(MessageWindow)),
 		("MusicManager", typeof(MusicManager)),
 		("GameTopBannerView", typeof(GameTopBannerView)),
+		("GameTopBannerView/GameScore", typeof(GameScore)),
 		("GameBottomBannerView", typeof(GameBottomBannerView)),
 		("GameBottomBannerView/prop1Script", typeof(BoosterItemScript)),
 		("GameBottomBannerView/prop2Script", typeof(BoosterItemScript)),
