@@ -106,16 +106,37 @@ public class StageEndTests
 		Assert.Empty(UnityHost.Host.Errors);
 	}
 
-	[Fact]
-	public void RunningOutOfTimeLosesAndAVideoPlaysOn()
+	// starts stage 1 and lets its clock run out
+	static GameEngine Lose(Play play)
 	{
-		using Play play = new Play();
 		play.StartStage(1);
 		GameEngine engine = GameEngine.GetInstance();
 		Play.Set(engine, "_gameStartTime", System.DateTime.Now.AddSeconds(-Play.Get<int>(engine, "timeLimit") - 1));
 		play.Do("wait 2");
 		Assert.NotNull(play.Find("MessageWindow/stageFailedWindowPrefab(Clone)"));
 		Assert.True(Play.Get<bool>(engine, "_gamePause"));
+		return engine;
+	}
+
+	[Fact]
+	public void LosingAndGoingBackLeavesTheStageUncleared()
+	{
+		using Play play = new Play();
+		Lose(play);
+		UnityHost.Host.Tap(play.Button<ContinueBackButton>("MessageWindow/stageFailedWindowPrefab(Clone)"));
+		play.Do("wait 1");
+		Assert.Equal(1, UIManager.GetInstance().CurrentView());
+		Assert.Null(play.Find("MessageWindow/stageFailedWindowPrefab(Clone)"));
+		Assert.Equal(0, StageManager.StageStars(1));
+		Assert.True(StageManager.StageLocked(2));
+		Assert.Empty(UnityHost.Host.Errors);
+	}
+
+	[Fact]
+	public void RunningOutOfTimeLosesAndAVideoPlaysOn()
+	{
+		using Play play = new Play();
+		GameEngine engine = Lose(play);
 
 		UnityHost.Host.Tap(play.Button<VideoAdsStageBonusButton>("MessageWindow/stageFailedWindowPrefab(Clone)"));
 		play.Do("wait 2");
@@ -159,6 +180,21 @@ public class BackKeyTests
 
 public class GameOverTests
 {
+	[Fact]
+	public void RestartIsForVipOnlyAndAStoredReceiptIsRefused()
+	{
+		using Play play = new Play(Play.Cleared(2));
+		PlayerPrefs.SetString("VipReceiptRecord", "receipt");
+		play.StartStage(3);
+		play.Do("key Escape", "wait 1");
+		UnityHost.Host.Tap(play.Button<PauseRestartButton>("MessageWindow/pauseWindowPrefab(Clone)"));
+		play.Do("wait 1");
+		Assert.NotNull(play.Find("MessageWindow/vipWindowPrefab(Clone)"));
+		Assert.Equal("", PlayerPrefs.GetString("VipReceiptRecord", ""));
+		Assert.True(Play.Get<bool>(GameEngine.GetInstance(), "_gamePause"));
+		Assert.Empty(UnityHost.Host.Errors);
+	}
+
 	[Fact]
 	public void GivingUpARoundEndsItAndShowsAnInterstitial()
 	{
