@@ -11,7 +11,7 @@ public class SpriteUpInDownOut1 : MonoBehaviour
 	public const float OUT_TIME = 0.3f;
 	public const float OUT_Y_OFFSET = 40f;
 
-	private UISprite _sprite;
+	private UIWidget _widget;
 	private string _spriteName = string.Empty;
 	private int _depth;
 	private int _inYOffsetPos;
@@ -52,12 +52,19 @@ public class SpriteUpInDownOut1 : MonoBehaviour
 		}
 	}
 
+	// the widget that comes and goes, showing what the caller set
+	protected virtual UIWidget ShowWidget ()
+	{
+		UISprite sprite = GetComponent(typeof(UISprite)) as UISprite;
+		sprite.spriteName = _spriteName;
+		return sprite;
+	}
+
 	void Start ()
 	{
-		_sprite = GetComponent(typeof(UISprite)) as UISprite;
-		_sprite.spriteName = _spriteName;
-		_sprite.depth = _depth;
-		_sprite.MakePixelPerfect();
+		_widget = ShowWidget();
+		_widget.depth = _depth;
+		_widget.MakePixelPerfect();
 
 		_fullScale = transform.localScale;
 		_origPos = transform.localPosition;
@@ -80,7 +87,7 @@ public class SpriteUpInDownOut1 : MonoBehaviour
 		} else if (_time < _inTime + _lastTime + OUT_TIME) {
 			float f = (_time - _inTime - _lastTime) / OUT_TIME;
 			transform.localPosition = new Vector3(_origPos.x, _origPos.y - OUT_Y_OFFSET * f, _origPos.z);
-			_sprite.alpha = 1 - f;
+			_widget.alpha = 1 - f;
 		} else {
 			Destroy(gameObject);
 		}
