@@ -33,4 +33,19 @@ public class BoosterTests
 		Assert.Equal(StoreWindow.TAB_BOOSTERS, store.CurrentTabIndex);
 		Assert.Empty(Host.Errors);
 	}
+
+	[Fact]
+	public void ArmingOneBoosterDisarmsTheOtherAndASecondTapDisarmsIt()
+	{
+		using Play play = new Play(Play.Cleared(2));
+		play.StartStage(3);
+		PackageManager.GetInstance().AddBooster(1, 1);
+		PackageManager.GetInstance().AddBooster(2, 1);
+		play.Do("tap GameBottomBannerView/prop1Script", "tap GameBottomBannerView/prop2Script");
+		Assert.False(GameBottomBannerView.GetInstance().ChuiPressed);
+		Assert.True(GameBottomBannerView.GetInstance().ZuanPressed);
+		play.Do("tap GameBottomBannerView/prop2Script");
+		Assert.False(GameBottomBannerView.GetInstance().ZuanPressed);
+		Assert.Equal(1, PackageManager.GetInstance().GetBoosterNum(2));
+	}
 }

@@ -4,8 +4,9 @@ using Xunit;
 
 public class PlayStageTests
 {
-	// A swap of (x,y) with its right or upper neighbour that lines up three of a kind, or null.
-	public static (int x, int y, string dir)? MatchingSwap(GameEngine engine)
+	// A swap of (x,y) with its right or upper neighbour that lines up three of a kind (or, with match
+	// false, that lines up none), or null.
+	public static (int x, int y, string dir)? MatchingSwap(GameEngine engine, bool match = true)
 	{
 		for (int x = 0; x < engine.row; x++)
 		{
@@ -13,20 +14,13 @@ public class PlayStageTests
 			{
 				foreach (var (dx, dy, dir) in new[] { (0, 1, "right"), (1, 0, "up") })
 				{
-					int[,] t = new int[engine.row, engine.colum];
-					for (int i = 0; i < engine.row; i++)
-					{
-						for (int j = 0; j < engine.colum; j++)
-						{
-							t[i, j] = engine.GetCubeTypeEx(i, j);
-						}
-					}
-					if (x + dx >= engine.row || y + dy >= engine.colum)
+					int[,] t = Types(engine);
+					if (x + dx >= engine.row || y + dy >= engine.colum || t[x, y] <= 0 || t[x + dx, y + dy] <= 0)
 					{
 						continue;
 					}
 					(t[x, y], t[x + dx, y + dy]) = (t[x + dx, y + dy], t[x, y]);
-					if (Lines(t, x, y) || Lines(t, x + dx, y + dy))
+					if ((Lines(t, x, y) || Lines(t, x + dx, y + dy)) == match)
 					{
 						return (x, y, dir);
 					}
@@ -49,6 +43,43 @@ public class PlayStageTests
 			return n;
 		}
 		return v > 0 && (Run(1, 0) + Run(-1, 0) >= 2 || Run(0, 1) + Run(0, -1) >= 2);
+	}
+
+	// board types, row by row
+	static int[,] Types(GameEngine engine)
+	{
+		int[,] t = new int[engine.row, engine.colum];
+		for (int x = 0; x < engine.row; x++)
+		{
+			for (int y = 0; y < engine.colum; y++)
+			{
+				t[x, y] = engine.GetCubeTypeEx(x, y);
+			}
+		}
+		return t;
+	}
+
+	[Fact]
+	public void ASwapWithoutAMatchSwapsBackAndAShortDragIsNoSwap()
+	{
+		using Play play = new Play(Play.Cleared(2));
+		play.StartStage(3);
+		GameEngine engine = GameEngine.GetInstance();
+		int[,] before = Types(engine);
+		GameCube cube = engine.GetCubeWithTarget(5, 4);
+		Host.Press(cube.gameObject, new Vector2(300, 500));
+		Host.Frame();
+		Host.Release(cube.gameObject, new Vector2(310, 505));
+		play.Do("wait 2");
+		Assert.False(Play.Get<bool>(engine, "_switchingPass"));
+		Assert.Equal(before, Types(engine));
+
+		var swap = MatchingSwap(engine, false);
+		play.Do($"swipe {swap.Value.x} {swap.Value.y} {swap.Value.dir}", "wait 2");
+		Assert.True(Play.Get<bool>(engine, "_switchingPass"));
+		Assert.Equal(before, Types(engine));
+		Assert.Equal(0, GameView.GetInstance().Score);
+		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
