@@ -112,29 +112,31 @@ public class PlayStageTests
 
 public class StageEndTests
 {
-	// stage 3 played on a board whose goal is a score of 100: one match wins it
-	static void ScoreGoal()
-	{
-		int[,] grid = (int[,])typeof(StageData).GetField("stage1Data", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
-		grid = (int[,])grid.Clone();
-		grid[10, 0] = StageManager.MODE_SCORE;
-		grid[10, 2] = 100;
-		typeof(StageData).GetField("stage3Data", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, grid);
-	}
-
 	[Fact]
 	public void WinningAStageKeepsItsStarsAndUnlocksTheNext()
 	{
-		ScoreGoal();
-		using Play play = new Play(Play.Cleared(2));
-		play.StartStage(3);
-		var swap = PlayStageTests.MatchingSwap(GameEngine.GetInstance());
-		play.Do($"swipe {swap.Value.x} {swap.Value.y} {swap.Value.dir}", "wait 8");
-		Assert.Equal(1, UIManager.GetInstance().CurrentView());
-		Assert.True(StageManager.StageStars(3) >= 1);
-		Assert.False(StageManager.StageLocked(4));
-		Assert.Equal("StageOn", play.Sprite("MapPanel/AAATempO/chapter1/Stage4/stageBg"));
-		Assert.Empty(UnityHost.Host.Errors);
+		// stage 3 played on a board whose goal is a score of 100: one match wins it
+		System.Reflection.FieldInfo field = typeof(StageData).GetField("stage3Data", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+		int[,] plain = (int[,])field.GetValue(null), grid = (int[,])plain.Clone();
+		grid[10, 0] = StageManager.MODE_SCORE;
+		grid[10, 2] = 100;
+		field.SetValue(null, grid);
+		try
+		{
+			using Play play = new Play(Play.Cleared(2));
+			play.StartStage(3);
+			var swap = PlayStageTests.MatchingSwap(GameEngine.GetInstance());
+			play.Do($"swipe {swap.Value.x} {swap.Value.y} {swap.Value.dir}", "wait 8");
+			Assert.Equal(1, UIManager.GetInstance().CurrentView());
+			Assert.True(StageManager.StageStars(3) >= 1);
+			Assert.False(StageManager.StageLocked(4));
+			Assert.Equal("StageOn", play.Sprite("MapPanel/AAATempO/chapter1/Stage4/stageBg"));
+			Assert.Empty(UnityHost.Host.Errors);
+		}
+		finally
+		{
+			field.SetValue(null, plain);
+		}
 	}
 
 	// starts stage 1 and lets its clock run out
@@ -160,6 +162,26 @@ public class StageEndTests
 		Assert.Null(play.Find("MessageWindow/stageFailedWindowPrefab(Clone)"));
 		Assert.Equal(0, StageManager.StageStars(1));
 		Assert.True(StageManager.StageLocked(2));
+		Assert.Empty(UnityHost.Host.Errors);
+	}
+
+	[Fact]
+	public void AStagePlayedAgainStartsFromItsOwnGrid()
+	{
+		const string Left = "GameTopBannerView/targetGatherObj/gather1Obj/gatherLabel1";
+		using Play play = new Play(Play.Cleared(2));
+		play.StartStage(3);
+		string full = play.Find(Left).GetComponent<UILabel>().text;
+		var swap = PlayStageTests.MatchingSwap(GameEngine.GetInstance());
+		play.Do($"swipe {swap.Value.x} {swap.Value.y} {swap.Value.dir}", "wait 3");
+		Assert.True(int.Parse(play.Find(Left).GetComponent<UILabel>().text) < int.Parse(full));
+
+		GameEngine engine = GameEngine.GetInstance();
+		Play.Set(engine, "_gameStartTime", System.DateTime.Now.AddSeconds(-Play.Get<int>(engine, "timeLimit") - 1));
+		play.Do("wait 2");
+		UnityHost.Host.Tap(play.Button<ContinueBackButton>("MessageWindow/stageFailedWindowPrefab(Clone)"));
+		play.StartStage(3);
+		Assert.Equal(full, play.Find(Left).GetComponent<UILabel>().text);
 		Assert.Empty(UnityHost.Host.Errors);
 	}
 

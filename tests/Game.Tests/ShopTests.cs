@@ -7,13 +7,20 @@ public class ShopTests
 	const string Store = "MessageWindow/goldCornsPurchaseWindowPrefab(Clone)";
 
 	[Fact]
-	public void AVideoWatchedToTheEndGivesItsCoins()
+	public void AVideoWatchedToTheEndGivesItsCoinsAndTheyAreKept()
 	{
-		using Play play = new Play();
-		int corns = UserManager.GetInstance().Corns;
-		play.Do("tap MainView/bottomObjs/VideoAdsCoinsBonusButton");
+		string folder;
+		int corns;
+		using (Play play = new Play())
+		{
+			folder = play.Folder;
+			corns = UserManager.GetInstance().Corns;
+			play.Do("tap MainView/bottomObjs/VideoAdsCoinsBonusButton");
+			Assert.Equal(corns + 100, UserManager.GetInstance().Corns);
+			Assert.Empty(Host.Errors);
+		}
+		using Play again = new Play(folder);
 		Assert.Equal(corns + 100, UserManager.GetInstance().Corns);
-		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
