@@ -11,20 +11,24 @@ public class AxBulletScript : MonoBehaviour
 {
 	public const int FLAY_FRAMES = 20;
 
-	private int direction = -1;
-	private int _thisX;
-	private int _thisY;
+	protected int direction = -1;
+	protected int _thisX;
+	protected int _thisY;
 
-	private bool _targetFound = false;
-	private int _targetX;
-	private int _targetY;
+	protected bool _targetFound = false;
+	protected int _targetX;
+	protected int _targetY;
 	private int _frameIndex = 0;
 
 	void Start ()
 	{
 		GameEngine.GetInstance().PowerBirth();
 		_frameIndex = 0;
+		FindTarget();
+	}
 
+	protected virtual void FindTarget ()
+	{
 		if (direction < 0) {
 			direction = Random.Range(1, 5);
 		}
@@ -61,13 +65,18 @@ public class AxBulletScript : MonoBehaviour
 
 		Vector3 targetPos = GameEngine.GetInstance().GetCubePosition(_targetX, _targetY);
 		if (_frameIndex >= FLAY_FRAMES) {
-			GameEngine.GetInstance().TryToChangeCubeToAx(_targetX, _targetY);
+			Land();
 			Destroy(gameObject);
 			GameEngine.GetInstance().PowerDestroy();
 		} else {
 			Vector3 m = (targetPos - transform.localPosition) / (FLAY_FRAMES - _frameIndex);
 			transform.localPosition += new Vector3(m.x, m.y, 0);
 		}
+	}
+
+	protected virtual void Land ()
+	{
+		GameEngine.GetInstance().TryToChangeCubeToAx(_targetX, _targetY);
 	}
 
 	public void SetDirection(int direct)
