@@ -23,6 +23,27 @@ public class BoosterTests
 	}
 
 	[Fact]
+	public void ABombFliesToTheCubeAndBreaksTheBlockAroundIt()
+	{
+		using Play play = new Play(Play.Cleared(2));
+		play.StartStage(3);
+		GameEngine engine = GameEngine.GetInstance();
+		GameCube[] block = new GameCube[9];
+		for (int i = 0; i < 9; i++)
+		{
+			block[i] = engine.GetCubeWithTarget(3 + i / 3, 3 + i % 3);
+		}
+		PackageManager.GetInstance().AddBooster(3, 1);
+		play.Do("tap GameBottomBannerView/prop3Script");
+		Host.Tap(block[4].gameObject);
+		play.Do("wait 4");
+		Assert.All(block, cube => Assert.True(cube == null));
+		Assert.Equal(0, PackageManager.GetInstance().GetBoosterNum(3));
+		Assert.Equal(0, engine.FlyingPropsNum);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
 	public void ABoosterWithNoneLeftOpensTheStoreOnItsBoostersTab()
 	{
 		using Play play = new Play(Play.Cleared(2));
