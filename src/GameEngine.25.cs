@@ -7,21 +7,7 @@ public partial class GameEngine : MonoBehaviour {
 	// swap that the tutorial hint shows (MessageWindow.ShowStageTargetBanner).
 
 	// stage 1: swap (3,3) down into (2,3) to match row 2.
-	private int[,] stage1 = {
-		{ 1, 3, 1, 3, 1, 3, 1, 3, 1 },
-		{ 2, 4, 2, 4, 2, 4, 2, 4, 2 },
-		{ 3, 1, 2, 1, 2, 1, 3, 1, 3 },
-		{ 4, 2, 4, 2, 4, 2, 4, 2, 4 },
-		{ 1, 3, 1, 3, 1, 3, 1, 3, 1 },
-		{ 2, 4, 2, 4, 2, 4, 2, 4, 2 },
-		{ 3, 1, 3, 1, 3, 1, 3, 1, 3 },
-		{ 4, 2, 4, 2, 4, 2, 4, 2, 4 },
-		{ 1, 3, 1, 3, 1, 3, 1, 3, 1 },
-		{ 2, 4, 2, 4, 2, 4, 2, 4, 2 }
-	};
-
-	// stage 2: the same first step as stage 1.
-	private int[,] stage2 = {
+	private static int[,] stage1 = {
 		{ 1, 3, 1, 3, 1, 3, 1, 3, 1 },
 		{ 2, 4, 2, 4, 2, 4, 2, 4, 2 },
 		{ 3, 1, 2, 1, 2, 1, 3, 1, 3 },
@@ -35,7 +21,7 @@ public partial class GameEngine : MonoBehaviour {
 	};
 
 	// stage 325: swap (4,4) down into (3,4) to match blue (2) on row 3.
-	private int[,] stage325 = {
+	private static int[,] stage325 = {
 		{ 1, 3, 1, 3, 1, 3, 1, 3, 1 },
 		{ 2, 4, 2, 4, 2, 4, 2, 4, 2 },
 		{ 3, 1, 3, 1, 3, 1, 3, 1, 3 },
@@ -49,7 +35,7 @@ public partial class GameEngine : MonoBehaviour {
 	};
 
 	// stage 561: swap (3,4) down into (2,4) to match row 2.
-	private int[,] stage561 = {
+	private static int[,] stage561 = {
 		{ 1, 3, 1, 3, 1, 3, 1, 3, 1 },
 		{ 2, 4, 2, 4, 2, 4, 2, 4, 2 },
 		{ 3, 1, 3, 4, 3, 4, 3, 1, 3 },
@@ -63,7 +49,7 @@ public partial class GameEngine : MonoBehaviour {
 	};
 
 	// stage 605: swap (5,4) down into (4,4) to match row 4.
-	private int[,] stage605 = {
+	private static int[,] stage605 = {
 		{ 2, 4, 2, 4, 2, 4, 2, 4, 2 },
 		{ 3, 1, 3, 1, 3, 1, 3, 1, 3 },
 		{ 4, 2, 4, 2, 4, 2, 4, 2, 4 },
@@ -76,17 +62,6 @@ public partial class GameEngine : MonoBehaviour {
 		{ 3, 1, 3, 1, 3, 1, 3, 1, 3 }
 	};
 
-	// stage 621: swap (4,4) down into (3,4) to match blue (2) on row 3.
-	private int[,] stage621 = {
-		{ 1, 3, 1, 3, 1, 3, 1, 3, 1 },
-		{ 2, 4, 2, 4, 2, 4, 2, 4, 2 },
-		{ 3, 1, 3, 1, 3, 1, 3, 1, 3 },
-		{ 4, 2, 4, 2, 4, 2, 4, 2, 4 },
-		{ 1, 3, 1, 3, 2, 3, 1, 3, 1 },
-		{ 2, 4, 2, 4, 2, 4, 2, 4, 2 },
-		{ 3, 1, 3, 1, 3, 1, 3, 1, 3 },
-		{ 4, 2, 4, 2, 4, 2, 4, 2, 4 },
-		{ 1, 3, 1, 3, 1, 3, 1, 3, 1 },
-		{ 2, 4, 2, 4, 2, 4, 2, 4, 2 }
-	};
+	// stage 2 and stage 621 teach the same first step as stage 1 and stage 325.
+	private static int[,] stage2 = stage1, stage621 = stage325;
 }
