@@ -38,6 +38,23 @@ public class ShopTests
 	}
 
 	[Fact]
+	public void BoostersBoughtWithCoinsComeInFivesWhileTheCoinsLast()
+	{
+		using Play play = new Play();
+		int corns = UserManager.GetInstance().Corns;
+		int pack = PackageManager.GetInstance().GetBoosterPrice(1) * 5;
+		play.Do("tap MainView/topObjs/PurchaseCoinsButton", "wait 1");
+		GameObject buy = play.Button<PurchaseBoosterItemScript>(Store);
+		for (int i = 0; i <= corns / pack; i++)
+		{
+			Host.Tap(buy);
+		}
+		Assert.Equal(corns % pack, UserManager.GetInstance().Corns);
+		Assert.Equal(corns / pack * 5, PackageManager.GetInstance().GetBoosterNum(1));
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
 	public void ADailyShareStartsTheFreeContinue()
 	{
 		using Play play = new Play();
