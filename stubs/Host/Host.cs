@@ -32,6 +32,10 @@ namespace UnityHost
 			return go;
 		}
 
+		// A prefab-like template kept outside the scene (what Instantiate clones); it grows, as a placeholder, the
+		// children and components the code asks of it beyond those the host gives it.
+		public static GameObject CreateTemplate(string name) { return World.MakeTemplate(name); }
+
 		public static void Frame() { World.Frame(); }
 		public static void Frames(int n) { for (int i = 0; i < n; i++) World.Frame(); }
 		public static void RunSeconds(float s) { Frames((int)Math.Ceiling(s / Time.deltaTime - 1e-4)); }
