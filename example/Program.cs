@@ -1,6 +1,6 @@
 // The start: does Unity's part and no more. It starts the local server, builds the scene, runs frames and feeds
 // the player's input, one command a line from a file or standard input:
-//   tap PATH | swipe X Y up|down|left|right | key Escape | wait SECONDS | show [PATH] | quit
+//   tap PATH | swipe X Y up|down|left|right | drag PATH DX DY | key Escape | wait SECONDS | show [PATH] | quit
 using System;
 using System.IO;
 using System.Text;
@@ -27,7 +27,7 @@ public static class Program
 	{
 		Directory.CreateDirectory(dataFolder);
 		Host.Reset(dataFolder);
-		StubServer.LocalServer server = new StubServer.LocalServer();
+		StubServer.LocalServer server = new StubServer.LocalServer(dataFolder);
 		Environment.SetEnvironmentVariable("STUB_SERVER_URL", server.Start(0));
 		Scene.Build();
 		Host.Frames(10);
@@ -53,6 +53,10 @@ public static class Program
 			break;
 		case "swipe":
 			Swipe(int.Parse(words[1]), int.Parse(words[2]), words[3], output);
+			break;
+		case "drag":
+			Drag(Host.FindPath(words[1]), float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture),
+				float.Parse(words[3], System.Globalization.CultureInfo.InvariantCulture), output, words[1]);
 			break;
 		case "key":
 			Host.SetKey(Enum.Parse<KeyCode>(words[1]), true);
@@ -100,6 +104,26 @@ public static class Program
 		Host.RunSeconds(2);
 	}
 
+	// Presses the object at the screen's centre, moves the touch by (dx, dy) screen pixels over ten frames and
+	// releases it there.
+	static void Drag(GameObject go, float dx, float dy, TextWriter output, string path)
+	{
+		Vector2 start = new Vector2(Host.ScreenWidth / 2f, Host.ScreenHeight / 2f);
+		if (!Host.Press(go, start))
+		{
+			output.WriteLine("no active object " + path);
+			return;
+		}
+		for (int i = 1; i <= 10; i++)
+		{
+			Host.Frame();
+			Host.MoveTouch(new Vector2(start.x + dx * i / 10, start.y + dy * i / 10));
+		}
+		Host.Frame();
+		Host.Release(go, new Vector2(start.x + dx, start.y + dy));
+		Host.RunSeconds(0.5f);
+	}
+
 	// The renderer's stand-in: active objects with their label texts and sprite names.
 	static void Show(GameObject go, string indent, TextWriter output)
 	{
@@ -108,12 +132,13 @@ public static class Program
 			return;
 		}
 		StringBuilder line = new StringBuilder(indent + go.name);
-		UILabel label = go.GetComponent(typeof(UILabel)) as UILabel;
+		// read as they are: a lookup must not grow a component on a blank placeholder
+		UILabel label = Array.Find(go.GetComponents(typeof(UILabel)), c => true) as UILabel;
 		if (label != null && !string.IsNullOrEmpty(label.text))
 		{
 			line.Append(" \"" + label.text + "\"");
 		}
-		UISprite sprite = go.GetComponent(typeof(UISprite)) as UISprite;
+		UISprite sprite = Array.Find(go.GetComponents(typeof(UISprite)), c => true) as UISprite;
 		if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName))
 		{
 			line.Append(" [" + sprite.spriteName + "]");

@@ -1,7 +1,8 @@
 // The start's scene: the root objects Unity would load, each with the game's own components, created in an
-// order in which every Start finds the singletons it reads. What a scene would hold beyond that (sprites, labels,
-// prefabs) the engine stand-in fills with blank placeholders.
+// order in which every Start finds the singletons it reads, and the buttons the window prefabs hold. What a scene
+// or a prefab would hold beyond that (sprites, labels, art) the engine stand-in fills with blank placeholders.
 using System;
+using System.Reflection;
 using UnityEngine;
 using UnityHost;
 
@@ -48,11 +49,41 @@ public static class Scene
 		("MainView/bottomObjs/VideoAdsCoinsBonusButton", typeof(VideoAdsCoinsBonusButton)),
 		("MainView/bottomObjs/VideoAdsLifeBonusButton", typeof(VideoAdsLifeBonusButton)),
 		("MainView/bottomObjs/ShareButton", typeof(ShareButtonClickScript)),
-		("MainView/bottomObjs/PurchaseVIPButton", typeof(PurchaseVIPButton)),
 		("MainView/bottomObjs/MusicButton", typeof(MuteButtonClick)),
 		("MainView/bottomObjs/SoundButton", typeof(MuteButtonClick)),
 		("GameView", typeof(GameView)),
+		("MainMenuView/ContinueGameButton", typeof(ContinueGameButton)),
+		("MainMenuView/FreeContinueIconObj", typeof(FreeContinueIconObj)),
+		("AboutView/AboutBackButton", typeof(AboutBackButton)),
+		("MoreAppsView/HouseAdList", typeof(HouseAdList)),
+		("MoreAppsView/HouseAdList/firstListItemSprite", typeof(HouseAdListDefaultSpriteItem)),
+		("MoreAppsView/HouseAdList/firstListItemTexture", typeof(HouseAdListItem)),
 		("UIManager", typeof(UIManager)),
+	};
+
+	// The window prefabs that MessageWindow instantiates (named after its fields), with the buttons each holds.
+	static readonly (string prefab, string path, Type component)[] Windows =
+	{
+		("pauseWindowPrefab", "PauseResumeButton", typeof(PauseResumeButton)),
+		("pauseWindowPrefab", "PauseRestartButton", typeof(PauseRestartButton)),
+		("pauseWindowPrefab", "PauseBackButton", typeof(PauseBackButton)),
+		("messageWindowPrefab", "MessageOKButton", typeof(MessageOKButton)),
+		("messageWindowPrefab", "MessageNOButton", typeof(MessageNOButton)),
+		("warningWindowPrefab", "MessageOKButton", typeof(MessageOKButton)),
+		("stageFailedWindowPrefab", "VideoAdsStageBonusButton", typeof(VideoAdsStageBonusButton)),
+		("stageFailedWindowPrefab", "ContinueBackButton", typeof(ContinueBackButton)),
+		("stageFailedWindowPrefab", "PauseRestartButton", typeof(PauseRestartButton)),
+		("reviewWindowPrefab", "ReviewWindowOKButton", typeof(ReviewWindowOKButton)),
+		("reviewWindowPrefab", "ReviewWindowLaterButton", typeof(ReviewWindowLaterButton)),
+		("reviewWindowPrefab", "ReviewWindowNeverButton", typeof(ReviewWindowNeverButton)),
+		("vipWindowPrefab", "PurchaseVIPButton", typeof(PurchaseVIPButton)),
+		("vipWindowPrefab", "PurchaseVIPCloseButton", typeof(PurchaseVIPCloseButton)),
+		("goldCornsPurchaseWindowPrefab", "", typeof(StoreWindow)),
+		("goldCornsPurchaseWindowPrefab", "PurchaseCloseButton", typeof(PurchaseCloseButton)),
+		("facebookWindowPrefab", "FacebookConnectButton", typeof(FacebookConnectButton)),
+		("facebookWindowPrefab", "FacebookCloseButton", typeof(FacebookCloseButton)),
+		("houseAdWindowPrefab", "HouseAdWindowCloseButton", typeof(HouseAdWindowCloseButton)),
+		("packageWindowPrefab", "PackageWindowCloseButton", typeof(PackageWindowCloseButton)),
 	};
 
 	// Builds the scene; the first frame then runs every Start.
@@ -82,12 +113,66 @@ public static class Scene
 		boosters.prop2Script = Slot(2);
 		boosters.prop3Script = Slot(3);
 		boosters.prop4Script = Slot(4);
+		Host.FindPath("GameEngine").GetComponent<GameEngine>().bombButton = Host.FindPath("GameBottomBannerView/BombButton");
 		UIManager ui = Host.FindPath("UIManager").GetComponent<UIManager>();
 		ui.mapPanelViewObj = Host.FindPath("MapPanel");
+		ui.mainMenuViewObj = Host.FindPath("MainMenuView");
+		ui.aboutViewObj = Host.FindPath("AboutView");
+		ui.moreAppsViewObj = Host.FindPath("MoreAppsView");
+		HouseAdList ads = Host.FindPath("MoreAppsView/HouseAdList").GetComponent<HouseAdList>();
+		ads.firstListItemSprite = Host.FindPath("MoreAppsView/HouseAdList/firstListItemSprite").AddComponent<UISprite>();
+		ads.firstListItemTexture = Host.FindPath("MoreAppsView/HouseAdList/firstListItemTexture").AddComponent<UITexture>();
+		ads.houseAdDefaultSpriteName = new[] { "HouseAdDefault1", "HouseAdDefault2" };
+		Host.FindPath("MapPanel").GetComponent<MapPanel>().contentWrapperObj = Host.FindPath("MapPanel/AAATempO");
+		BuildWindows(Host.FindPath("MessageWindow").GetComponent<MessageWindow>());
 		MainView main = Host.FindPath("MainView").GetComponent<MainView>();
 		main.stageViewObj = Host.FindPath("MainView/stageViewObj");
 		main.topObjs = Host.FindPath("MainView/topObjs");
 		main.bottomObjs = Host.FindPath("MainView/bottomObjs");
+	}
+
+	static void BuildWindows(MessageWindow messages)
+	{
+		foreach (var (prefab, path, component) in Windows)
+		{
+			FieldInfo field = typeof(MessageWindow).GetField(prefab);
+			GameObject window = (GameObject)field.GetValue(messages) ?? Host.CreateTemplate(prefab);
+			field.SetValue(messages, window);
+			Node(window, path).AddComponent(component);
+		}
+		GameObject store = messages.goldCornsPurchaseWindowPrefab;
+		StoreWindow tabs = store.GetComponent<StoreWindow>();
+		tabs.coinsTabObj = Node(store, "coinsTabObj");
+		tabs.boostersTabObj = Node(store, "boostersTabObj");
+		foreach (PurchaseIAP.PurchaseType type in Enum.GetValues(typeof(PurchaseIAP.PurchaseType)))
+		{
+			Node(store, "coinsTabObj/" + type).AddComponent<PurchaseIAP>()._purchaseType = type;
+		}
+		for (int b = 1; b <= 4; b++)
+		{
+			Node(store, "boostersTabObj/booster" + b + "/PurchaseBoosterItemScript").AddComponent<PurchaseBoosterItemScript>().bIndex = b;
+		}
+	}
+
+	// the placeholder child at PATH under a window, made along the way where missing ("" is the window)
+	static GameObject Node(GameObject window, string path)
+	{
+		GameObject go = window;
+		foreach (string name in path.Split('/', StringSplitOptions.RemoveEmptyEntries))
+		{
+			Transform child = null;
+			for (int i = 0; i < go.transform.childCount && child == null; i++)
+			{
+				child = go.transform.GetChild(i).name == name ? go.transform.GetChild(i) : null;
+			}
+			if (child == null)
+			{
+				child = Host.CreateRoot(name, true).transform;
+				child.parent = go.transform;
+			}
+			go = child.gameObject;
+		}
+		return go;
 	}
 
 	// the bottom banner's booster slot N, numbered as the scene numbers it
@@ -107,7 +192,10 @@ public static class Scene
 		}
 		int cut = path.LastIndexOf('/');
 		go = Host.CreateRoot(path.Substring(cut + 1), true);
-		go.transform.parent = Parent(path.Substring(0, cut)).transform;
+		if (cut >= 0)
+		{
+			go.transform.parent = Parent(path.Substring(0, cut)).transform;
+		}
 		return go;
 	}
 

@@ -105,6 +105,7 @@ public class HouseAdList : MonoBehaviour {
                 int itemOutNewPicIndex;
                 Texture2D newTex = HouseAdManager.GetInstance().GetHouseAdTextureExcept(adIndex, out itemOutNewPicIndex);
                 if (newTex !=null) {
+                    adIndex[i] = itemOutNewPicIndex;
                     Debug.Log("Loop a new house adIndex="+itemOutNewPicIndex+", tex.width="+newTex.width+",tex.height="+newTex.height);
                     StartCoroutine(ChangeAdPicCo(itemOutNewPicIndex, newTex, i));
                 }

@@ -70,7 +70,7 @@ public class StageClickScript : MonoBehaviour {
 			if(_stage > StageManager.HighestStage){
 				_sprite.spriteName = "StageOn";
 			}else{
-				_sprite.spriteName = "StageStar" + 1;
+				_sprite.spriteName = "StageStar" + Mathf.Max(1, StageManager.StageStars(_stage));
 			}
 		}
 		

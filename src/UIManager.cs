@@ -25,8 +25,8 @@ public class UIManager : MonoBehaviour {
 	public GameObject moreAppsViewObj;
 	public GameObject mainMenuViewObj;
 
-	// the view shown when the game starts
-	public int startView = MAP_PANEL_VIEW;
+	// the view shown when the game starts: the main menu, whose continue button leads to the map
+	public int startView = MAIN_MENU_VIEW;
 
 	int _currentView = 0;
 

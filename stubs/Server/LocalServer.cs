@@ -4,7 +4,8 @@
 //   GET  .../FacebookAdsConfig.php    "false"
 //   GET  .../InterstitialConfig.php   the interstitial choice: env STUB_INTERSTITIAL (default "3")
 //   POST .../app.php                  the game's data server, form (or query) field action:
-//                                       add     stores the player's record (by game_name + facebook_id), answers "ok"
+//                                       add     stores the player's record (by game_name + facebook_id), answers "ok";
+//                                               the records are kept in server-records.json in the data folder
 //                                       get     answers "false" or the stored record {"coins":..,"money":..,"cur_process":..}
 //                                       launch, pay  stored, answer "ok"
 //   GET  /HouseAd/HouseAd.json        the house-ad listing (data/HouseAdData.cs)
@@ -31,6 +32,29 @@ namespace StubServer
 		private readonly HashSet<string> _pictures = new HashSet<string>();
 		private byte[] _picture;
 		private HttpListener _listener;
+		private readonly string _recordsFile;
+
+		// The records an earlier run stored in dataFolder are read back (null: kept in memory only).
+		public LocalServer(string dataFolder = null)
+		{
+			if (dataFolder == null)
+			{
+				return;
+			}
+			_recordsFile = Path.Combine(dataFolder, "server-records.json");
+			if (File.Exists(_recordsFile))
+			{
+				foreach (var player in (Dictionary<string, object>)MiniJSON.Json.Deserialize(File.ReadAllText(_recordsFile)))
+				{
+					var record = new Dictionary<string, string>();
+					foreach (var field in (Dictionary<string, object>)player.Value)
+					{
+						record[field.Key] = (string)field.Value;
+					}
+					_records[player.Key] = record;
+				}
+			}
+		}
 
 		public string BaseUrl { get; private set; }
 
@@ -165,6 +189,15 @@ namespace StubServer
 					case "add":
 						_records[player] = post;
 						_posts.Add(post);
+						if (_recordsFile != null)
+						{
+							var all = new Dictionary<string, object>();
+							foreach (var pair in _records)
+							{
+								all[pair.Key] = pair.Value;
+							}
+							File.WriteAllText(_recordsFile, MiniJSON.Json.Serialize(all));
+						}
 						return "ok";
 					case "launch":
 					case "pay":

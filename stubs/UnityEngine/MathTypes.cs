@@ -116,6 +116,7 @@ namespace UnityEngine
 		public static float Atan(float f) { return (float)Math.Atan(f); }
 		public static float Floor(float f) { return (float)Math.Floor(f); }
 		public static int RoundToInt(float f) { return (int)Math.Round(f); }
+		public static int Max(int a, int b) { return Math.Max(a, b); }
 	}
 
 	// Seedable; Range(int,int) excludes the top, Range(float,float) includes it.

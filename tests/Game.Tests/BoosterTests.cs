@@ -44,18 +44,6 @@ public class BoosterTests
 	}
 
 	[Fact]
-	public void ABoosterWithNoneLeftOpensTheStoreOnItsBoostersTab()
-	{
-		using Play play = new Play(Play.Cleared(2));
-		play.StartStage(3);
-		play.Do("tap GameBottomBannerView/prop1Script", "wait 1");
-		Assert.False(GameBottomBannerView.GetInstance().ChuiPressed);
-		StoreWindow store = play.Find("MessageWindow/goldCornsPurchaseWindowPrefab(Clone)").GetComponent<StoreWindow>();
-		Assert.Equal(StoreWindow.TAB_BOOSTERS, store.CurrentTabIndex);
-		Assert.Empty(Host.Errors);
-	}
-
-	[Fact]
 	public void ArmingOneBoosterDisarmsTheOtherAndASecondTapDisarmsIt()
 	{
 		using Play play = new Play(Play.Cleared(2));

@@ -18,7 +18,7 @@ public class MapTests
 			StageManager.GetInstance().StageClear(1, 3);
 		}
 		using Play again = new Play(folder);
-		Assert.Equal("StageStar1", again.Sprite(Chapter1 + "Stage1/stageBg"));
+		Assert.Equal("StageStar3", again.Sprite(Chapter1 + "Stage1/stageBg"));
 		Assert.Equal("StageOn", again.Sprite(Chapter1 + "Stage2/stageBg"));
 		Assert.Equal("StageOff", again.Sprite(Chapter1 + "Stage3/stageBg"));
 		Assert.Equal(3, StageManager.StageStars(1));
@@ -26,22 +26,49 @@ public class MapTests
 	}
 
 	[Fact]
-	public void AStageButtonOpensItsDescriptionAndALockedOneDoesNothing()
+	public void TheMenuLetsANewPlayerInAndAReturningOneAfterTheDailyShare()
+	{
+		using (Play fresh = new Play())
+		{
+			Assert.Equal(UIManager.MAIN_MENU_VIEW, UIManager.GetInstance().CurrentView());
+			Assert.False(fresh.Find("MapPanel").activeSelf);
+			fresh.Do("tap MainMenuView/ContinueGameButton");
+			Assert.Equal(UIManager.MAP_PANEL_VIEW, UIManager.GetInstance().CurrentView());
+		}
+		using Play back = new Play(Play.Cleared(1));
+		const string Vip = "MessageWindow/vipWindowPrefab(Clone)";
+		back.Do("tap MainMenuView/ContinueGameButton", "wait 1", "tap " + Vip + "/PurchaseVIPButton", "wait 1");
+		Assert.Equal(UIManager.MAIN_MENU_VIEW, UIManager.GetInstance().CurrentView());
+		Assert.Equal("Purchase failed! Try it later!", back.Find("MessageWindow/warningWindowPrefab(Clone)/Message-Label").GetComponent<UILabel>().text);
+		back.Do("tap MessageWindow/warningWindowPrefab(Clone)/MessageOKButton", "tap " + Vip + "/PurchaseVIPCloseButton", "wait 1");
+		Assert.Null(back.Find(Vip));
+		back.ToMap();
+		Assert.Equal(UIManager.MAP_PANEL_VIEW, UIManager.GetInstance().CurrentView());
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void AStageButtonOpensItsDescriptionALockedOneDoesNothingAndTheMapDrags()
 	{
 		using Play play = new Play();
-		Transform stageView = play.Find("MainView/stageViewObj").transform;
-		Vector3 hidden = stageView.localPosition;
+		play.ToMap();
 		play.Do("tap " + Chapter1 + "Stage2", "wait 1");
-		Assert.Equal(hidden.x, stageView.localPosition.x);
+		Assert.False(MainView.GetInstance().IsStageViewShow());
 		Assert.Equal(1, UserManager.GetInstance().Stage);
 
 		play.Do("tap " + Chapter1 + "Stage1", "wait 1");
-		Assert.Equal(0f, stageView.localPosition.x);
-		Assert.Equal(1, UserManager.GetInstance().Stage);
+		Assert.True(MainView.GetInstance().IsStageViewShow());
+		Assert.Equal(0f, play.Find("MainView/stageViewObj").transform.localPosition.x);
 
 		play.Do("tap MainView/stageViewObj/StageDescribeCloseButton", "wait 1");
-		Assert.NotEqual(0f, stageView.localPosition.x);
+		Assert.False(MainView.GetInstance().IsStageViewShow());
 		Assert.Equal(1, UIManager.GetInstance().CurrentView());
+
+		// a drag to the left moves the map one chapter on, a short one snaps back, and the label follows
+		Transform content = play.Find("MapPanel/AAATempO").transform;
+		play.Do("drag " + Chapter1 + "mapSec -200 0", "drag MapPanel/AAATempO/chapter2/mapSec 10 0");
+		Assert.Equal("Chapter 2", play.Find("MapPanel/chapterLabel").GetComponent<UILabel>().text);
+		Assert.Equal(-play.Find("MapPanel/AAATempO/chapter2").transform.localPosition.x, content.localPosition.x);
 		Assert.Empty(Host.Errors);
 	}
 

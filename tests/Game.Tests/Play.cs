@@ -49,6 +49,7 @@ public sealed class Play : IDisposable
 		{
 			Program.Run(c, Output);
 		}
+		Assert.DoesNotContain("no active object", Output.ToString());
 	}
 
 	public GameObject Find(string path)
@@ -71,19 +72,24 @@ public sealed class Play : IDisposable
 		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
 	}
 
-	// A button of a window's prefab, put into the window the game opened (the prefabs' contents are not written).
-	public GameObject Button<T>(string window) where T : Component
+	// From the main menu to the map, as the menu's continue button lets a player in: free for a new player, else
+	// behind the daily share's free continue.
+	public void ToMap()
 	{
-		GameObject button = Host.CreateRoot(typeof(T).Name, true);
-		button.transform.parent = Find(window).transform;
-		button.AddComponent<T>();
-		Host.Frame();
-		return button;
+		if (StageManager.HighestStage > 0 && !PackageManager.GetInstance().IsFreeContinue)
+		{
+			Do("wait 1", "tap MainView/bottomObjs/ShareButton", "tap MessageWindow/warningWindowPrefab(Clone)/MessageOKButton");
+		}
+		Do("tap MainMenuView/ContinueGameButton");
 	}
 
 	// Opens a stage from the map and starts it; the board is built when this returns.
 	public void StartStage(int stage)
 	{
+		if (UIManager.GetInstance().CurrentView() == UIManager.MAIN_MENU_VIEW)
+		{
+			ToMap();
+		}
 		int chapter = (stage - 1) / MapPanel.LEVEL_PER_CHAPTER + 1;
 		Do("tap MapPanel/AAATempO/chapter" + chapter + "/Stage" + ((stage - 1) % MapPanel.LEVEL_PER_CHAPTER + 1),
 			"tap MainView/stageViewObj/PlayGameButton", "wait 3");

@@ -129,6 +129,7 @@ public class StageEndTests
 			play.Do($"swipe {swap.Value.x} {swap.Value.y} {swap.Value.dir}", "wait 8");
 			Assert.Equal(1, UIManager.GetInstance().CurrentView());
 			Assert.True(StageManager.StageStars(3) >= 1);
+			Assert.Equal("StageStar" + StageManager.StageStars(3), play.Sprite("MapPanel/AAATempO/chapter1/Stage3/stageBg"));
 			Assert.False(StageManager.StageLocked(4));
 			Assert.Equal("StageOn", play.Sprite("MapPanel/AAATempO/chapter1/Stage4/stageBg"));
 			Assert.Empty(UnityHost.Host.Errors);
@@ -156,8 +157,7 @@ public class StageEndTests
 	{
 		using Play play = new Play();
 		Lose(play);
-		UnityHost.Host.Tap(play.Button<ContinueBackButton>("MessageWindow/stageFailedWindowPrefab(Clone)"));
-		play.Do("wait 1");
+		play.Do("tap MessageWindow/stageFailedWindowPrefab(Clone)/ContinueBackButton", "wait 1");
 		Assert.Equal(1, UIManager.GetInstance().CurrentView());
 		Assert.Null(play.Find("MessageWindow/stageFailedWindowPrefab(Clone)"));
 		Assert.Equal(0, StageManager.StageStars(1));
@@ -179,7 +179,7 @@ public class StageEndTests
 		GameEngine engine = GameEngine.GetInstance();
 		Play.Set(engine, "_gameStartTime", System.DateTime.Now.AddSeconds(-Play.Get<int>(engine, "timeLimit") - 1));
 		play.Do("wait 2");
-		UnityHost.Host.Tap(play.Button<ContinueBackButton>("MessageWindow/stageFailedWindowPrefab(Clone)"));
+		play.Do("tap MessageWindow/stageFailedWindowPrefab(Clone)/ContinueBackButton");
 		play.StartStage(3);
 		Assert.Equal(full, play.Find(Left).GetComponent<UILabel>().text);
 		Assert.Empty(UnityHost.Host.Errors);
@@ -191,8 +191,7 @@ public class StageEndTests
 		using Play play = new Play();
 		GameEngine engine = Lose(play);
 
-		UnityHost.Host.Tap(play.Button<VideoAdsStageBonusButton>("MessageWindow/stageFailedWindowPrefab(Clone)"));
-		play.Do("wait 2");
+		play.Do("tap MessageWindow/stageFailedWindowPrefab(Clone)/VideoAdsStageBonusButton", "wait 2");
 		Assert.Null(play.Find("MessageWindow/stageFailedWindowPrefab(Clone)"));
 		Assert.False(Play.Get<bool>(engine, "_gamePause"));
 		Assert.Equal(2, UIManager.GetInstance().CurrentView());
@@ -210,8 +209,7 @@ public class BackKeyTests
 		GameEngine engine = GameEngine.GetInstance();
 		play.Do("key Escape", "wait 1");
 		Assert.True(Play.Get<bool>(engine, "_gamePause"));
-		UnityHost.Host.Tap(play.Button<PauseResumeButton>("MessageWindow/pauseWindowPrefab(Clone)"));
-		play.Do("wait 1");
+		play.Do("tap MessageWindow/pauseWindowPrefab(Clone)/PauseResumeButton", "wait 1");
 		Assert.False(Play.Get<bool>(engine, "_gamePause"));
 		Assert.Null(play.Find("MessageWindow/pauseWindowPrefab(Clone)"));
 		Assert.Empty(UnityHost.Host.Errors);
@@ -221,11 +219,12 @@ public class BackKeyTests
 	public void BackOnTheMapClosesTheStageViewThenAsksToQuit()
 	{
 		using Play play = new Play();
+		play.ToMap();
 		play.Do("tap MapPanel/AAATempO/chapter1/Stage1", "wait 1", "key Escape", "wait 1");
 		Assert.False(MainView.GetInstance().IsStageViewShow());
 		Assert.False(UnityHost.Host.QuitCalled);
 		play.Do("key Escape", "wait 1");
-		UnityHost.Host.Tap(play.Button<MessageOKButton>("MessageWindow/messageWindowPrefab(Clone)"));
+		play.Do("tap MessageWindow/messageWindowPrefab(Clone)/MessageOKButton");
 		Assert.True(UnityHost.Host.QuitCalled);
 		Assert.Empty(UnityHost.Host.Errors);
 	}
@@ -240,8 +239,7 @@ public class GameOverTests
 		PlayerPrefs.SetString("VipReceiptRecord", "receipt");
 		play.StartStage(3);
 		play.Do("key Escape", "wait 1");
-		UnityHost.Host.Tap(play.Button<PauseRestartButton>("MessageWindow/pauseWindowPrefab(Clone)"));
-		play.Do("wait 1");
+		play.Do("tap MessageWindow/pauseWindowPrefab(Clone)/PauseRestartButton", "wait 1");
 		Assert.NotNull(play.Find("MessageWindow/vipWindowPrefab(Clone)"));
 		Assert.Equal("", PlayerPrefs.GetString("VipReceiptRecord", ""));
 		Assert.True(Play.Get<bool>(GameEngine.GetInstance(), "_gamePause"));
@@ -254,12 +252,35 @@ public class GameOverTests
 		using Play play = new Play(Play.Cleared(2));
 		play.StartStage(3);
 		play.Do("key Escape", "wait 1");
-		UnityHost.Host.Tap(play.Button<PauseBackButton>("MessageWindow/pauseWindowPrefab(Clone)"));
-		UnityHost.Host.Tap(play.Button<MessageOKButton>("MessageWindow/messageWindowPrefab(Clone)"));
-		play.Do("wait 1");
+		play.Do("tap MessageWindow/pauseWindowPrefab(Clone)/PauseBackButton", "tap MessageWindow/messageWindowPrefab(Clone)/MessageOKButton", "wait 1");
 		Assert.Equal(UIManager.MAIN_MENU_VIEW, UIManager.GetInstance().CurrentView());
+		Assert.True(play.Find("MainMenuView/ContinueGameButton").activeInHierarchy);
+		Assert.Null(play.Find("MessageWindow/pauseWindowPrefab(Clone)"));
 		Assert.False(Play.Get<bool>(GameEngine.GetInstance(), "_gamePlaying"));
 		Assert.Contains("Displayed", play.Output.ToString());
+		Assert.Empty(UnityHost.Host.Errors);
+	}
+}
+
+public class ReviewTests
+{
+	[Fact]
+	public void TheReviewPromptComesBackAfterLaterAndOkRewardsOnce()
+	{
+		const string Review = "MessageWindow/reviewWindowPrefab(Clone)";
+		using Play play = new Play(Play.Cleared(15));
+		play.StartStage(16);
+		int corns = UserManager.GetInstance().Corns;
+		play.Do("tap " + Review + "/ReviewWindowLaterButton", "wait 1");
+		Assert.Null(play.Find(Review));
+		play.Do("key Escape", "wait 1", "tap MessageWindow/pauseWindowPrefab(Clone)/PauseBackButton",
+			"tap MessageWindow/messageWindowPrefab(Clone)/MessageOKButton", "wait 1");
+		play.StartStage(16);
+		play.Do("tap " + Review + "/ReviewWindowOKButton", "wait 1");
+		Assert.Null(play.Find(Review));
+		Assert.Equal(corns + 5000, UserManager.GetInstance().Corns);
+		Assert.Equal("market://details?id=com.example.app", UnityHost.Host.OpenedUrls[UnityHost.Host.OpenedUrls.Count - 1]);
+		Assert.True(UserRewardManager.GetInstance().ReviewRewarded);
 		Assert.Empty(UnityHost.Host.Errors);
 	}
 }

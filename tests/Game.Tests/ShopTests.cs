@@ -24,33 +24,36 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void AStorePurchaseThatIsNotPaidGivesNothing()
+	public void AStorePurchaseThatIsNotPaidGivesNothingAndTheStoreCloses()
 	{
 		using Play play = new Play();
 		int corns = UserManager.GetInstance().Corns;
-		play.Do("tap MainView/topObjs/PurchaseCoinsButton", "wait 1");
-		Assert.Equal(StoreWindow.TAB_COINS, play.Find(Store).GetComponent<StoreWindow>().CurrentTabIndex);
-		Host.Tap(play.Button<PurchaseIAP>(Store));
-		play.Do("wait 1");
+		play.Do("tap MainView/topObjs/PurchaseCoinsButton", "wait 1", "tap " + Store + "/coinsTabObj/PURCHASE_COINS_2000", "wait 1");
+		Assert.False(play.Find(Store + "/boostersTabObj").activeSelf);
 		Assert.Equal(corns, UserManager.GetInstance().Corns);
 		Assert.False(IAPConnection.GetInstance().Purchasing);
+		play.Do("tap " + Store + "/PurchaseCloseButton", "wait 1");
+		Assert.Null(play.Find(Store));
 		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
-	public void BoostersBoughtWithCoinsComeInFivesWhileTheCoinsLast()
+	public void ABoosterWithNoneLeftOpensTheStoreWhereFivesSellWhileTheCoinsLast()
 	{
-		using Play play = new Play();
+		using Play play = new Play(Play.Cleared(2));
+		play.StartStage(3);
 		int corns = UserManager.GetInstance().Corns;
 		int pack = PackageManager.GetInstance().GetBoosterPrice(1) * 5;
-		play.Do("tap MainView/topObjs/PurchaseCoinsButton", "wait 1");
-		GameObject buy = play.Button<PurchaseBoosterItemScript>(Store);
+		play.Do("tap GameBottomBannerView/prop1Script", "wait 1");
+		Assert.False(GameBottomBannerView.GetInstance().ChuiPressed);
+		Assert.Equal(StoreWindow.TAB_BOOSTERS, play.Find(Store).GetComponent<StoreWindow>().CurrentTabIndex);
 		for (int i = 0; i <= corns / pack; i++)
 		{
-			Host.Tap(buy);
+			play.Do("tap " + Store + "/boostersTabObj/booster1/PurchaseBoosterItemScript");
 		}
 		Assert.Equal(corns % pack, UserManager.GetInstance().Corns);
 		Assert.Equal(corns / pack * 5, PackageManager.GetInstance().GetBoosterNum(1));
+		Assert.Equal("Not enough coins. Click \"Coins\" tab to buy more!", play.Find("MessageWindow/warningWindowPrefab(Clone)/Message-Label").GetComponent<UILabel>().text);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -69,27 +72,41 @@ public class ShopTests
 	{
 		using Play play = new Play();
 		int corns = UserManager.GetInstance().Corns;
-		play.Do("tap MainView/bottomObjs/FacebookButton", "wait 1");
-		GameObject connect = play.Button<FacebookConnectButton>("MessageWindow/facebookWindowPrefab(Clone)");
-		Host.Tap(connect);
-		Host.Tap(connect);
-		play.Do("wait 11");
+		const string Window = "MessageWindow/facebookWindowPrefab(Clone)";
+		play.Do("tap MainView/bottomObjs/FacebookButton", "wait 1", "tap " + Window + "/FacebookConnectButton", "wait 1",
+			"tap " + Window + "/FacebookConnectButton", "wait 11");
 		Assert.Equal("local-player", DataServerManager.GetInstance().Facebook_ID);
 		Assert.Equal(corns + 1000, UserManager.GetInstance().Corns);
 		Assert.Single(play.Server.StoredPosts("launch"));
 		var adds = play.Server.StoredPosts("add");
 		Assert.Equal((corns + 1000).ToString(), adds[adds.Count - 1]["money"]);
 		Assert.Equal("local-player", adds[adds.Count - 1]["facebook_id"]);
+		Assert.Equal("Connected", play.Find(Window + "/FacebookConnectButton/rewardLabel").GetComponent<UILabel>().text);
+		play.Do("tap " + Window + "/FacebookCloseButton", "wait 1");
+		Assert.Null(play.Find(Window));
 		Assert.Empty(Host.Errors);
+
+		// the next run on this folder reads back from the server what this one uploaded
+		play.Dispose();
+		using Play again = new Play(play.Folder);
+		again.Do("wait 1");
+		Assert.Contains("returned  cash=" + (corns + 1000), again.Output.ToString());
 	}
 
 	[Fact]
 	public void MoreAppsListsTheHouseAds()
 	{
 		using Play play = new Play();
-		play.Do("tap MainView/bottomObjs/MoreAppButton", "wait 1");
+		const string List = "MoreAppsView/HouseAdList/";
+		play.Do("wait 1", "tap MainView/bottomObjs/MoreAppButton", "wait 1");
 		Assert.Equal(10, UIManager.GetInstance().CurrentView());
-		Assert.NotEqual("", PlayerPrefs.GetString("HouseAdConfigJsonString", ""));
+		UITexture first = play.Find(List + "firstListItemTexture").GetComponent<UITexture>();
+		UITexture second = play.Find(List + "firstListItemTexture(Clone)").GetComponent<UITexture>();
+		Assert.True(first.gameObject.activeSelf && second.gameObject.activeSelf);
+		Assert.NotNull(first.mainTexture);
+		Assert.NotSame(first.mainTexture, second.mainTexture);
+		play.Do("tap " + List + "firstListItemTexture(Clone)");
+		Assert.Matches("^market://details\\?id=com\\.example\\.house[ab]$", Host.OpenedUrls[Host.OpenedUrls.Count - 1]);
 		Assert.Empty(Host.Errors);
 	}
 }
