@@ -88,6 +88,11 @@ public static class Scene
 		main.stageViewObj = Host.FindPath("MainView/stageViewObj");
 		main.topObjs = Host.FindPath("MainView/topObjs");
 		main.bottomObjs = Host.FindPath("MainView/bottomObjs");
+		// the drill's and the +time booster's prefabs, each with its script
+		boosters.zuanPropBulletPrefab = Host.CreateTemplate("zuanPropBulletPrefab");
+		boosters.zuanPropBulletPrefab.AddComponent<ZuanPropBulletScript>();
+		boosters.timePropBulletPrefab = Host.CreateTemplate("timePropBulletPrefab");
+		boosters.timePropBulletPrefab.AddComponent<TimePropBulletScript>();
 	}
 
 	// the bottom banner's booster slot N, numbered as the scene numbers it
