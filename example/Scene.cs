@@ -41,6 +41,7 @@ public static class Scene
 		("MainView/stageViewObj/StageDescPanel", typeof(StageDescPanel)),
 		("MainView/stageViewObj/StageTargetObj", typeof(StageTargetObj)),
 		("MainView/topObjs/PurchaseCoinsButton", typeof(PurchaseCoinsButton)),
+		("MainView/topObjs/CornsLabel", typeof(CornsLabel)),
 		("MainView/bottomObjs/ShopViewButton", typeof(ShopViewButton)),
 		("MainView/bottomObjs/MoreAppButton", typeof(MoreAppButton)),
 		("MainView/bottomObjs/AboutButton", typeof(AboutButton)),
