@@ -261,7 +261,8 @@ namespace UnityEngine
 		{
 			foreach (Transform c in m_children)
 				if (c.m_go.m_name == n) return c;
-			if (m_go.m_placeholder && !m_destroyed) return World.MakePlaceholderChild(m_go, n).m_transform;
+			// a placeholder grows the child asked for, unless the game's code builds children under that name
+			if (m_go.m_placeholder && !m_destroyed && !World.BuiltByGame(n)) return World.MakePlaceholderChild(m_go, n).m_transform;
 			return null;
 		}
 

@@ -6,6 +6,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Reflection.Emit;
 
 namespace UnityEngine
 {
@@ -436,6 +437,67 @@ namespace UnityEngine
 			go.m_transform.m_parent = owner.m_transform;
 			owner.m_transform.m_children.Add(go.m_transform);
 			return go;
+		}
+
+		// Names that the game's own code gives to objects it builds (a string literal stored into Object.name,
+		// read once from the IL of the assemblies that use the engine). Code that looks such a child up and
+		// builds it when missing must find nothing until it exists, so a placeholder does not grow it.
+		static HashSet<string> builtNames;
+
+		internal static bool BuiltByGame(string name)
+		{
+			if (builtNames == null)
+			{
+				builtNames = new HashSet<string>();
+				OpCode[] one = new OpCode[256], two = new OpCode[256];
+				foreach (FieldInfo f in typeof(OpCodes).GetFields(BindingFlags.Public | BindingFlags.Static))
+				{
+					OpCode o = (OpCode)f.GetValue(null);
+					(o.Size == 1 ? one : two)[o.Value & 0xff] = o;
+				}
+				string engine = typeof(World).Assembly.GetName().Name;
+				foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+				{
+					if (a == typeof(World).Assembly || !Array.Exists(a.GetReferencedAssemblies(), r => r.Name == engine)) continue;
+					foreach (Type t in a.GetTypes())
+					{
+						foreach (MethodBase m in t.GetMethods(Inst | BindingFlags.Static | BindingFlags.DeclaredOnly)) ScanNames(m, one, two);
+						foreach (MethodBase m in t.GetConstructors(Inst | BindingFlags.Static | BindingFlags.DeclaredOnly)) ScanNames(m, one, two);
+					}
+				}
+			}
+			return builtNames.Contains(name);
+		}
+
+		static void ScanNames(MethodBase m, OpCode[] one, OpCode[] two)
+		{
+			byte[] il = m.GetMethodBody()?.GetILAsByteArray();
+			string literal = null;
+			for (int i = 0; il != null && i < il.Length;)
+			{
+				OpCode op = il[i] == 0xFE ? two[il[i + 1]] : one[il[i]];
+				i += op.Size;
+				string s = op == OpCodes.Ldstr ? m.Module.ResolveString(BitConverter.ToInt32(il, i)) : null;
+				if (literal != null && (op == OpCodes.Call || op == OpCodes.Callvirt))
+				{
+					try
+					{
+						MethodBase callee = m.Module.ResolveMethod(BitConverter.ToInt32(il, i));
+						if (callee.Name == "set_name" && callee.DeclaringType == typeof(Object)) builtNames.Add(literal);
+					}
+					catch (ArgumentException) { }
+				}
+				literal = s;
+				switch (op.OperandType)
+				{
+				case OperandType.InlineNone: break;
+				case OperandType.ShortInlineBrTarget: case OperandType.ShortInlineI: case OperandType.ShortInlineVar: i += 1; break;
+				case OperandType.InlineVar: i += 2; break;
+				case OperandType.InlineI8: case OperandType.InlineR: i += 8; break;
+				case OperandType.InlineSwitch: i += 4 + 4 * BitConverter.ToInt32(il, i); break;
+				default: i += 4; break;
+				}
+			}
 		}
 
 		// A GameObject field's placeholder that the code clones before it has used it in any way (named,
