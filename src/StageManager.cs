@@ -73,6 +73,7 @@ public class StageManager
 	int _diamondNum = 0;
 	int _colorSeqCount = 0;
 	public int[] _colorSeq = new int[7];
+	bool _gatherLanded = false;
 
 	public static StageManager GetInstance()
 	{
@@ -83,8 +84,19 @@ public class StageManager
 		return _instance;
 	}
 
+	// a gathered object that landed before the round was won: the banner counts it, and a target it
+	// meets ends the round won (the cubes check victory when they settle, which may be before it lands)
 	public void Update()
 	{
+		if (_gatherLanded)
+		{
+			_gatherLanded = false;
+			GameTopBannerView.GetInstance().UpdateTargetObj();
+			if (CheckVictory())
+			{
+				GameEngine.GetInstance().GameVictoryPending();
+			}
+		}
 	}
 
 	//===================================================================================
@@ -395,6 +407,7 @@ public class StageManager
 
 	public void AddGatherTypeN(int cubeType, int count)
 	{
+		_gatherLanded = _gatherLanded || !CheckVictory();
 		// every egg stage counts for the egg target, as StageData.GetGatherType maps them
 		if (cubeType >= StageData.BACKGROUND_EGG_1 && cubeType <= StageData.BACKGROUND_EGG_4)
 		{

@@ -112,16 +112,28 @@ public class PlayStageTests
 
 public class StageEndTests
 {
+	// runs a round on a stage grid changed from the shipped one
+	static void OnGrid(int stage, System.Action<int[,]> change, System.Action round)
+	{
+		System.Reflection.FieldInfo field = typeof(StageData).GetField("stage" + stage + "Data", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+		int[,] plain = (int[,])field.GetValue(null), grid = (int[,])plain.Clone();
+		change(grid);
+		field.SetValue(null, grid);
+		try
+		{
+			round();
+		}
+		finally
+		{
+			field.SetValue(null, plain);
+		}
+	}
+
 	[Fact]
 	public void WinningAStageKeepsItsStarsAndUnlocksTheNext()
 	{
 		// stage 3 played on a board whose goal is a score of 100: one match wins it
-		System.Reflection.FieldInfo field = typeof(StageData).GetField("stage3Data", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
-		int[,] plain = (int[,])field.GetValue(null), grid = (int[,])plain.Clone();
-		grid[10, 0] = StageManager.MODE_SCORE;
-		grid[10, 2] = 100;
-		field.SetValue(null, grid);
-		try
+		OnGrid(3, grid => { grid[10, 0] = StageManager.MODE_SCORE; grid[10, 2] = 100; }, () =>
 		{
 			using Play play = new Play(Play.Cleared(2));
 			play.StartStage(3);
@@ -132,11 +144,24 @@ public class StageEndTests
 			Assert.False(StageManager.StageLocked(4));
 			Assert.Equal("StageOn", play.Sprite("MapPanel/AAATempO/chapter1/Stage4/stageBg"));
 			Assert.Empty(UnityHost.Host.Errors);
-		}
-		finally
+		});
+	}
+
+	[Fact]
+	public void ATargetMetByGatheredJewelsLandingAfterTheCubesSettleWinsTheStage()
+	{
+		// stage 1 gathering three blue (2) jewels: the tutorial's first swap matches three, which fly
+		// to the banner and land after the board has settled
+		OnGrid(1, grid => { grid[10, 4] = 3; grid[12, 1] = 2; }, () =>
 		{
-			field.SetValue(null, plain);
-		}
+			using Play play = new Play();
+			play.StartStage(1);
+			play.Do("swipe 3 3 down", "wait 5");
+			Assert.Equal("0", play.Find("GameTopBannerView/targetGatherObj/gather1Obj/gatherLabel1").GetComponent<UILabel>().text);
+			Assert.Equal(1, UIManager.GetInstance().CurrentView());
+			Assert.True(StageManager.StageStars(1) >= 1);
+			Assert.Empty(UnityHost.Host.Errors);
+		});
 	}
 
 	// starts stage 1 and lets its clock run out
