@@ -92,16 +92,7 @@ public static class Scene
 	{
 		foreach (var (path, component) in Layout)
 		{
-			GameObject go = Host.FindPath(path);
-			if (go == null)
-			{
-				int cut = path.LastIndexOf('/');
-				go = Host.CreateRoot(path.Substring(cut + 1), true);
-				if (cut >= 0)
-				{
-					go.transform.parent = Parent(path.Substring(0, cut)).transform;
-				}
-			}
+			GameObject go = At(path);
 			go.AddComponent(component);
 			if (path == "MyUIRoot")
 			{
@@ -160,10 +151,10 @@ public static class Scene
 		}
 	}
 
-	// the placeholder child at PATH under a window, made along the way where missing ("" is the window)
-	static GameObject Node(GameObject window, string path)
+	// the placeholder child at PATH under an object (a window, a root), made along the way where missing ("" is the object)
+	static GameObject Node(GameObject under, string path)
 	{
-		GameObject go = window;
+		GameObject go = under;
 		foreach (string name in path.Split('/', StringSplitOptions.RemoveEmptyEntries))
 		{
 			Transform child = null;
@@ -189,20 +180,12 @@ public static class Scene
 		return slot;
 	}
 
-	static GameObject Parent(string path)
+	// the scene object at PATH, its root and the placeholders on the way made where missing
+	static GameObject At(string path)
 	{
-		GameObject go = Host.FindPath(path);
-		if (go != null)
-		{
-			return go;
-		}
-		int cut = path.LastIndexOf('/');
-		go = Host.CreateRoot(path.Substring(cut + 1), true);
-		if (cut >= 0)
-		{
-			go.transform.parent = Parent(path.Substring(0, cut)).transform;
-		}
-		return go;
+		int cut = path.IndexOf('/');
+		string root = cut < 0 ? path : path.Substring(0, cut);
+		return Node(Host.FindPath(root) ?? Host.CreateRoot(root, true), cut < 0 ? "" : path.Substring(cut + 1));
 	}
 
 	// MapPanel/AAATempO/chapterN/StageM with its label and background, the chapter's sprites and the player marker.

@@ -14,7 +14,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
-using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -221,21 +220,12 @@ namespace StubServer
 			}
 		}
 
+		// a stored field as the number it holds (the JSON reader's long or double), else as its text
 		private static object Number(Dictionary<string, string> record, string key)
 		{
 			string s;
 			record.TryGetValue(key, out s);
-			long l;
-			if (long.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out l))
-			{
-				return l;
-			}
-			double d;
-			if (double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out d))
-			{
-				return d;
-			}
-			return s;
+			return MiniJSON.Json.Deserialize(s ?? string.Empty) ?? s;
 		}
 
 		private static void Send(HttpListenerContext context, int status, string contentType, byte[] body)
