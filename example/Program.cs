@@ -88,7 +88,15 @@ public static class Program
 	// Presses the cube at board cell (x row from the bottom, y column), drags it one tile and releases.
 	static void Swipe(int x, int y, string direction, TextWriter output)
 	{
-		GameCube cube = GameEngine.GetInstance().GetCubeWithTarget(x, y);
+		GameCube cube = null;
+		try
+		{
+			cube = GameEngine.GetInstance().GetCubeWithTarget(x, y);
+		}
+		catch (NullReferenceException)
+		{
+			// as a round ends the board still lists objects that are no longer cubes: the finger finds none
+		}
 		if (cube == null)
 		{
 			output.WriteLine("no cube at " + x + "," + y);

@@ -62,6 +62,22 @@ public static class Scene
 		("UIManager", typeof(UIManager)),
 	};
 
+	// Scene fields that the prefab holds one inside another: under the component at PATH, each field of FIELDS in
+	// the object of the field before it (the one the code shows or hides), named after it.
+	static readonly (string path, string fields)[] Nested =
+	{
+		("MainMenuView/FreeContinueIconObj", "_timeObj/_timeLabel"),
+		("MainView/stageViewObj/StageTargetObj", "targetScoreObj/_scoreLabel"),
+		("MainView/stageViewObj/StageTargetObj", "targetGatherObj/_gatherObj1/_gatherSprite1"),
+		("MainView/stageViewObj/StageTargetObj", "targetGatherObj/_gatherObj1/_gatherLabel1"),
+		("MainView/stageViewObj/StageTargetObj", "targetGatherObj/_gatherObj2/_gatherSprite2"),
+		("MainView/stageViewObj/StageTargetObj", "targetGatherObj/_gatherObj2/_gatherLabel2"),
+		("MainView/stageViewObj/StageTargetObj", "targetGatherObj/_gatherObj3/_gatherSprite3"),
+		("MainView/stageViewObj/StageTargetObj", "targetGatherObj/_gatherObj3/_gatherLabel3"),
+		("MainView/stageViewObj/StageTargetObj", "targetGatherObj/_gatherObj4/_gatherSprite4"),
+		("MainView/stageViewObj/StageTargetObj", "targetGatherObj/_gatherObj4/_gatherLabel4"),
+	};
+
 	// The window prefabs that MessageWindow instantiates (named after its fields), with the buttons each holds.
 	static readonly (string prefab, string path, Type component)[] Windows =
 	{
@@ -117,6 +133,18 @@ public static class Scene
 		ads.houseAdDefaultSpriteName = new[] { "HouseAdDefault1", "HouseAdDefault2" };
 		Host.FindPath("MapPanel").GetComponent<MapPanel>().contentWrapperObj = Host.FindPath("MapPanel/AAATempO");
 		BuildWindows(Host.FindPath("MessageWindow").GetComponent<MessageWindow>());
+		foreach (var (path, fields) in Nested)
+		{
+			GameObject go = Host.FindPath(path);
+			Component owner = go.GetComponent(Array.Find(Layout, l => l.path == path).component);
+			string place = "";
+			foreach (string name in fields.Split('/'))
+			{
+				place += "/" + name;
+				FieldInfo field = owner.GetType().GetField(name);
+				field.SetValue(owner, field.FieldType == typeof(GameObject) ? Node(go, place) : Node(go, place).GetComponent(field.FieldType));
+			}
+		}
 		MainView main = Host.FindPath("MainView").GetComponent<MainView>();
 		main.stageViewObj = Host.FindPath("MainView/stageViewObj");
 		main.topObjs = Host.FindPath("MainView/topObjs");

@@ -81,6 +81,7 @@ public class BoosterTests
 		return int.Parse(shown[0]) * 60 + int.Parse(shown[1]);
 	}
 
+	[Fact]
 	public void ArmingOneBoosterDisarmsTheOtherAndASecondTapDisarmsIt()
 	{
 		using Play play = new Play(Play.Cleared(2));
