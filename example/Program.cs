@@ -1,6 +1,7 @@
 // The start: does Unity's part and no more. It starts the local server, builds the scene, runs frames and feeds
 // the player's input, one command a line from a file or standard input:
-//   tap PATH | swipe X Y up|down|left|right | drag PATH DX DY | key Escape | wait SECONDS | show [PATH] | quit
+//   tap PATH | swipe X Y up|down|left|right | drag PATH DX DY | key Escape | background | foreground | wait SECONDS
+//   | show [PATH] | quit
 using System;
 using System.IO;
 using System.Text;
@@ -62,6 +63,11 @@ public static class Program
 			Host.SetKey(Enum.Parse<KeyCode>(words[1]), true);
 			Host.Frame();
 			Host.SetKey(Enum.Parse<KeyCode>(words[1]), false);
+			Host.Frame();
+			break;
+		case "background":
+		case "foreground":
+			Host.ApplicationPause(words[0] == "background");
 			Host.Frame();
 			break;
 		case "wait":

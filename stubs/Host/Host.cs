@@ -85,6 +85,13 @@ namespace UnityHost
 			return true;
 		}
 
+		// The app leaves the screen (true) or comes back (false): OnApplicationPause to every active script.
+		public static void ApplicationPause(bool pause)
+		{
+			foreach (MonoBehaviour b in World.behaviours.ToArray())
+				if (World.Runs(b)) World.Send(b, "OnApplicationPause", pause);
+		}
+
 		// GetKeyDown (down) or GetKeyUp (up) holds for the next frame.
 		public static void SetKey(KeyCode key, bool down) { Input.SetKey(key, down); }
 

@@ -59,7 +59,7 @@ namespace UnityEngine
 			time += Step;
 		}
 
-		static bool Runs(MonoBehaviour b)
+		internal static bool Runs(MonoBehaviour b)
 		{
 			return !b.m_destroyed && b.enabled && b.m_go != null && b.m_go.activeInHierarchy;
 		}

@@ -90,4 +90,27 @@ public class MapTests
 		again.Do("tap MainView/bottomObjs/MusicButton");
 		Assert.True(SettingManager.GetInstance().IsBGMEnable());
 	}
+
+	[Fact]
+	public void TheSecondsPlayedTodayAreAddedWhenTheAppLeavesTheScreenAndKeptForTheNextRun()
+	{
+		string folder;
+		int played;
+		using (Play first = new Play())
+		{
+			folder = first.Folder;
+			System.Threading.Thread.Sleep(1100);
+			first.Do("background");
+			played = PlayerPrefs.GetInt("RewardPlayTimeValue", 0);
+			Assert.True(played >= 1);
+			// the count starts again when the app comes back: the time away is not played time
+			System.Threading.Thread.Sleep(1100);
+			first.Do("foreground", "background");
+			Assert.Equal(played, PlayerPrefs.GetInt("RewardPlayTimeValue", 0));
+		}
+		using Play again = new Play(folder);
+		System.Threading.Thread.Sleep(1100);
+		again.Do("background");
+		Assert.True(PlayerPrefs.GetInt("RewardPlayTimeValue", 0) > played);
+	}
 }
