@@ -106,7 +106,7 @@ public class AdBannerManager : MonoBehaviour {
         } else {
             string fullData = wwwData1.downloadHandler.text;
             int postionFIndex = fullData.IndexOf("<br>");
-            string countryID = fullData.Substring(postionFIndex+4);
+            string countryID = postionFIndex < 0 ? "" : fullData.Substring(postionFIndex+4);
 
             UnityWebRequest wwwData2 =
                 UnityWebRequest.Get("https://prinotec.example/GartaroAdsConfig/FacebookAdsConfig.php?game=JewelOne&country=" + countryID);
@@ -117,7 +117,9 @@ public class AdBannerManager : MonoBehaviour {
                 if (num.Equals("true")) {
                 }
             }
+            wwwData2.Dispose();
         }
+        wwwData1.Dispose();
         
         //Interstitial config: 0:all, 1:Chartboost, 2:AdMob, 3:Unity Ads, 4:none, 5:Facebook
 
@@ -153,6 +155,7 @@ public class AdBannerManager : MonoBehaviour {
                 PlayerPrefs.Save();
             }
         }
+        wwwDataInterstitial.Dispose();
     }
 
     void OnEnable() {

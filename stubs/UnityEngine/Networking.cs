@@ -44,7 +44,7 @@ namespace UnityEngine.Networking
 
 	public sealed class UnityWebRequestAsyncOperation : AsyncOperation { }
 
-	public class UnityWebRequest
+	public class UnityWebRequest : IDisposable
 	{
 		Net.Result result;
 		UnityWebRequestAsyncOperation op;
@@ -72,6 +72,7 @@ namespace UnityEngine.Networking
 		public bool isNetworkError { get { return result != null && result.done && result.networkError; } }
 		public string error { get { return result == null || !result.done ? null : result.error; } }
 		public long responseCode { get { return result == null || !result.done ? 0 : result.status; } }
+		public void Dispose() { }
 	}
 
 	public static class UnityWebRequestTexture
