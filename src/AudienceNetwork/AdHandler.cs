@@ -8,12 +8,21 @@ namespace AudienceNetwork {
 		private static readonly Queue<Action> executeOnMainThreadQueue = new Queue<Action>();
 
 		public void executeOnMainThread(Action action) {
-			executeOnMainThreadQueue.Enqueue(action);
+			lock (executeOnMainThreadQueue) {
+				executeOnMainThreadQueue.Enqueue(action);
+			}
 		}
 
 		void Update() {
-			while (executeOnMainThreadQueue.Count > 0) {
-				executeOnMainThreadQueue.Dequeue().Invoke();
+			while (true) {
+				Action action;
+				lock (executeOnMainThreadQueue) {
+					if (executeOnMainThreadQueue.Count == 0) {
+						break;
+					}
+					action = executeOnMainThreadQueue.Dequeue();
+				}
+				action.Invoke();
 			}
 		}
 
