@@ -56,7 +56,7 @@ public class CrossBowBulletScript : MonoBehaviour
         {
             r = Mathf.Atan(oldX / oldY);
             r = (float)r * 180f / Mathf.PI;
-            if (oldY < 0 && oldX > 0)
+            if (oldY < 0 && oldX >= 0)
             {
                 r += 180;
             }
