@@ -22,7 +22,7 @@ public class DataServerManager : MonoBehaviour {
 			return result == 1;
 		}
 		set {
-			if (_serverDataRetrieved == value) {
+			if (ServerDataRetrieved == value) {
 					return;
 			}
 			_serverDataRetrieved = value;
@@ -47,6 +47,7 @@ public class DataServerManager : MonoBehaviour {
 	}
 
 	public void ResetFacebookID(){
+		facebook_id = string.Empty;
 		PlayerPrefs.SetString (FACEBOOK_ID_STORED, string.Empty);
 		PlayerPrefs.Save ();
 	}
@@ -144,7 +145,7 @@ public class DataServerManager : MonoBehaviour {
 					FacebookPlayer.GetInstance().SetToStagePosIm(currentLevel + 1);
 				}
 				if (corns > UserManager.GetInstance().Corns){
-					UserManager.GetInstance().Corns = coins;
+					UserManager.GetInstance().Corns = (int)corns;
 				}
 			}
 		} catch (System.Exception ex) {
@@ -202,7 +203,18 @@ public class DataServerManager : MonoBehaviour {
 
 					if (currentLevel < StageManager.HighestStage) {
 						Debug.Log (LOG_PREFIX + "ReadUserDataFromServerCo  server side level < local level");
-					} 
+					} else {
+						//if local level is smaller, sync it with server data
+						if (currentLevel > StageManager.HighestStage) {
+							Debug.Log (LOG_PREFIX + "ReadUserDataFromServerCo  sync to level " + currentLevel);
+							StageManager.GetInstance().SyncToStageByFacebook(currentLevel);
+							MapPanel.GetInstance().UpdateAllStageStatus();
+							FacebookPlayer.GetInstance().SetToStagePosIm(currentLevel + 1);
+						}
+						if (corns > UserManager.GetInstance().Corns){
+							UserManager.GetInstance().Corns = (int)corns;
+						}
+					}
 				} catch (System.Exception ex) {
 					Debug.Log(LOG_PREFIX + "parse exception : " + ex.ToString ());
 				}

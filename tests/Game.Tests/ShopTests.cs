@@ -86,11 +86,18 @@ public class ShopTests
 		Assert.Null(play.Find(Window));
 		Assert.Empty(Host.Errors);
 
-		// the next run on this folder reads back from the server what this one uploaded
+		// the next run on this folder reads back from the server what this one uploaded, and takes a
+		// higher level or more coins that the server holds
 		play.Dispose();
+		string records = System.IO.Path.Combine(play.Folder, "server-records.json");
+		System.IO.File.WriteAllText(records, System.IO.File.ReadAllText(records)
+			.Replace("\"money\":\"" + (corns + 1000) + "\"", "\"money\":\"" + (corns + 5000) + "\"")
+			.Replace("\"cur_process\":\"" + StageManager.HighestStage + "\"", "\"cur_process\":\"7\""));
 		using Play again = new Play(play.Folder);
 		again.Do("wait 1");
-		Assert.Contains("returned  cash=" + (corns + 1000), again.Output.ToString());
+		Assert.Contains("returned  cash=" + (corns + 5000), again.Output.ToString());
+		Assert.Equal(corns + 5000, UserManager.GetInstance().Corns);
+		Assert.Equal(7, StageManager.HighestStage);
 	}
 
 	[Fact]
