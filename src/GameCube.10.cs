@@ -317,6 +317,7 @@ public partial class GameCube : MonoBehaviour {
 		}else
 		{
 			GameObject	chainGo = transform.Find("Chain").gameObject;
+			chainGo.name = "ChainRemoved";
 			Destroy(chainGo);
 		}
 		if(null == transform.Find("Chain2"))
