@@ -183,14 +183,14 @@ public partial class GameCube : MonoBehaviour  {
 		if(cType==3) {
 			if(this._windmillSec3Flag==false) {
 				this._windmillSec3Flag = true;
-				this._windmillSec3.alpha = 3.0f;
+				this._windmillSec3.alpha = 1.0f;
 				this._windmillRotateSpeed = WINDMILL_ROTATE_MAX_SPEED;
 			}
 		}
 		if(cType==5) {
 			if(this._windmillSec4Flag==false) {
 				this._windmillSec4Flag = true;
-				this._windmillSec4.alpha = 4.0f;
+				this._windmillSec4.alpha = 1.0f;
 				this._windmillRotateSpeed = WINDMILL_ROTATE_MAX_SPEED;
 			}
 		}
