@@ -203,12 +203,19 @@ public partial class GameCube : MonoBehaviour {
 				_trappedFillSprite.color = new Color(1,1,1,1);
 				_trappedFillSprite.depth = 19;
 				if(_trappedType == 2){
+					if(transform.Find("CubeTrappedBg1") != null)
+					{
+						go = ((Transform)transform.Find("CubeTrappedBg1")).gameObject ;
+					}
+					else
+					{
 					go = (GameObject)Instantiate(TrappedPrefab);
 					
 					go.transform.parent = this.transform;
 					go.transform.localPosition = new Vector3(0,0,0);
 					go.transform.localScale = new Vector3(GameEngine.GetInstance().GetCubeSpriteWidth(),GameEngine.GetInstance().GetCubeSpriteHeight(),1);
 					go.name = "CubeTrappedBg1";
+					}
 					UIFilledSprite fillsprite1 = go.GetComponent(typeof(UIFilledSprite)) as UIFilledSprite;
 					fillsprite1.spriteName = "trappedMud1";
 					fillsprite1.fillAmount = 1;
