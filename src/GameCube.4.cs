@@ -245,9 +245,10 @@ public partial class GameCube : MonoBehaviour {
 	}
 	
 	private void DestroyCubeLine(){
-		// Destroys only the line's GameObject; the _cubeLine field is not cleared here.
+		// Destroys the line's GameObject and clears the _cubeLine field.
 		if (_cubeLine != null){
 			Destroy(_cubeLine.gameObject);
+			_cubeLine = null;
 		}
 	}
 
@@ -264,6 +265,8 @@ public partial class GameCube : MonoBehaviour {
         _selectedType = t;
         if (_selected == false)
             return;
+        if (_cubeLine != null)
+            _cubeLine.transform.localRotation = cubeLineOrigRotation;
         switch (_selectedType)
         {
             case 1:
