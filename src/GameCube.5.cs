@@ -507,9 +507,9 @@ public partial class GameCube: MonoBehaviour
 		
 		BackupSniffPos ();
 		_sniff = 7;
-		sniffStageJumpDirection = true;
-		this.sniffStageJumpWScaleAmt = 1;
-		this.sniffStageJumpScaleTimes = 1;
+		sniffDestroyScaleDirection = true;
+		this.sniffDestroyScaleAmt = 1;
+		this.sniffDestroyScaleTimes = 1;
 	}
 	
 	

@@ -72,7 +72,7 @@ public partial class GameCube : MonoBehaviour
 					}
 					else
 					{
-						switch (sniffFallJumpScaleTimes)
+						switch (sniffDestroyScaleTimes)
 						{
 							case 1:
 								sniffDestroyScaleAmt -= 1.16f * Time.deltaTime;
@@ -89,7 +89,7 @@ public partial class GameCube : MonoBehaviour
 						}
 					}
 					{
-						float num = GameEngine.GetInstance().tileHeight * (1f - sniffFallJumpWScaleAmt);
+						float num = GameEngine.GetInstance().tileHeight * (1f - sniffDestroyScaleAmt);
 						transform.localPosition = new Vector3(_sniffOriPosition.x, _sniffOriPosition.y + num, _sniffOriPosition.z);
 					}
 					break;
@@ -356,6 +356,7 @@ public partial class GameCube : MonoBehaviour
 		if (_sniff == 8)
 		{
 			transform.localScale = new Vector3(1f, 1f, 1f);
+			_sniff = 0;
 			return;
 		}
 		if (_backupedPos)
