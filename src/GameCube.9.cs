@@ -270,16 +270,16 @@ public partial class GameCube : MonoBehaviour
     DisableMusk();
 
     Vector3 targetPos=targetCube.transform.localPosition;
-    // This sets this tile's _muskMoveDirection to 1 when the horizontal gap is larger than the
+    // This sets the target tile's _muskMoveDirection to 1 when the horizontal gap is larger than the
     // WINDMILL_ROTATE_MIN_SPEED value, and to 2 otherwise. UpdateMuskMove reads _muskMoveDirection
     // to pick the flip axis, Y for 1 and X for 2.
     if (Mathf.Abs(targetPos.x-transform.localPosition.x)>WINDMILL_ROTATE_MIN_SPEED)
     {
-      _muskMoveDirection=1;
+      targetCube._muskMoveDirection=1;
     }
     else
     {
-      _muskMoveDirection=2;
+      targetCube._muskMoveDirection=2;
     }
     targetCube.StartMuskMove();
     GameEngine.GetInstance().NotifyCubeNMusked(_xCo,_yCo,this);    
