@@ -952,6 +952,7 @@ public partial class GameEngine : MonoBehaviour
                         {
                             _data[i, j] = temp;
                             StoreHint(i, j, 2);
+                            _hintValid = true;
                             return true;
                         }
                     }
