@@ -847,6 +847,7 @@ public partial class GameEngine : MonoBehaviour {
 				
 				xCo = gameCube.GetCOX();
 				yCo = gameCube.GetCOY();
+				targetCube = gameCube;
 				return item;
 			}			
 		}
