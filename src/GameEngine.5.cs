@@ -208,11 +208,11 @@ public partial class GameEngine : MonoBehaviour {
 					}
 					DestroyCube(i , yCo, destroyIndex++, _lastEggScript);
 				} else {
-					i = 100;
+					i = -1;
 				}
 			}
 			DestroyCube(xCo , yCo, destroyIndex++, _lastEggScript);
-			for (int i = xCo - 1; i >= 0; i--) {
+			for (int i = xCo - 1; i >= _currentWindowStartRow; i--) {
 				
 				if (IsCubeOfType(i ,yCo, disCubeType)) {
 					if(invokeMagicFlag && _data[xCo, yCo] != (int)GameCube.CUBE_COLOR.G_TYPE)
