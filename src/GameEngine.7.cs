@@ -43,7 +43,8 @@ public partial class GameEngine : MonoBehaviour{
 		}
 		else if(blocksNum >= 5 && UserManager.GetInstance().Stage >= 2)
 		{
-			if(Random.Range(1, 3) == 1)
+			int tipsType = (clickedCubeScript != null && clickedCubeScript.PowerTipsTargetCube != null) ? clickedCubeScript.PowerTipsTargetCube.PowerTipsType : 0;
+			if(tipsType == 3 || (tipsType != 2 && Random.Range(1, 3) == 1))
 			{
 				blocksPower = 11;
 			}
