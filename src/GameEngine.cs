@@ -638,7 +638,7 @@ public partial class GameEngine : MonoBehaviour
                 ++_pendingFrameCount;
             }
 
-            if(_pendingFrameCount % 2 == 0)
+            if(_pendingFrameCount % 2 == 0 && HaveMovingCubes() == false)
             {
                 _pendingGameVictory = false;
 
