@@ -216,6 +216,7 @@ public class HouseAdManager : MonoBehaviour {
 
 			CheckAdPics();
 		}
+		wwwDataConfig.Dispose();
 		
 	}
  
@@ -315,6 +316,7 @@ public class HouseAdManager : MonoBehaviour {
 			
 			SavePicToRecord (gameName, adTextures [index]);
 		}
+		www.Dispose();
 	}
 	
 	public void SavePicToRecord(string gameName, Texture2D texture){
