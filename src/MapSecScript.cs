@@ -17,7 +17,7 @@ public class MapSecScript : MonoBehaviour {
 	{
 		if(press){
 			_press = true;
-			_touchStartPosition = Input.GetTouch(0).position;
+			_touchStartPosition = CurrentPointerPosition();
 		}
 		else{
 			_press = false;
@@ -28,7 +28,12 @@ public class MapSecScript : MonoBehaviour {
 	void OnGUI()
 	{
 		if(_press){
-			MapPanel.GetInstance().NotifyMapDragged(_touchStartPosition, Input.GetTouch(0).position);
+			MapPanel.GetInstance().NotifyMapDragged(_touchStartPosition, CurrentPointerPosition());
 		}
+	}
+
+	private Vector3 CurrentPointerPosition()
+	{
+		return Input.touchCount > 0 ? (Vector3)Input.GetTouch(0).position : Input.mousePosition;
 	}
 }

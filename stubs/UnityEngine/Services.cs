@@ -101,6 +101,7 @@ namespace UnityEngine
 		static readonly HashSet<KeyCode> nextDown = new HashSet<KeyCode>(), nextUp = new HashSet<KeyCode>();
 
 		public static int touchCount { get { return touching ? 1 : 0; } }
+		public static Vector3 mousePosition { get { return touchPos; } }
 		public static Touch GetTouch(int index)
 		{
 			if (index != 0 || !touching) throw new ArgumentException("Index out of bounds.");
