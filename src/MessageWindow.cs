@@ -222,6 +222,7 @@ public class MessageWindow : MonoBehaviour
 			if (_bannerIndex >BANNER_FRAME_MAX )
 			{
 				_showBanner = false;
+				_trainingBannerShow = false;
 				CloseStageTargetBanner();
 			}
 		}
@@ -645,6 +646,7 @@ public class MessageWindow : MonoBehaviour
 			_stageTargetBanner = null;
 		}
 		_trainingBannerShow = false;
+		_showBanner = false;
 		CloseDialog();
 		GameEngine.GetInstance().UnCoverAllCubes();
 	}

@@ -34,6 +34,11 @@ public class TutorialTests
 		Banner(play, "Jewels can be moved to empty grid!");
 		play.Do("swipe 2 1 right");
 		Banner(play, "Great! Make all grid golden to finish this level!");
+		// once the timed banner has gone, four seconds of real time without a match show a hint
+		play.Do("wait 2");
+		System.Threading.Thread.Sleep(4100);
+		play.Do("wait 0.1");
+		Assert.Contains("hintDotPrefab(Clone)", Board(play));
 		Assert.Empty(Host.Errors);
 	}
 
