@@ -799,6 +799,18 @@ public static class SoundTool
 		{
 			sourceSE.volume = volume / 100.0f;
 		}
+		if (sourceSE2 != null)
+		{
+			sourceSE2.volume = volume / 100.0f;
+		}
+		if (sourceSE3 != null)
+		{
+			sourceSE3.volume = volume / 100.0f;
+		}
+		if (sourceSE4 != null)
+		{
+			sourceSE4.volume = volume / 100.0f;
+		}
     }
 
     public static void StopSound()
