@@ -62,6 +62,7 @@ public class MyUIRoot : MonoBehaviour {
     void SetAutoScreenParams() {
 
         _uiRoot.manualHeight = Screen.height;
+        pixelDist = 2f / _uiRoot.manualHeight;
 
         float heightCameraSize = (float)640 / Screen.width;
         float widthCameraSize = (float)960 / Screen.height;
