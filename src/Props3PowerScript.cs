@@ -58,6 +58,7 @@ public class Props3PowerScript : MonoBehaviour {
 		if (_frames < FLY_FRAMES) {
 			_speedFacter += 0.008f;
 			
+			if (targetTransform != null) {
 			float dx = targetTransform.position.x - transform.position.x;
 			dx *= _speedFacter;
 			
@@ -65,6 +66,7 @@ public class Props3PowerScript : MonoBehaviour {
 			dy *= _speedFacter;
 			
 			transform.position = new Vector3(transform.position.x + dx, transform.position.y + dy, transform.position.z);
+			}
 		
 			if (offsetDirection == 1) {
 				transform.localPosition = new Vector3(transform.localPosition.x + (FLY_FRAMES - _frames) * 30 * Time.deltaTime, transform.localPosition.y, transform.localPosition.z);
