@@ -17,11 +17,16 @@ public class ShareButtonClickScript : MonoBehaviour {
         {
 			shareTimeLabel.text = ShareManager.GetInstance().GetLeftTimeString();
         }
+        bool wasEnabled = _shareEnabled;
         _shareEnabled = ShareManager.GetInstance().IsShareReady;
         if(!_shareEnabled)
         {
             _sprite.color = new Color(0.7f, 0.7f, 0.7f, 1);
             _sprite.color = new Color(0.7f, 0.7f, 0.7f, 1);
+        }
+        else if(!wasEnabled)
+        {
+            _sprite.color = new Color(1, 1, 1, 1);
         }
     }
 
