@@ -20,7 +20,7 @@ public class ShareManager : MonoBehaviour
     public const int FREE_CONTINUE_REWARD_TIME = 30; // 30 minutes
     /// <summary>
     /// PlayerPrefs keys under which both timestamps are saved as DateTime.ToString text and read
-    /// back with DateTime.Parse.
+    /// back with DateTime.TryParse.
     /// </summary>
     public const String DAILY_SHARE_TIME_PREFIX  = "DailyShareTimePrefix";
     public const String FREE_CONTINUE_TIME_PREFIX = "FreeContinueTimePrefix";
@@ -89,7 +89,10 @@ public class ShareManager : MonoBehaviour
         }
         else
         {
-            shareTime = DateTime.Parse(shareTimeStr);
+            if (!DateTime.TryParse(shareTimeStr, out shareTime))
+            {
+                shareTime = new DateTime(2000, 1, 1);
+            }
         }
 
         String freeContinueTimeStr = PlayerPrefs.GetString(FREE_CONTINUE_TIME_PREFIX, String.Empty);
@@ -100,7 +103,10 @@ public class ShareManager : MonoBehaviour
         }
         else
         {
-            freeContinueStartTime = DateTime.Parse(freeContinueTimeStr);
+            if (!DateTime.TryParse(freeContinueTimeStr, out freeContinueStartTime))
+            {
+                freeContinueStartTime = new DateTime(2000, 1, 1);
+            }
         }
     }
 
@@ -188,9 +194,10 @@ public class ShareManager : MonoBehaviour
         {
             isShareReady = false;
 
-            nextTimeH = 23 - currTime.Hour;
-            nextTimeM = 59 - currTime.Minute;
-            nextTimeS = 60 - currTime.Second;
+            int leftSeconds = 24 * 60 * 60 - (int)currTime.TimeOfDay.TotalSeconds;
+            nextTimeH = leftSeconds / 3600;
+            nextTimeM = (leftSeconds / 60) % 60;
+            nextTimeS = leftSeconds % 60;
         }
         else
         {
@@ -214,10 +221,10 @@ public class ShareManager : MonoBehaviour
         {
             isFreeContinue = true;
             nextFREECTimeH = 0;
-            // With 12 min 20 s elapsed, minutes are 30 - 1 - 12 = 17 and seconds are 60 - 20 = 40,
-            // shown as 00:17:40.
-            nextFREECTimeM = FREE_CONTINUE_REWARD_TIME-1 - (int)(currTime.Subtract(freeContinueStartTime).TotalMinutes);
-            nextFREECTimeS = 60 - (int)(currTime.Subtract(freeContinueStartTime).TotalSeconds % 60);
+            // With 12 min 20 s elapsed, 1060 seconds are left, shown as 00:17:40.
+            int leftFreeSeconds = FREE_CONTINUE_REWARD_TIME * 60 - (int)timeSpan.TotalSeconds;
+            nextFREECTimeM = leftFreeSeconds / 60;
+            nextFREECTimeS = leftFreeSeconds % 60;
         }
 
 
