@@ -82,7 +82,7 @@ public class UserManager
 			return;
 		}
 		Debug.Log ("User data parse record succeed.");
-		_name = Encoding.Default.GetString (data, 0, NAME_LEN);
+		_name = Encoding.Default.GetString (data, 0, NAME_LEN).TrimEnd ('\0');
 		_highScore = BitConverter.ToInt32 (data, NAME_LEN);
 		_stage = BitConverter.ToInt32 (data, NAME_LEN + 4);
 		_corns = BitConverter.ToInt32 (data, NAME_LEN + 4 + 4);
@@ -94,7 +94,13 @@ public class UserManager
 	public void Flush ()
 	{
 		byte[] data = new byte[RECORD_LEN];
-		BufferTool.CopyMemory (data, 0, Encoding.Default.GetBytes (_name), 0, _name.Length);
+		string name = _name;
+		byte[] nameBytes = Encoding.Default.GetBytes (name);
+		while (nameBytes.Length > NAME_LEN && name.Length > 0) {
+			name = name.Substring (0, name.Length - 1);
+			nameBytes = Encoding.Default.GetBytes (name);
+		}
+		BufferTool.CopyMemory (data, 0, nameBytes, 0, nameBytes.Length);
 		BufferTool.CopyMemory (data, NAME_LEN, BitConverter.GetBytes (_highScore), 0, 4);
 		BufferTool.CopyMemory (data, NAME_LEN + 4, BitConverter.GetBytes (_stage), 0, 4);
 		BufferTool.CopyMemory (data, NAME_LEN + 4 + 4, BitConverter.GetBytes (_corns), 0, 4);
@@ -169,8 +175,8 @@ public class UserManager
 			_corns = value;
 			if (_corns < 0)
 				_corns = 0;
-			if (_corns > 999999) {
-				_corns = 999999;
+			if (_corns > 9999999) {
+				_corns = 9999999;
 			}
 			Flush ();
 			DataServerManager.GetInstance ().UploadUserData ();
