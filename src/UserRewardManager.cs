@@ -111,8 +111,9 @@ public class UserRewardManager : MonoBehaviour {
 			rewardPlayTimeRewardedFlag30 = 0;
 			rewardPlayTimeRewardedFlag60 = 0;
 		} else {
-			DateTime tempDate = DateTime.Parse(tempDateString);
-			if (tempDate.Month == t.Month && tempDate.Day == t.Day) {
+			DateTime tempDate;
+			DateTime.TryParse(tempDateString, out tempDate);
+			if (tempDate.Year == t.Year && tempDate.Month == t.Month && tempDate.Day == t.Day) {
 				// 当天玩过游戏，为时间奖励赋值
 				rewardPlayTimeDateM = t.Month;
 				rewardPlayTimeDateD = t.Day;
@@ -153,8 +154,9 @@ public class UserRewardManager : MonoBehaviour {
 			rewardPlayLevelValue = 0;
 			rewardPlayLevelRewardedFlag = 0;
 		} else {
-			DateTime tempDate = DateTime.Parse(tempDateString);
-			if (tempDate.Month == t.Month && tempDate.Day == t.Day) {
+			DateTime tempDate;
+			DateTime.TryParse(tempDateString, out tempDate);
+			if (tempDate.Year == t.Year && tempDate.Month == t.Month && tempDate.Day == t.Day) {
 				// 当天玩过游戏，为关卡奖励赋值
 				rewardPlayLevelDateM = t.Month;
 				rewardPlayLevelDateD = t.Day;
@@ -184,8 +186,9 @@ public class UserRewardManager : MonoBehaviour {
 		DateTime t = DateTime.Now;
 		tempDateString = PlayerPrefs.GetString(REWARD_PLAY_LEVEL_DATE, String.Empty);
 		
-		DateTime tempDate = DateTime.Parse(tempDateString);
-		if (tempDate.Month == t.Month && tempDate.Day == t.Day) {
+		DateTime tempDate;
+		DateTime.TryParse(tempDateString, out tempDate);
+		if (tempDate.Year == t.Year && tempDate.Month == t.Month && tempDate.Day == t.Day) {
 			rewardPlayLevelDateM = t.Month;
 			rewardPlayLevelDateD = t.Day;
 			rewardPlayLevelValue ++;
@@ -217,8 +220,9 @@ public class UserRewardManager : MonoBehaviour {
 		tempDateString = PlayerPrefs.GetString(REWARD_PLAY_TIME_DATE, String.Empty);
 		Debug.Log("FinishNMinutes  enter  s="+s);
 		
-		DateTime tempDate = DateTime.Parse(tempDateString);
-		if (tempDate.Month == t.Month && tempDate.Day == t.Day) {
+		DateTime tempDate;
+		DateTime.TryParse(tempDateString, out tempDate);
+		if (tempDate.Year == t.Year && tempDate.Month == t.Month && tempDate.Day == t.Day) {
 
 			Debug.Log("FinishNMinutes  enter  played today  rewardPlayTimeValue="+rewardPlayTimeValue);
 

@@ -108,9 +108,21 @@ public class MapTests
 			first.Do("foreground", "background");
 			Assert.Equal(played, PlayerPrefs.GetInt("RewardPlayTimeValue", 0));
 		}
-		using Play again = new Play(folder);
+		using (Play again = new Play(folder))
+		{
+			System.Threading.Thread.Sleep(1100);
+			again.Do("background");
+			Assert.True(PlayerPrefs.GetInt("RewardPlayTimeValue", 0) > played);
+			played = PlayerPrefs.GetInt("RewardPlayTimeValue", 0);
+		}
+		// the same day a year later is another day: the count starts from nothing
+		string prefs = System.IO.Path.Combine(folder, "playerprefs.json");
+		var stored = System.Text.Json.Nodes.JsonNode.Parse(System.IO.File.ReadAllText(prefs));
+		stored["strings"]["RewardPlayTimeDate"] = System.DateTime.Now.AddYears(-1).ToString();
+		System.IO.File.WriteAllText(prefs, stored.ToJsonString());
+		using Play later = new Play(folder);
 		System.Threading.Thread.Sleep(1100);
-		again.Do("background");
-		Assert.True(PlayerPrefs.GetInt("RewardPlayTimeValue", 0) > played);
+		later.Do("background");
+		Assert.True(PlayerPrefs.GetInt("RewardPlayTimeValue", 0) < played);
 	}
 }
