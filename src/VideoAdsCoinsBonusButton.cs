@@ -41,6 +41,7 @@ public class VideoAdsCoinsBonusButton : MonoBehaviour {
 					buttonSprite.color = new Color(0.7f, 0.7f, 0.7f, 1);
 				}else{
 					_enabled = true;
+					buttonSprite.color = new Color(1,1,1,1);
 				}
 				
 			} else {
