@@ -29,6 +29,9 @@ public class VideoAdsLifeBonusButton : MonoBehaviour {
 		_frameIndex++;
 		if (_frameIndex % LOOP_GAP == 0) {
 			if (RewardAdManager.GetInstance ().IsRewardVideoReady ()) {
+				if (!_enabled) {
+					buttonSprite.color = new Color(1,1,1,1);
+				}
 				_enabled = true;
 			} else {
 				_enabled = false;
