@@ -46,6 +46,7 @@ public class VideoAdsStageBonusButton : MonoBehaviour {
 		RewardAdManager.GetInstance().ShowRewardVideoForPlayOn(60);
 
 		GameEngine.GetInstance ().VideoAdsBonusFlag = true;
+		_enabled = false;
 	}
 	void OnPress(bool pressed){
 		if(_enabled==false)return;
