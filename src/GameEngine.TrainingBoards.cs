@@ -5,7 +5,7 @@ public partial class GameEngine : MonoBehaviour {
 	// Training boards: the starting cube type of each cell, [x, y] with x = 0 the bottom row,
 	// for the tutorial stages until trained. Plain jewels in no line of three, except the one
 	// swap that the tutorial hint shows (MessageWindow.ShowStageTargetBanner); a cell that holds
-	// an object or a hole in the stage's grid (StageData.6) shows it, the grid deciding.
+	// an object or a hole in the stage's grid (StageData.Grids) shows it, the grid deciding.
 
 	// stage 1: swap (3,3) down into (2,3) to match row 2.
 	private static int[,] stage1 = {

@@ -1,6 +1,6 @@
 // State of StageData and the cell codes of the stage grids.
 // A stage grid is int[R + 3, C]: rows 0..R-1 are the board (row 0 is the bottom, [x, y] = game cell),
-// then three meta rows (see GetStageData and the getters in StageData.3/.4).
+// then three meta rows (see GetStageData and the getters in StageData.Convert/.Targets).
 // Board codes: 0 plain cell, 1 no cell, 3..7 chain 1..5, 8/9 mushroom 1/2, 14..16 no-cube cell in mud 1..3.
 // For objects that become cubes, the board code is the cube type (CubeConstant).
 public partial class StageData
