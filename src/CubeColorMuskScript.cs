@@ -15,10 +15,10 @@ public class CubeColorMuskScript : MonoBehaviour
 	{
 	}
 	
-	public void SetXY (int xxx, int yyy)
+	public void SetXY (int xCo, int yCo)
 	{
-		_xCo = xxx;
-		_yCo = yyy;
+		_xCo = xCo;
+		_yCo = yCo;
 
 	}
 

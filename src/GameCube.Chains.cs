@@ -439,12 +439,12 @@ public partial class GameCube : MonoBehaviour {
 	{
 		if(null == transform.Find("bombCounter"))
 		{
-			GameObject	go2 = (GameObject)GameObject.Instantiate(bombCounterLabelPrefab);
-			go2.transform.parent = transform;
-			go2.transform.localPosition = new Vector3(-3.0f,-14.0f, 0.0f);
-			go2.transform.localScale = new Vector3(20.0f, 20.0f, 1.0f);
-			go2.name = "bombCounter";
-			_bombCounterLabel =  go2.GetComponent(typeof(UILabel)) as UILabel;
+			GameObject	counterLabelObj = (GameObject)GameObject.Instantiate(bombCounterLabelPrefab);
+			counterLabelObj.transform.parent = transform;
+			counterLabelObj.transform.localPosition = new Vector3(-3.0f,-14.0f, 0.0f);
+			counterLabelObj.transform.localScale = new Vector3(20.0f, 20.0f, 1.0f);
+			counterLabelObj.name = "bombCounter";
+			_bombCounterLabel =  counterLabelObj.GetComponent(typeof(UILabel)) as UILabel;
 			_bombCounterLabel.depth = 150;
 			switch(_type)
 			{

@@ -279,11 +279,11 @@ public partial class GameCube:MonoBehaviour
 
 					GameEngine.GetInstance ().NotifyCubeNChained (_xCo, _yCo, _type, this.gameObject);
 
-					GameObject obj2 = (GameObject)(Instantiate (spiderDestroyPrefab));
-					obj2.transform.parent = this.transform;
-					obj2.transform.localPosition = new Vector3 (0f, 0f, -30f);
-					obj2.transform.localScale = new Vector3 (1f, 1f, 1f);
-					obj2.transform.parent = this.transform.parent;
+					GameObject spiderDestroyEffect = (GameObject)(Instantiate (spiderDestroyPrefab));
+					spiderDestroyEffect.transform.parent = this.transform;
+					spiderDestroyEffect.transform.localPosition = new Vector3 (0f, 0f, -30f);
+					spiderDestroyEffect.transform.localScale = new Vector3 (1f, 1f, 1f);
+					spiderDestroyEffect.transform.parent = this.transform.parent;
 
 					if (_cubePowerObj != null) {
 						_cubePowerObj.transform.parent = GameEngine.GetInstance ()._powerPanel.transform;

@@ -204,8 +204,8 @@ public partial class GameCube : MonoBehaviour
 						}
 					}
 					{
-						float y2 = GameEngine.GetInstance().tileHeight * (1f - sniffSelectJumpWScaleAmt);
-						transform.localPosition = new Vector3(_sniffOriPosition.x, _sniffOriPosition.y + y2, _sniffOriPosition.z);
+						float selectJumpY = GameEngine.GetInstance().tileHeight * (1f - sniffSelectJumpWScaleAmt);
+						transform.localPosition = new Vector3(_sniffOriPosition.x, _sniffOriPosition.y + selectJumpY, _sniffOriPosition.z);
 					}
 					break;
 				case 3:
@@ -258,8 +258,8 @@ public partial class GameCube : MonoBehaviour
 								break;
 						}
 					}
-					float y3 = GameEngine.GetInstance().tileHeight * (1f - sniffStageJumpWScaleAmt);
-					transform.localPosition = new Vector3(_sniffOriPosition.x, _sniffOriPosition.y + y3, _sniffOriPosition.z);
+					float stageJumpY = GameEngine.GetInstance().tileHeight * (1f - sniffStageJumpWScaleAmt);
+					transform.localPosition = new Vector3(_sniffOriPosition.x, _sniffOriPosition.y + stageJumpY, _sniffOriPosition.z);
 					break;
 				}
 				case 4:
@@ -314,8 +314,8 @@ public partial class GameCube : MonoBehaviour
 						gameObject.transform.Rotate(new Vector3(0f, 0f, 1f), (float)((!sniffDragSwipMagicFlag) ? 2 : -2));
 					}
 					{
-						float y4 = GameEngine.GetInstance().tileHeight * (1f - sniffDragSwipeWScaleAmt);
-						transform.localPosition = new Vector3(_sniffOriPosition.x, _sniffOriPosition.y + y4, _sniffOriPosition.z);
+						float swipeJumpY = GameEngine.GetInstance().tileHeight * (1f - sniffDragSwipeWScaleAmt);
+						transform.localPosition = new Vector3(_sniffOriPosition.x, _sniffOriPosition.y + swipeJumpY, _sniffOriPosition.z);
 					}
 					break;
 				case 5:
@@ -515,10 +515,10 @@ public partial class GameCube : MonoBehaviour
 		{
 			if (!press)
 			{
-				GameObject gameObject2 = UnityEngine.Object.Instantiate(GameBottomBannerView.GetInstance().zuanPropBulletPrefab) as GameObject;
-				gameObject2.transform.parent = GameEngine.GetInstance()._powerPanel.transform;
-				gameObject2.transform.localScale = new Vector3(100f, 100f, 1f);
-				gameObject2.transform.localPosition = new Vector3(0f, transform.localPosition.y, transform.localPosition.z);
+				GameObject zuanBullet = UnityEngine.Object.Instantiate(GameBottomBannerView.GetInstance().zuanPropBulletPrefab) as GameObject;
+				zuanBullet.transform.parent = GameEngine.GetInstance()._powerPanel.transform;
+				zuanBullet.transform.localScale = new Vector3(100f, 100f, 1f);
+				zuanBullet.transform.localPosition = new Vector3(0f, transform.localPosition.y, transform.localPosition.z);
 				GameBottomBannerView.GetInstance().NotifyPropUsed(2);
 			}
 			return;
@@ -527,11 +527,11 @@ public partial class GameCube : MonoBehaviour
 		{
 			if (!press)
 			{
-				GameObject gameObject3 = UnityEngine.Object.Instantiate(GameBottomBannerView.GetInstance().bombPropBulletPrefab) as GameObject;
-				gameObject3.transform.parent = GameBottomBannerView.GetInstance().transform.parent;
-				gameObject3.transform.localScale = new Vector3(100f, 100f, 1f);
-				gameObject3.transform.position = new Vector3(GameBottomBannerView.GetInstance().prop3Script.transform.position.x, GameBottomBannerView.GetInstance().prop3Script.transform.position.y, GameBottomBannerView.GetInstance().prop3Script.transform.position.z - 0.1f);
-				BombPropBulletScript bombPropBulletScript = gameObject3.GetComponent(typeof(BombPropBulletScript)) as BombPropBulletScript;
+				GameObject bombBullet = UnityEngine.Object.Instantiate(GameBottomBannerView.GetInstance().bombPropBulletPrefab) as GameObject;
+				bombBullet.transform.parent = GameBottomBannerView.GetInstance().transform.parent;
+				bombBullet.transform.localScale = new Vector3(100f, 100f, 1f);
+				bombBullet.transform.position = new Vector3(GameBottomBannerView.GetInstance().prop3Script.transform.position.x, GameBottomBannerView.GetInstance().prop3Script.transform.position.y, GameBottomBannerView.GetInstance().prop3Script.transform.position.z - 0.1f);
+				BombPropBulletScript bombPropBulletScript = bombBullet.GetComponent(typeof(BombPropBulletScript)) as BombPropBulletScript;
 				bombPropBulletScript.SetTargetCube(this);
 				GameBottomBannerView.GetInstance().NotifyPropUsed(3);
 			}
@@ -721,11 +721,11 @@ public partial class GameCube : MonoBehaviour
 		GameObject randomTrappedTarget = GameEngine.GetInstance().GetRandomTrappedTarget(type);
 		if (randomTrappedTarget != null)
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(fruitTrappedBulletPrefab) as GameObject;
-			gameObject2.transform.parent = transform.parent;
-			gameObject2.transform.localScale = new Vector3(1f, 1f, 1f);
-			gameObject2.transform.localPosition = transform.localPosition;
-			FruitTrappedBulletScript fruitTrappedBulletScript = gameObject2.GetComponent(typeof(FruitTrappedBulletScript)) as FruitTrappedBulletScript;
+			GameObject trappedBullet = UnityEngine.Object.Instantiate(fruitTrappedBulletPrefab) as GameObject;
+			trappedBullet.transform.parent = transform.parent;
+			trappedBullet.transform.localScale = new Vector3(1f, 1f, 1f);
+			trappedBullet.transform.localPosition = transform.localPosition;
+			FruitTrappedBulletScript fruitTrappedBulletScript = trappedBullet.GetComponent(typeof(FruitTrappedBulletScript)) as FruitTrappedBulletScript;
 			fruitTrappedBulletScript.FlyToFruit(randomTrappedTarget);
 		}
 		return true;

@@ -109,8 +109,8 @@ public partial class GameCube: MonoBehaviour
 			return;
 		}
 		
-		bool ddbug =false;
-		if (ddbug) {
+		bool debugLog =false;
+		if (debugLog) {
 			Debug.Log ("GameCUbe  Update  enter ");
 		}
 		
@@ -185,7 +185,7 @@ public partial class GameCube: MonoBehaviour
 				this._pendingDestroy = false;
 				this._pendingDestroyFrameCount = 0;
 				transform.localPosition = lastPosition;
-				if (ddbug) {
+				if (debugLog) {
 					Debug.Log ("GameCUbe  Update  chainFlag returned ");
 				}
 				return;
@@ -203,7 +203,7 @@ public partial class GameCube: MonoBehaviour
 			
 			CheckDestroySniff();
 			
-			if (ddbug) {
+			if (debugLog) {
 				Debug.Log ("GameCUbe  Update  pending destroyed returned ");
 			}
 			return;
@@ -281,7 +281,7 @@ public partial class GameCube: MonoBehaviour
 			if (GameEngine.GetInstance().HaveDestroyingCubes()) {
 				CheckSniff ();
 				
-				if (ddbug) {
+				if (debugLog) {
 					Debug.Log ("GameCUbe  Update  HaveDestroyingCubes  returned ");
 				}
 				
@@ -388,7 +388,7 @@ public partial class GameCube: MonoBehaviour
 						MusicManager.GetInstance().PlaySE(2,100,2);
 					}
 					
-					if (ddbug) {
+					if (debugLog) {
 						Debug.Log ("GameCUbe  Update  CubeAtPosition  returned ");
 					}
 					
@@ -463,7 +463,7 @@ public partial class GameCube: MonoBehaviour
 		
 		CheckSniff ();
 		
-		if (ddbug) {
+		if (debugLog) {
 			Debug.Log ("GameCUbe  Update  normal leave ");
 		}
 		
