@@ -8,6 +8,7 @@ public class CubeBuletScript : MonoBehaviour
 	float _targetY;
 	Vector3 _targetPos;
 	const int FLY_FRAMES = 100;
+	const int SE_VOLUME = 100;
 	float _speedFacter = 0;
 	int _aiIndex = 0;
 	int WAIT_FRAMES = 30;
@@ -40,7 +41,7 @@ public class CubeBuletScript : MonoBehaviour
 		} else {
 			ScoreBulet bulet = (this.GetComponent (typeof(ScoreBulet)) as ScoreBulet);
 			UserManager.GetInstance().AddCorns(bulet.GetScore());
-			MusicManager.GetInstance().PlaySE(MusicManager.FAIRY_GET_COINS,FLY_FRAMES,2);
+			MusicManager.GetInstance().PlaySE(MusicManager.FAIRY_GET_COINS,SE_VOLUME,2);
 
 			Destroy (this.gameObject);
 

@@ -271,9 +271,9 @@ public partial class GameCube : MonoBehaviour
 
     Vector3 targetPos=targetCube.transform.localPosition;
     // This sets the target tile's _muskMoveDirection to 1 when the horizontal gap is larger than the
-    // WINDMILL_ROTATE_MIN_SPEED value, and to 2 otherwise. UpdateMuskMove reads _muskMoveDirection
+    // MUSK_FLIP_X_GAP value, and to 2 otherwise. UpdateMuskMove reads _muskMoveDirection
     // to pick the flip axis, Y for 1 and X for 2.
-    if (Mathf.Abs(targetPos.x-transform.localPosition.x)>WINDMILL_ROTATE_MIN_SPEED)
+    if (Mathf.Abs(targetPos.x-transform.localPosition.x)>MUSK_FLIP_X_GAP)
     {
       targetCube._muskMoveDirection=1;
     }
@@ -398,7 +398,7 @@ public partial class GameCube : MonoBehaviour
   /// <summary>
   /// This is frame-counted. Frames 1 to 30 turn forward at FLOWER_ROATE_STEP degrees per second.
   /// Frames 31 to 45 turn back at 300 degrees per second. Forward turning then resumes until
-  /// BOWLING_SHAKE_FRAME_COUNT frames have passed, and after that the background eases back to
+  /// FLOWER_ROTATE_END_FRAME frames have passed, and after that the background eases back to
   /// rest.
   /// </summary>
   public void UpdateFlowerRotate()
@@ -415,7 +415,7 @@ public partial class GameCube : MonoBehaviour
       {
         _cubeBackgroundSprite.transform.Rotate(new Vector3(0, 0, 1), -300*Time.deltaTime);    
       }
-      else if (_flowerRotateFrameIndex<=BOWLING_SHAKE_FRAME_COUNT)
+      else if (_flowerRotateFrameIndex<=FLOWER_ROTATE_END_FRAME)
       {
         _cubeBackgroundSprite.transform.Rotate(new Vector3(0, 0, 1), FLOWER_ROATE_STEP*Time.deltaTime);    
       }
@@ -506,15 +506,15 @@ public partial class GameCube : MonoBehaviour
     }
 
     //lifebar
-    _bearLifeBarBg_4.alpha=(BearMaxLevel<BALL_SPOT_SCALE_5)?0:1;
+    _bearLifeBarBg_4.alpha=(BearMaxLevel<BEAR_BAR_4_LEVEL)?0:1;
     // There are four life-bar segments of 10 levels each. A background bar shows only when
-    // BearMaxLevel reaches its threshold: 10, 20, 30, or the BALL_SPOT_SCALE_5 value for the
+    // BearMaxLevel reaches its threshold: 10, 20, 30, or the BEAR_BAR_4_LEVEL value for the
     // fourth. The foregrounds of bars 2 to 4 are hidden below the same thresholds.
     _bearLifeBarBg_3.alpha=(BearMaxLevel<30)?0:1;
     _bearLifeBarBg_2.alpha=(BearMaxLevel<20)?0:1;
     _bearLifeBarBg_1.alpha=(BearMaxLevel<10)?0:1;
 
-    if (BearMaxLevel<BALL_SPOT_SCALE_5)
+    if (BearMaxLevel<BEAR_BAR_4_LEVEL)
     {
       _bearLifeBarFg_4.alpha=0;
     }

@@ -45,8 +45,8 @@ public partial class GameCube : MonoBehaviour
 
 	private const int MAX_CUBE_DEPTH = 15;
 	private const int CHAIN_SPIDER = 11;
-	private const int BALL_SPOT_SCALE_5 = 40;
-	private const int POWER_TIPS_FRAME_COUNT = 100;
+	private const int SHAKE_HALF_FRAMES = 40;
+	private const int SE_VOLUME = 100;
 	private const float POWER_TIPS_HIDE_ALPHA_SPEED = 1.414f;
 	private const float WINDMILL_ROTATE_MIN_SPEED = 30f;
 	private const float WINDMILL_ROTATE_MAX_SPEED = 720f;
@@ -64,6 +64,11 @@ public partial class GameCube : MonoBehaviour
 	private const float SNIFF_SHAKE_SCALE_STEP = 0.005f;
 	private const float SPEED_FACTOR_STEP = 1f;
 	private const float SPLIT_SCALE_STEP = 1.04f;
+	private const int BEAR_BAR_4_LEVEL = 40;
+	private const float DIAGONAL_LINE_FACTOR = 1.414f;
+	private const float BALL_SPOT_L3_SMALL_SCALE = 30f;
+	private const float MUSK_FLIP_X_GAP = 30f;
+	private const int FLOWER_ROTATE_END_FRAME = 60;
 
 	// Prefabs and settings a cube prefab holds.
 	public GameObject FruitChainPrefab;

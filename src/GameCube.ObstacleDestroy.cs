@@ -445,7 +445,7 @@ public partial class GameCube : MonoBehaviour  {
 		if(CheckChainDestroy()) {
 			return;
 		}
-		MusicManager.GetInstance().PlaySE(21, POWER_TIPS_FRAME_COUNT, 2);
+		MusicManager.GetInstance().PlaySE(21, SE_VOLUME, 2);
 
 		DestroyMeNoDelay();
 	}
@@ -467,7 +467,7 @@ public partial class GameCube : MonoBehaviour  {
 			this.SniffSelectJump();
 			
 			GameEngine.GetInstance().PlayMudowngradeEffect(this.transform.position);
-			MusicManager.GetInstance().PlaySE(21, POWER_TIPS_FRAME_COUNT, 2);
+			MusicManager.GetInstance().PlaySE(21, SE_VOLUME, 2);
 			return;
 		}
 		if(IsWhiteMineCube2()) {
@@ -476,7 +476,7 @@ public partial class GameCube : MonoBehaviour  {
 			this.SniffSelectJump();
 			
 			GameEngine.GetInstance().PlayMudowngradeEffect(this.transform.position);
-			MusicManager.GetInstance().PlaySE(21, POWER_TIPS_FRAME_COUNT, 2);
+			MusicManager.GetInstance().PlaySE(21, SE_VOLUME, 2);
 			return;
 		}
 		if(IsWhiteMineCube3()) {//generate white jewel
@@ -487,7 +487,7 @@ public partial class GameCube : MonoBehaviour  {
 			this.SniffSelectJump();
 			
 			GameEngine.GetInstance().PlayMudowngradeEffect(this.transform.position);
-			MusicManager.GetInstance().PlaySE(21, POWER_TIPS_FRAME_COUNT, 2);
+			MusicManager.GetInstance().PlaySE(21, SE_VOLUME, 2);
 			return;
 		}
 	}
@@ -508,28 +508,28 @@ public partial class GameCube : MonoBehaviour  {
 			GameEngine.GetInstance().NotifyCubeTypeChanged(_xCo, _yCo, this._type, this);
 			
 			GameEngine.GetInstance().PlaySnowEffect(this.transform.position);
-			MusicManager.GetInstance().PlaySE(20, POWER_TIPS_FRAME_COUNT, 3);
+			MusicManager.GetInstance().PlaySE(20, SE_VOLUME, 3);
 		}
 		else if(this._type==61) {
 			ChangeCubeType(62);
 			GameEngine.GetInstance().NotifyCubeTypeChanged(_xCo, _yCo, this._type, this);
 			
 			GameEngine.GetInstance().PlaySnowEffect(this.transform.position);
-			MusicManager.GetInstance().PlaySE(20, POWER_TIPS_FRAME_COUNT, 3);
+			MusicManager.GetInstance().PlaySE(20, SE_VOLUME, 3);
 		}
 		else if(this._type==62) {
 			ChangeCubeType(63);
 			GameEngine.GetInstance().NotifyCubeTypeChanged(_xCo, _yCo, this._type, this);
 
 			GameEngine.GetInstance().PlaySnowEffect(this.transform.position);
-			MusicManager.GetInstance().PlaySE(20, POWER_TIPS_FRAME_COUNT, 3);
+			MusicManager.GetInstance().PlaySE(20, SE_VOLUME, 3);
 		}
 		else if(this._type==63) {
 			ChangeCubeType(60);
 			GameEngine.GetInstance().NotifyCubeTypeChanged(_xCo, _yCo, this._type, this);
 
 			GameEngine.GetInstance().GrowPumpkingRandom(_xCo, _yCo);
-			MusicManager.GetInstance().PlaySE(20, POWER_TIPS_FRAME_COUNT, 3);
+			MusicManager.GetInstance().PlaySE(20, SE_VOLUME, 3);
 		}
 		else {
 			GameTopBannerView.GetInstance().UpdateTargetObj();
@@ -792,7 +792,7 @@ public partial class GameCube : MonoBehaviour  {
 			SetCubeType(this._type);
 			GameEngine.GetInstance().PlayDriftingBottleDowngradeEffect(this.transform.position, _driftingBottleType);
 
-			MusicManager.GetInstance().PlaySE(56, POWER_TIPS_FRAME_COUNT, 4);
+			MusicManager.GetInstance().PlaySE(56, SE_VOLUME, 4);
 		}
 		else if(_driftingBottleLevel==2) {
 			SetCubeType(this._type);
@@ -802,7 +802,7 @@ public partial class GameCube : MonoBehaviour  {
 			
 			GameEngine.GetInstance().PlayDriftingBottleDowngradeEffect(this.transform.position, _driftingBottleType);
 
-			MusicManager.GetInstance().PlaySE(56, POWER_TIPS_FRAME_COUNT, 4);
+			MusicManager.GetInstance().PlaySE(56, SE_VOLUME, 4);
 		}
 		else if(_driftingBottleLevel==3) {
 			DestroyMeNoDelay();
@@ -810,7 +810,7 @@ public partial class GameCube : MonoBehaviour  {
 
 			GameEngine.GetInstance().PlayDriftingBottleBreakEffect(this.transform.position);
 
-			MusicManager.GetInstance().PlaySE(52, POWER_TIPS_FRAME_COUNT, 4);
+			MusicManager.GetInstance().PlaySE(52, SE_VOLUME, 4);
 		}
 	}
 

@@ -176,7 +176,7 @@ public partial class GameCube : MonoBehaviour {
             
             GameEngine.GetInstance().NotifyCubeNChained(_xCo, _yCo, _type, gameObject);
             
-            MusicManager.GetInstance().PlaySE(45, POWER_TIPS_FRAME_COUNT, 4);
+            MusicManager.GetInstance().PlaySE(45, SE_VOLUME, 4);
             
             GameObject spark = (GameObject)GameObject.Instantiate (GatherBulletPrefab);
 
@@ -237,7 +237,7 @@ public partial class GameCube : MonoBehaviour {
             
             GameEngine.GetInstance().NotifyCubeNChained(_xCo, _yCo, _type, gameObject);
             
-            MusicManager.GetInstance().PlaySE(45, POWER_TIPS_FRAME_COUNT, 4);
+            MusicManager.GetInstance().PlaySE(45, SE_VOLUME, 4);
 
             GameObject cloudDestroyObj = (GameObject)GameObject.Instantiate (cloudDestroyPrefab);
             cloudDestroyObj.transform.parent = transform;
@@ -253,7 +253,7 @@ public partial class GameCube : MonoBehaviour {
             SetSelectedType(0);
             Selected = false;
 
-            MusicManager.GetInstance().PlaySE(45, POWER_TIPS_FRAME_COUNT, 4);
+            MusicManager.GetInstance().PlaySE(45, SE_VOLUME, 4);
 
             GameObject cloudDestroyObj = (GameObject)GameObject.Instantiate (cloudDestroyPrefab);
             cloudDestroyObj.transform.parent = transform;
@@ -267,7 +267,7 @@ public partial class GameCube : MonoBehaviour {
             SetSelectedType(0);
             Selected = false;
 
-            MusicManager.GetInstance().PlaySE(45, POWER_TIPS_FRAME_COUNT, 4);
+            MusicManager.GetInstance().PlaySE(45, SE_VOLUME, 4);
 
 
             GameObject cloudDestroyObj = (GameObject)GameObject.Instantiate (cloudDestroyPrefab);
@@ -373,7 +373,7 @@ public partial class GameCube : MonoBehaviour {
             chainDestroyObj.transform.parent = transform.parent;
             
             // 播放消除音效
-            MusicManager.GetInstance().PlaySE(16, POWER_TIPS_FRAME_COUNT, 2);
+            MusicManager.GetInstance().PlaySE(16, SE_VOLUME, 2);
 
 			if (_cubePowerObj != null) {
 				_cubePowerObj.transform.parent = GameEngine.GetInstance()._powerPanel.transform;
@@ -403,7 +403,7 @@ public partial class GameCube : MonoBehaviour {
             chainDestroyObj.transform.parent = transform.parent;
             
             // 播放消除音效
-            MusicManager.GetInstance().PlaySE(16, POWER_TIPS_FRAME_COUNT, 2);
+            MusicManager.GetInstance().PlaySE(16, SE_VOLUME, 2);
 
 			if (_cubePowerObj != null) {
 				_cubePowerObj.transform.parent = GameEngine.GetInstance()._powerPanel.transform;
@@ -429,7 +429,7 @@ public partial class GameCube : MonoBehaviour {
             chainDestroyObj.transform.parent = transform.parent;
             
             // 播放消除音效
-            MusicManager.GetInstance().PlaySE(16, POWER_TIPS_FRAME_COUNT, 2);
+            MusicManager.GetInstance().PlaySE(16, SE_VOLUME, 2);
 
 			if (_cubePowerObj != null) {
 				_cubePowerObj.transform.parent = GameEngine.GetInstance()._powerPanel.transform;
@@ -456,7 +456,7 @@ public partial class GameCube : MonoBehaviour {
             chainDestroyObj.transform.parent = transform.parent;
             
             // 播放消除音效
-            MusicManager.GetInstance().PlaySE(16, POWER_TIPS_FRAME_COUNT, 2);
+            MusicManager.GetInstance().PlaySE(16, SE_VOLUME, 2);
 
 			if (_cubePowerObj != null) {
 				_cubePowerObj.transform.parent = GameEngine.GetInstance()._powerPanel.transform;
@@ -482,7 +482,7 @@ public partial class GameCube : MonoBehaviour {
             chainDestroyObj.transform.parent = transform.parent;
             
             // 播放消除音效
-            MusicManager.GetInstance().PlaySE(16, POWER_TIPS_FRAME_COUNT, 2);
+            MusicManager.GetInstance().PlaySE(16, SE_VOLUME, 2);
 
 			if (_cubePowerObj != null) {
 				_cubePowerObj.transform.parent = GameEngine.GetInstance()._powerPanel.transform;
@@ -711,7 +711,7 @@ public partial class GameCube : MonoBehaviour {
         }
 
         GameEngine.GetInstance().PlayMushroomDowngradeEffect1(transform.position);
-        MusicManager.GetInstance().PlaySE(21, POWER_TIPS_FRAME_COUNT, 2);
+        MusicManager.GetInstance().PlaySE(21, SE_VOLUME, 2);
 
         if (IsMushroom5())
         {
@@ -758,7 +758,7 @@ public partial class GameCube : MonoBehaviour {
             return;
         }
 
-        MusicManager.GetInstance().PlaySE(45, POWER_TIPS_FRAME_COUNT, 4);
+        MusicManager.GetInstance().PlaySE(45, SE_VOLUME, 4);
         
 
         if (IsFoamCubeLevel6() || IsFoamCubeLevel5() || IsFoamCubeLevel4() || IsFoamCubeLevel3() || IsFoamCubeLevel2())
@@ -928,7 +928,7 @@ public partial class GameCube : MonoBehaviour {
 
         if(IsMuskSpreadIce())
         {
-            MusicManager.GetInstance().PlaySE(52, POWER_TIPS_FRAME_COUNT, 4);
+            MusicManager.GetInstance().PlaySE(52, SE_VOLUME, 4);
             GameEngine.GetInstance().PlaySpreadIceBreakEffect(transform.position);
             DisableMuskSpreadIce();
             GameEngine.GetInstance().NotifyCubeNMusked(_xCo, _yCo, this);
@@ -937,7 +937,7 @@ public partial class GameCube : MonoBehaviour {
 
         PlayMuskDestroyEffect();
 
-        MusicManager.GetInstance().PlaySE(45, POWER_TIPS_FRAME_COUNT, 4);
+        MusicManager.GetInstance().PlaySE(45, SE_VOLUME, 4);
 
 
         if (IsMusk3())
@@ -982,7 +982,7 @@ public partial class GameCube : MonoBehaviour {
         cloudDestroyObj.transform.localScale = new Vector3 (1f, 1f, 1f);
         cloudDestroyObj.transform.parent = transform.parent;
 
-        MusicManager.GetInstance().PlaySE(45, POWER_TIPS_FRAME_COUNT, 4);
+        MusicManager.GetInstance().PlaySE(45, SE_VOLUME, 4);
 
         if (IsCloudWall3())
         {

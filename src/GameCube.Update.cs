@@ -636,8 +636,8 @@ public partial class GameCube: MonoBehaviour
 	
 	void CheckTrappedShakeSniff() {
 		int shakeIndex = shakeSniffIndex%80;
-		if (shakeIndex >= BALL_SPOT_SCALE_5) {
-			shakeIndex = shakeIndex - BALL_SPOT_SCALE_5;
+		if (shakeIndex >= SHAKE_HALF_FRAMES) {
+			shakeIndex = shakeIndex - SHAKE_HALF_FRAMES;
 			
 			float scale = 1-(20-shakeIndex)*SNIFF_SHAKE_SCALE_STEP;
 			if (_trappedFillSprite == null) {
@@ -666,8 +666,8 @@ public partial class GameCube: MonoBehaviour
 		}
 		UISprite handle = (UISprite)this.transform.Find ("Chain").GetComponent (typeof(UISprite));
 		
-		if (shakeIndex >= BALL_SPOT_SCALE_5) {
-			shakeIndex = shakeIndex - BALL_SPOT_SCALE_5;
+		if (shakeIndex >= SHAKE_HALF_FRAMES) {
+			shakeIndex = shakeIndex - SHAKE_HALF_FRAMES;
 			
 			float scale = 1-(20-shakeIndex)* SNIFF_SHAKE_SCALE_STEP;
 			handle.transform.localScale = new Vector3 (GameEngine.GetInstance ().tileWidth*scale, 

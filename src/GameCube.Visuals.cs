@@ -138,9 +138,9 @@ public partial class GameCube : MonoBehaviour {
 					"islocal", true, "easetype", iTween.EaseType.linear, "onComplete", "ScaleTweenComplete", "onCompleteTarget", gameObject));
 				break;
 			case 3:
-				// At level 3 the small scale comes from WINDMILL_ROTATE_MIN_SPEED and the large
+				// At level 3 the small scale comes from BALL_SPOT_L3_SMALL_SCALE and the large
 				// one is 50.
-				iTween.ScaleTo(_ballSpotSprite.gameObject,  iTween.Hash("scale", !_ballScaleDirectionFlag ? new Vector3( WINDMILL_ROTATE_MIN_SPEED, WINDMILL_ROTATE_MIN_SPEED, 1) : new Vector3( 50, 50, 1), "time", BALL_SPOT_SCALE_TWEEN_TIME, 
+				iTween.ScaleTo(_ballSpotSprite.gameObject,  iTween.Hash("scale", !_ballScaleDirectionFlag ? new Vector3( BALL_SPOT_L3_SMALL_SCALE, BALL_SPOT_L3_SMALL_SCALE, 1) : new Vector3( 50, 50, 1), "time", BALL_SPOT_SCALE_TWEEN_TIME, 
 					"islocal", true, "easetype", iTween.EaseType.linear, "onComplete", "ScaleTweenComplete", "onCompleteTarget", gameObject));
 				break;
 		}
@@ -313,8 +313,8 @@ public partial class GameCube : MonoBehaviour {
 				_cubeLine.alpha = 1f;
                 _cubeLine.transform.Rotate(new Vector3(0, 0, 1), 45);
                 // Cases 5 to 8 turn the line by a multiple of 45 degrees and stretch its width by
-                // POWER_TIPS_HIDE_ALPHA_SPEED. Cases 1 to 4 use a square tileWidth scale.
-                _cubeLine.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth * POWER_TIPS_HIDE_ALPHA_SPEED, GameEngine.GetInstance().tileWidth, 1);
+                // DIAGONAL_LINE_FACTOR. Cases 1 to 4 use a square tileWidth scale.
+                _cubeLine.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth * DIAGONAL_LINE_FACTOR, GameEngine.GetInstance().tileWidth, 1);
                 _cubeLine.MarkAsChanged();
                 break;
             case 5:
@@ -322,7 +322,7 @@ public partial class GameCube : MonoBehaviour {
 				SetCubeLineColor();
 				_cubeLine.alpha = 1f;
                 _cubeLine.transform.Rotate(new Vector3(0, 0, 1), 135);
-                _cubeLine.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth * POWER_TIPS_HIDE_ALPHA_SPEED, GameEngine.GetInstance().tileWidth, 1);
+                _cubeLine.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth * DIAGONAL_LINE_FACTOR, GameEngine.GetInstance().tileWidth, 1);
                 _cubeLine.MarkAsChanged();
                 break;
             case 6:
@@ -330,7 +330,7 @@ public partial class GameCube : MonoBehaviour {
 				SetCubeLineColor();
 				_cubeLine.alpha = 1f;
                 _cubeLine.transform.Rotate(new Vector3(0, 0, 1), 225);
-                _cubeLine.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth * POWER_TIPS_HIDE_ALPHA_SPEED, GameEngine.GetInstance().tileWidth, 1);
+                _cubeLine.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth * DIAGONAL_LINE_FACTOR, GameEngine.GetInstance().tileWidth, 1);
                 _cubeLine.MarkAsChanged();
                 break;
             case 8:
@@ -338,7 +338,7 @@ public partial class GameCube : MonoBehaviour {
 				SetCubeLineColor();
 				_cubeLine.alpha = 1f;
                 _cubeLine.transform.Rotate(new Vector3(0, 0, 1), 315);
-                _cubeLine.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth * POWER_TIPS_HIDE_ALPHA_SPEED, GameEngine.GetInstance().tileWidth, 1);
+                _cubeLine.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth * DIAGONAL_LINE_FACTOR, GameEngine.GetInstance().tileWidth, 1);
                 _cubeLine.MarkAsChanged();
                 break;
 		        
