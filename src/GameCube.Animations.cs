@@ -83,7 +83,7 @@ public partial class GameCube : MonoBehaviour
   {
     if (_spreadIceSprite==null)
     {
-      GameObject go=(GameObject)UnityEngine.Object.Instantiate(FruitChainPrefab);
+      GameObject go=UnityEngine.Object.Instantiate(FruitChainPrefab);
       go.transform.parent=transform;
       go.transform.localPosition=new Vector3(0,0,0);
       go.transform.localScale=new Vector3(GameEngine.GetInstance().tileWidth,GameEngine.GetInstance().tileHeight,1);
@@ -111,7 +111,7 @@ public partial class GameCube : MonoBehaviour
     UISprite sprite=null;
     if (transform.Find ("MuskSprite")==null)
     {
-      GameObject go = (GameObject)GameObject.Instantiate(FruitChainPrefab);
+      GameObject go = GameObject.Instantiate(FruitChainPrefab);
       go.transform.parent=transform;
       go.transform.localPosition = new Vector3(0,0,0);
       go.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth,GameEngine.GetInstance().tileHeight,1);
@@ -137,7 +137,7 @@ public partial class GameCube : MonoBehaviour
     UISprite sprite=null;
     if (transform.Find ("MuskSprite")==null)
     {
-      GameObject go = (GameObject)GameObject.Instantiate(FruitChainPrefab);
+      GameObject go = GameObject.Instantiate(FruitChainPrefab);
       go.transform.parent=transform;
       go.transform.localPosition = new Vector3(0,0,0);
       go.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth,GameEngine.GetInstance().tileHeight,1);
@@ -163,7 +163,7 @@ public partial class GameCube : MonoBehaviour
     UISprite sprite=null;
     if (transform.Find ("MuskSprite")==null)
     {
-      GameObject go = (GameObject)GameObject.Instantiate(FruitChainPrefab);
+      GameObject go = GameObject.Instantiate(FruitChainPrefab);
       go.transform.parent=transform;
       go.transform.localPosition = new Vector3(0,0,0);
       go.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth,GameEngine.GetInstance().tileHeight,1);
@@ -190,7 +190,7 @@ public partial class GameCube : MonoBehaviour
     UISprite sprite=null;
     if (transform.Find ("MuskSprite")==null)
     {
-      GameObject go = (GameObject)GameObject.Instantiate(FruitChainPrefab);
+      GameObject go = GameObject.Instantiate(FruitChainPrefab);
       go.transform.parent=transform;
       go.transform.localPosition = new Vector3(0,0,0);
       go.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth,GameEngine.GetInstance().tileHeight,1);
@@ -974,7 +974,7 @@ public partial class GameCube : MonoBehaviour
     UISprite sprite=null;
     if (transform.Find ("Chain")==null)
     {
-      GameObject go = (GameObject)GameObject.Instantiate(FruitChainPrefab);
+      GameObject go = GameObject.Instantiate(FruitChainPrefab);
       go.transform.parent=transform;
       go.transform.localPosition = new Vector3(0,0,0);
       go.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth,GameEngine.GetInstance().tileHeight,1);
@@ -1006,7 +1006,7 @@ public partial class GameCube : MonoBehaviour
     UISprite sprite=null;
     if (transform.Find ("Chain")==null)
     {
-      GameObject go = (GameObject)GameObject.Instantiate(FruitChainPrefab);
+      GameObject go = GameObject.Instantiate(FruitChainPrefab);
       go.transform.parent=transform;
       go.transform.localPosition = new Vector3(0,0,0);
       go.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth,GameEngine.GetInstance().tileHeight,1);
@@ -1036,7 +1036,7 @@ public partial class GameCube : MonoBehaviour
     UISprite sprite=null;
     if (transform.Find ("Chain")==null)
     {
-      GameObject go = (GameObject)GameObject.Instantiate(FruitChainPrefab);
+      GameObject go = GameObject.Instantiate(FruitChainPrefab);
       go.transform.parent=transform;
       go.transform.localPosition = new Vector3(0,0,0);
       go.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth,GameEngine.GetInstance().tileHeight,1);

@@ -42,7 +42,7 @@ public partial class GameCube : MonoBehaviour {
 			GameEngine.GetInstance().NotifyCubeNChained(_xCo, _yCo, _type, gameObject);
 			MusicManager.GetInstance().PlaySE(21, 100, 2);
 			
-			GameObject newCubeType1Effect = GameObject.Instantiate(rockDestroyEffectPrefab) as GameObject;		
+			GameObject newCubeType1Effect = GameObject.Instantiate(rockDestroyEffectPrefab);		
 			newCubeType1Effect.transform.parent = transform;
 			newCubeType1Effect.transform.localPosition = new Vector3(0, 0, -30);
 			newCubeType1Effect.transform.localScale = new Vector3(1, 1, 1);
@@ -68,7 +68,7 @@ public partial class GameCube : MonoBehaviour {
 			GameEngine.GetInstance().NotifyCubeNChained(_xCo, _yCo, _type, gameObject);
 			MusicManager.GetInstance().PlaySE(21, 100, 2);
 			
-			GameObject newCubeType1Effect = GameObject.Instantiate(rockDestroyEffectPrefab) as GameObject;		
+			GameObject newCubeType1Effect = GameObject.Instantiate(rockDestroyEffectPrefab);		
 			newCubeType1Effect.transform.parent = transform;
 			newCubeType1Effect.transform.localPosition = new Vector3(0, 0, -30);
 			newCubeType1Effect.transform.localScale = new Vector3(1, 1, 1);
@@ -76,7 +76,7 @@ public partial class GameCube : MonoBehaviour {
 		}
 		else if (_type == 34) {
 			SetCubeType(35, false);
-			GameObject newGatherBullet = GameObject.Instantiate(GatherBulletPrefab) as GameObject;
+			GameObject newGatherBullet = GameObject.Instantiate(GatherBulletPrefab);
 			newGatherBullet.transform.parent = transform.parent.parent;
 			newGatherBullet.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - 10 * 0.001f);
 			newGatherBullet.transform.localScale = new Vector3(1, 1, 1);
@@ -149,7 +149,7 @@ public partial class GameCube : MonoBehaviour {
 		else if(IsChain5()) {
 			EnableChain4();
 			
-			GameObject newCubeType1Effect = GameObject.Instantiate(chainDestroyPrefab) as GameObject;		
+			GameObject newCubeType1Effect = GameObject.Instantiate(chainDestroyPrefab);		
 			newCubeType1Effect.transform.parent = transform;
 			newCubeType1Effect.transform.localPosition = new Vector3(0, 0, -30);
 			newCubeType1Effect.transform.localScale = new Vector3(1, 1, 1);
@@ -164,7 +164,7 @@ public partial class GameCube : MonoBehaviour {
 		else if(IsChain4()) {
 			EnableChain3();
 			
-			GameObject newCubeType1Effect = GameObject.Instantiate(chainDestroyPrefab) as GameObject;		
+			GameObject newCubeType1Effect = GameObject.Instantiate(chainDestroyPrefab);		
 			newCubeType1Effect.transform.parent = transform;
 			newCubeType1Effect.transform.localPosition = new Vector3(0, 0, -30);
 			newCubeType1Effect.transform.localScale = new Vector3(1, 1, 1);
@@ -179,7 +179,7 @@ public partial class GameCube : MonoBehaviour {
 		else if(IsChain3()) {
 			EnableChain2();
 			
-			GameObject newCubeType1Effect = GameObject.Instantiate(chainDestroyPrefab) as GameObject;		
+			GameObject newCubeType1Effect = GameObject.Instantiate(chainDestroyPrefab);		
 			newCubeType1Effect.transform.parent = transform;
 			newCubeType1Effect.transform.localPosition = new Vector3(0, 0, -30);
 			newCubeType1Effect.transform.localScale = new Vector3(1, 1, 1);
@@ -194,7 +194,7 @@ public partial class GameCube : MonoBehaviour {
 		else if(IsChain2()) {
 			EnableChain1();
 			
-			GameObject newCubeType1Effect = GameObject.Instantiate(chainDestroyPrefab) as GameObject;		
+			GameObject newCubeType1Effect = GameObject.Instantiate(chainDestroyPrefab);		
 			newCubeType1Effect.transform.parent = transform;
 			newCubeType1Effect.transform.localPosition = new Vector3(0, 0, -30);
 			newCubeType1Effect.transform.localScale = new Vector3(1, 1, 1);
@@ -210,7 +210,7 @@ public partial class GameCube : MonoBehaviour {
 			HaveDestroyed = true;
 			DisableChain();			
 			
-			GameObject newCubeType1Effect = GameObject.Instantiate(chainDestroyPrefab) as GameObject;		
+			GameObject newCubeType1Effect = GameObject.Instantiate(chainDestroyPrefab);		
 			newCubeType1Effect.transform.parent = transform;
 			newCubeType1Effect.transform.localPosition = new Vector3(0, 0, -30);
 			newCubeType1Effect.transform.localScale = new Vector3(1, 1, 1);
@@ -231,7 +231,7 @@ public partial class GameCube : MonoBehaviour {
 			GameEngine.GetInstance().NotifyCubeNChained(_xCo, _yCo, _type, gameObject);                
 			MusicManager.GetInstance().PlaySE(45, 100, 4);
 	
-			GameObject newGatherBullet = GameObject.Instantiate(GatherBulletPrefab) as GameObject;
+			GameObject newGatherBullet = GameObject.Instantiate(GatherBulletPrefab);
 			newGatherBullet.transform.parent = transform.parent.parent;
 			newGatherBullet.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - 100 * 0.001f);
 			newGatherBullet.name = "HoneyBullet";
@@ -275,7 +275,7 @@ public partial class GameCube : MonoBehaviour {
 			
 			GameEngine.GetInstance().NotifyCubeNChained(_xCo, _yCo, _type, gameObject);
 			
-			GameObject newCubeType1Effect = GameObject.Instantiate(spiderNetDestroyPrefab) as GameObject;		
+			GameObject newCubeType1Effect = GameObject.Instantiate(spiderNetDestroyPrefab);		
 			newCubeType1Effect.transform.parent = transform;
 			newCubeType1Effect.transform.localPosition = new Vector3(0, 0, -30);
 			newCubeType1Effect.transform.localScale = new Vector3(1, 1, 1);
@@ -314,7 +314,7 @@ public partial class GameCube : MonoBehaviour {
 				
 				GameEngine.GetInstance().NotifyCubeNChained(_xCo, _yCo, _type, gameObject);
 				
-				GameObject newCubeType1Effect = GameObject.Instantiate(spiderDestroyPrefab) as GameObject;		
+				GameObject newCubeType1Effect = GameObject.Instantiate(spiderDestroyPrefab);		
 				newCubeType1Effect.transform.parent = transform;
 				newCubeType1Effect.transform.localPosition = new Vector3(0, 0, -30);
 				newCubeType1Effect.transform.localScale = new Vector3(1, 1, 1);
@@ -347,7 +347,7 @@ public partial class GameCube : MonoBehaviour {
 			GameEngine.GetInstance().NotifyCubeNChained(_xCo, _yCo, _type, gameObject);
 			
 			MusicManager.GetInstance().PlaySE(45, 100, 4);
-			GameObject newCubeType1Effect = GameObject.Instantiate(cloudDestroyPrefab) as GameObject;		
+			GameObject newCubeType1Effect = GameObject.Instantiate(cloudDestroyPrefab);		
 			newCubeType1Effect.transform.parent = transform;
 			newCubeType1Effect.transform.localPosition = new Vector3(0, 0, -30);
 			newCubeType1Effect.transform.localScale = new Vector3(1, 1, 1);
@@ -363,7 +363,7 @@ public partial class GameCube : MonoBehaviour {
 			Selected = false;
 			
 			MusicManager.GetInstance().PlaySE(45, 100, 4);
-			GameObject newCubeType1Effect = GameObject.Instantiate(cloudDestroyPrefab) as GameObject;		
+			GameObject newCubeType1Effect = GameObject.Instantiate(cloudDestroyPrefab);		
 			newCubeType1Effect.transform.parent = transform;
 			newCubeType1Effect.transform.localPosition = new Vector3(0, 0, -30);
 			newCubeType1Effect.transform.localScale = new Vector3(1, 1, 1);
@@ -379,7 +379,7 @@ public partial class GameCube : MonoBehaviour {
 			Selected = false;
 			
 			MusicManager.GetInstance().PlaySE(45, 100, 4);
-			GameObject newCubeType1Effect = GameObject.Instantiate(cloudDestroyPrefab) as GameObject;		
+			GameObject newCubeType1Effect = GameObject.Instantiate(cloudDestroyPrefab);		
 			newCubeType1Effect.transform.parent = transform;
 			newCubeType1Effect.transform.localPosition = new Vector3(0, 0, -30);
 			newCubeType1Effect.transform.localScale = new Vector3(1, 1, 1);
@@ -559,7 +559,7 @@ public partial class GameCube : MonoBehaviour {
 			return;
 		}
 		
-		GameObject newCubeType1Effect = GameObject.Instantiate(rockDestroyEffectPrefab) as GameObject;		
+		GameObject newCubeType1Effect = GameObject.Instantiate(rockDestroyEffectPrefab);		
 		newCubeType1Effect.transform.parent = transform;
 		newCubeType1Effect.transform.localPosition = new Vector3(0, 0, -30);
 		newCubeType1Effect.transform.localScale = new Vector3(1, 1, 1);

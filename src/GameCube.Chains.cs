@@ -8,7 +8,7 @@ public partial class GameCube : MonoBehaviour {
 		if(null == transform.Find("Chain"))
 		{
 			GameObject	go;
-			go = (GameObject)GameObject.Instantiate(FruitChainPrefab);
+			go = GameObject.Instantiate(FruitChainPrefab);
 			go.transform.parent = transform;
 			go.transform.localPosition = new Vector3(0.0f,0.0f,0.0f);
 			go.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth,GameEngine.GetInstance().tileHeight,1.0f);
@@ -33,7 +33,7 @@ public partial class GameCube : MonoBehaviour {
 		if(null == transform.Find("Chain"))
 		{
 			GameObject	go;
-			go = (GameObject)GameObject.Instantiate(FruitChainPrefab);
+			go = GameObject.Instantiate(FruitChainPrefab);
 			go.transform.parent = transform;
 			go.transform.localPosition = new Vector3(0.0f,0.0f,0.0f);
 			go.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth,GameEngine.GetInstance().tileHeight,1.0f);
@@ -57,7 +57,7 @@ public partial class GameCube : MonoBehaviour {
 		if(null == transform.Find("Chain"))
 		{
 			GameObject	go;
-			go = (GameObject)GameObject.Instantiate(FruitChainPrefab);
+			go = GameObject.Instantiate(FruitChainPrefab);
 			go.transform.parent = transform;
 			go.transform.localPosition = new Vector3(0.0f,0.0f,0.0f);
 			go.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth,GameEngine.GetInstance().tileHeight,1.0f);
@@ -89,7 +89,7 @@ public partial class GameCube : MonoBehaviour {
 		if(null == transform.Find("Chain"))
 		{
 			GameObject	go;
-			go = (GameObject)GameObject.Instantiate(FruitChainPrefab);
+			go = GameObject.Instantiate(FruitChainPrefab);
 			go.transform.parent = transform;
 			go.transform.localPosition = new Vector3(0.0f,0.0f,0.0f);
 			go.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth,GameEngine.GetInstance().tileHeight,1.0f);
@@ -111,7 +111,7 @@ public partial class GameCube : MonoBehaviour {
 		if(null == transform.Find("Chain"))
 		{
 			GameObject	go;
-			go = (GameObject)GameObject.Instantiate(FruitChainPrefab);
+			go = GameObject.Instantiate(FruitChainPrefab);
 			go.transform.parent = transform;
 			go.transform.localPosition = new Vector3(0.0f,0.0f,0.0f);
 			go.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth,GameEngine.GetInstance().tileHeight,1.0f);
@@ -127,7 +127,7 @@ public partial class GameCube : MonoBehaviour {
 			int barWidth = 60;
 			int barHeight = 6;
 			//background
-			go = (GameObject)GameObject.Instantiate(FruitChainPrefab);
+			go = GameObject.Instantiate(FruitChainPrefab);
 			go.transform.parent = transform;
 			go.name = "SpiderChainB";
 			_spiderLifeBarBg = go.GetComponent(typeof(UISprite)) as UISprite;
@@ -139,7 +139,7 @@ public partial class GameCube : MonoBehaviour {
 			_spiderLifeBarBg.transform.localPosition = new Vector3(0.0f, yOffset, 0.0f);
 			
 			//fg
-			go = (GameObject)GameObject.Instantiate(SliderSpritePrefab);
+			go = GameObject.Instantiate(SliderSpritePrefab);
 			go.transform.parent = transform;
 			go.name = "SpiderChainF";
 			_spiderLifeBarFg = go.GetComponent(typeof(UISprite)) as UISprite;
@@ -174,7 +174,7 @@ public partial class GameCube : MonoBehaviour {
 		if(null == transform.Find("Chain"))
 		{
 			GameObject	go;
-			go = (GameObject)GameObject.Instantiate(FruitChainPrefab);
+			go = GameObject.Instantiate(FruitChainPrefab);
 			go.transform.parent = transform;
 			go.transform.localPosition = new Vector3(0.0f,0.0f,0.0f);
 			go.transform.localScale = new Vector3(0f,0f,0f);
@@ -198,7 +198,7 @@ public partial class GameCube : MonoBehaviour {
 		if(null == transform.Find("Chain"))
 		{
 			GameObject	go;
-			go = (GameObject)GameObject.Instantiate(FruitChainPrefab);
+			go = GameObject.Instantiate(FruitChainPrefab);
 			go.transform.parent = transform;
 			go.transform.localPosition = new Vector3(0.0f,0.0f,0.0f);
 			go.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth,GameEngine.GetInstance().tileHeight,1.0f);
@@ -214,7 +214,7 @@ public partial class GameCube : MonoBehaviour {
 		if(null == transform.Find("Chain2"))
 		{
 			GameObject	go;
-			go = (GameObject)GameObject.Instantiate(FruitChainPrefab);
+			go = GameObject.Instantiate(FruitChainPrefab);
 			go.transform.parent = transform;
 			go.transform.localPosition = new Vector3(0.0f,0.0f,0.0f);
 			go.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth,GameEngine.GetInstance().tileHeight,1.0f);
@@ -237,7 +237,7 @@ public partial class GameCube : MonoBehaviour {
 		if(null == transform.Find("Chain"))
 		{
 			GameObject	go;
-			go = (GameObject)GameObject.Instantiate(FruitChainPrefab);
+			go = GameObject.Instantiate(FruitChainPrefab);
 			go.transform.parent = transform;
 			go.transform.localPosition = new Vector3(0.0f,0.0f,0.0f);
 			go.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth,GameEngine.GetInstance().tileHeight,1.0f);
@@ -253,7 +253,7 @@ public partial class GameCube : MonoBehaviour {
 		if(null == transform.Find("Chain2"))
 		{
 			GameObject	go;
-			go = (GameObject)GameObject.Instantiate(FruitChainPrefab);
+			go = GameObject.Instantiate(FruitChainPrefab);
 			go.transform.parent = transform;
 			go.transform.localPosition = new Vector3(0.0f,0.0f,0.0f);
 			go.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth,GameEngine.GetInstance().tileHeight,1.0f);
@@ -276,7 +276,7 @@ public partial class GameCube : MonoBehaviour {
 		if(null == transform.Find("Chain"))
 		{
 			GameObject	go;
-			go = (GameObject)GameObject.Instantiate(FruitChainPrefab);
+			go = GameObject.Instantiate(FruitChainPrefab);
 			go.transform.parent = transform;
 			go.transform.localPosition = new Vector3(0.0f,0.0f,0.0f);
 			go.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth,GameEngine.GetInstance().tileHeight,1.0f);
@@ -292,7 +292,7 @@ public partial class GameCube : MonoBehaviour {
 		if(null == transform.Find("Chain2"))
 		{
 			GameObject	go;
-			go = (GameObject)GameObject.Instantiate(FruitChainPrefab);
+			go = GameObject.Instantiate(FruitChainPrefab);
 			go.transform.parent = transform;
 			go.transform.localPosition = new Vector3(0.0f,0.0f,0.0f);
 			go.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth,GameEngine.GetInstance().tileHeight,1.0f);
@@ -337,7 +337,7 @@ public partial class GameCube : MonoBehaviour {
 		if(null == transform.Find("Chain"))
 		{
 			GameObject	go;
-			go = (GameObject)GameObject.Instantiate(FruitChainPrefab);
+			go = GameObject.Instantiate(FruitChainPrefab);
 			go.transform.parent = transform;
 			go.transform.localPosition = new Vector3(0.0f,0.0f,0.0f);
 			go.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth,GameEngine.GetInstance().tileHeight,1.0f);
@@ -439,7 +439,7 @@ public partial class GameCube : MonoBehaviour {
 	{
 		if(null == transform.Find("bombCounter"))
 		{
-			GameObject	counterLabelObj = (GameObject)GameObject.Instantiate(bombCounterLabelPrefab);
+			GameObject	counterLabelObj = GameObject.Instantiate(bombCounterLabelPrefab);
 			counterLabelObj.transform.parent = transform;
 			counterLabelObj.transform.localPosition = new Vector3(-3.0f,-14.0f, 0.0f);
 			counterLabelObj.transform.localScale = new Vector3(20.0f, 20.0f, 1.0f);
@@ -740,7 +740,7 @@ public partial class GameCube : MonoBehaviour {
 	public void FruitPowerFlyToRandomFruit()
 	{
 		if (IsPowerCube() == false) return;
-		GameObject movingPowerInstance = GameObject.Instantiate(cubePowerPrefab) as GameObject;
+		GameObject movingPowerInstance = GameObject.Instantiate(cubePowerPrefab);
 		movingPowerInstance.transform.parent = transform;
 		movingPowerInstance.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
 		movingPowerInstance.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);

@@ -136,7 +136,7 @@ public partial class GameCube:MonoBehaviour
 
 				GameEngine.GetInstance ().NotifyCubeNChained (_xCo, _yCo, _type, this.gameObject);
 				MusicManager.GetInstance ().PlaySE (45, 100, 4);
-				GameObject obj = (GameObject)(Instantiate (GatherBulletPrefab));
+				GameObject obj = (Instantiate (GatherBulletPrefab));
 				obj.transform.parent = this.transform.parent.parent;
 				obj.transform.position = new Vector3 (this.transform.position.x, this.transform.position.y, this.transform.position.z - 0.1f);
 				obj.name = "HoneyBullet";
@@ -197,7 +197,7 @@ public partial class GameCube:MonoBehaviour
 				GameEngine.GetInstance ().NotifyCubeNChained (_xCo, _yCo, _type, this.gameObject);
 				MusicManager.GetInstance ().PlaySE (45, 100, 4);
 
-				GameObject obj = (GameObject)(Instantiate (cloudDestroyPrefab));
+				GameObject obj = (Instantiate (cloudDestroyPrefab));
 				obj.transform.parent = this.transform;
 				obj.transform.localPosition = new Vector3 (0f, 0f, -30f);
 				obj.transform.localScale = new Vector3 (1f, 1f, 1f);
@@ -211,7 +211,7 @@ public partial class GameCube:MonoBehaviour
 				Selected = false;
 
 				MusicManager.GetInstance ().PlaySE (45, 100, 4);
-				GameObject obj = (GameObject)(Instantiate (cloudDestroyPrefab));
+				GameObject obj = (Instantiate (cloudDestroyPrefab));
 				obj.transform.parent = this.transform;
 				obj.transform.localPosition = new Vector3 (0f, 0f, -30f);
 				obj.transform.localScale = new Vector3 (1f, 1f, 1f);
@@ -225,7 +225,7 @@ public partial class GameCube:MonoBehaviour
 				Selected = false;
 
 				MusicManager.GetInstance ().PlaySE (45, 100, 4);
-				GameObject obj = (GameObject)(Instantiate (cloudDestroyPrefab));
+				GameObject obj = (Instantiate (cloudDestroyPrefab));
 				obj.transform.parent = this.transform;
 				obj.transform.localPosition = new Vector3 (0f, 0f, -30f);
 				obj.transform.localScale = new Vector3 (1f, 1f, 1f);
@@ -240,7 +240,7 @@ public partial class GameCube:MonoBehaviour
 
 				GameEngine.GetInstance ().NotifyCubeNChained (_xCo, _yCo, _type, this.gameObject);
 
-				GameObject obj = (GameObject)(Instantiate (spiderNetDestroyPrefab));
+				GameObject obj = (Instantiate (spiderNetDestroyPrefab));
 				obj.transform.parent = this.transform;
 				obj.transform.localPosition = new Vector3 (0f, 0f, -30f);
 				obj.transform.localScale = new Vector3 (1f, 1f, 1f);
@@ -279,7 +279,7 @@ public partial class GameCube:MonoBehaviour
 
 					GameEngine.GetInstance ().NotifyCubeNChained (_xCo, _yCo, _type, this.gameObject);
 
-					GameObject spiderDestroyEffect = (GameObject)(Instantiate (spiderDestroyPrefab));
+					GameObject spiderDestroyEffect = (Instantiate (spiderDestroyPrefab));
 					spiderDestroyEffect.transform.parent = this.transform;
 					spiderDestroyEffect.transform.localPosition = new Vector3 (0f, 0f, -30f);
 					spiderDestroyEffect.transform.localScale = new Vector3 (1f, 1f, 1f);
@@ -306,7 +306,7 @@ public partial class GameCube:MonoBehaviour
 				Selected = false;
 
 				GameEngine.GetInstance ().NotifyCubeNChained (_xCo, _yCo, _type, this.gameObject);
-				GameObject obj = (GameObject)(Instantiate (chainDestroyPrefab));
+				GameObject obj = (Instantiate (chainDestroyPrefab));
 				obj.transform.parent = this.transform;
 				obj.transform.localPosition = new Vector3 (0f, 0f, -30f);
 				obj.transform.localScale = new Vector3 (1f, 1f, 1f);
@@ -330,7 +330,7 @@ public partial class GameCube:MonoBehaviour
 				SetSelectedType (0);
 				Selected = false;
 
-				GameObject obj = (GameObject)(Instantiate (chainDestroyPrefab));
+				GameObject obj = (Instantiate (chainDestroyPrefab));
 				obj.transform.parent = this.transform;
 				obj.transform.localPosition = new Vector3 (0f, 0f, -30f);
 				obj.transform.localScale = new Vector3 (1f, 1f, 1f);
@@ -353,7 +353,7 @@ public partial class GameCube:MonoBehaviour
 				EnableChain2 ();
 				SetSelectedType (0);
 				Selected = false;
-				GameObject obj = (GameObject)(Instantiate (chainDestroyPrefab));
+				GameObject obj = (Instantiate (chainDestroyPrefab));
 				obj.transform.parent = this.transform;
 				obj.transform.localPosition = new Vector3 (0f, 0f, -30f);
 				obj.transform.localScale = new Vector3 (1f, 1f, 1f);
@@ -376,7 +376,7 @@ public partial class GameCube:MonoBehaviour
 				EnableChain3 ();
 				SetSelectedType (0);
 				Selected = false;
-				GameObject obj = (GameObject)(Instantiate (chainDestroyPrefab));
+				GameObject obj = (Instantiate (chainDestroyPrefab));
 				obj.transform.parent = this.transform;
 				obj.transform.localPosition = new Vector3 (0f, 0f, -30f);
 				obj.transform.localScale = new Vector3 (1f, 1f, 1f);
@@ -399,7 +399,7 @@ public partial class GameCube:MonoBehaviour
 				EnableChain4 ();
 				SetSelectedType (0);
 				Selected = false;
-				GameObject obj = (GameObject)(Instantiate (chainDestroyPrefab));
+				GameObject obj = (Instantiate (chainDestroyPrefab));
 				obj.transform.parent = this.transform;
 				obj.transform.localPosition = new Vector3 (0f, 0f, -30f);
 				obj.transform.localScale = new Vector3 (1f, 1f, 1f);
@@ -553,14 +553,14 @@ public partial class GameCube:MonoBehaviour
 
 	public void DisplayCubeStarsEffect()
 	{
-		GameObject obj = (GameObject)(Instantiate (eggGrowStarPrefab));
+		GameObject obj = (Instantiate (eggGrowStarPrefab));
 		obj.transform.position = new Vector3 (this.transform.position.x, this.transform.position.y, this.transform.position.z - 0.1f);
 		obj.transform.localScale = new Vector3 (1f, 1f, 1f);
 	}
 
 	public void PlayIceStormEffect()
 	{
-		GameObject obj = (GameObject)(Instantiate (iceStormPrefab));
+		GameObject obj = (Instantiate (iceStormPrefab));
 		obj.transform.parent = this.transform;
 		obj.transform.position = new Vector3 (this.transform.position.x, this.transform.position.y, this.transform.position.z - 0.1f);
 		obj.transform.localScale = new Vector3 (1f, 1f, 1f);
@@ -569,11 +569,11 @@ public partial class GameCube:MonoBehaviour
 	public void TestInvokeBombPower()
 	{
 		GameEngine.GetInstance().InvokePowerGemEx(this._lastCOX, this._lastCOY, 1, this, -1);
-		GameObject obj = (GameObject)(Instantiate (bombPowerStarBurstPrefab));
+		GameObject obj = (Instantiate (bombPowerStarBurstPrefab));
 		obj.transform.position = new Vector3 (this.transform.position.x, this.transform.position.y, this.transform.position.z - 0.1f);
 		obj.transform.localScale = new Vector3 (1f, 1f, 1f);
 
-		obj = (GameObject)(Instantiate (bombSplashPrefab));
+		obj = (Instantiate (bombSplashPrefab));
 		obj.transform.parent = this.transform.parent;
 		obj.transform.localScale = new Vector3 (1f, 1f, 1f);
 		obj.name = "powerTag";
@@ -587,11 +587,11 @@ public partial class GameCube:MonoBehaviour
 		if (_powerBomb) {
 			_powerBomb = false;
 			GameEngine.GetInstance ().InvokePowerGemEx(this._lastCOX, this._lastCOY, 1, this, -1);
-			GameObject obj = (GameObject)(Instantiate (bombPowerStarBurstPrefab));
+			GameObject obj = (Instantiate (bombPowerStarBurstPrefab));
 			obj.transform.position = new Vector3 (this.transform.position.x, this.transform.position.y, this.transform.position.z - 0.1f);
 			obj.transform.localScale = new Vector3 (1f, 1f, 1f);
 
-			obj = (GameObject)(Instantiate (bombSplashPrefab));
+			obj = (Instantiate (bombSplashPrefab));
 			obj.transform.parent = this.transform.parent;
 			obj.transform.localScale = new Vector3 (1f, 1f, 1f);
 			obj.name = "powerTag";
@@ -604,12 +604,12 @@ public partial class GameCube:MonoBehaviour
 			_powerBomb5 = false;
 			GameEngine.GetInstance ().InvokePowerGemEx(this._lastCOX, this._lastCOY, 6, this, -1);
 			Debug.Log ("++++++++++++++++++++++++++++++++++");
-			GameObject obj = (GameObject)(Instantiate (bombPowerStarBurstPrefab));
+			GameObject obj = (Instantiate (bombPowerStarBurstPrefab));
 			obj.transform.position = new Vector3 (this.transform.position.x, this.transform.position.y, this.transform.position.z - 0.1f);
 			obj.transform.localScale = new Vector3 (1f, 1f, 1f);
 			
 			
-			obj = (GameObject)(Instantiate (bombSplashPrefab));
+			obj = (Instantiate (bombSplashPrefab));
 			obj.transform.parent = this.transform.parent;
 			obj.transform.localScale = new Vector3 (1f, 1f, 1f);
 			obj.name = "powerTag";

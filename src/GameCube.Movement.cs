@@ -17,7 +17,7 @@ public partial class GameCube : MonoBehaviour
             if (_type == 65 && !pigDestroyFlag)
             {
                 GameObject bullet;
-                bullet = Instantiate(GatherBulletPrefab) as GameObject;
+                bullet = Instantiate(GatherBulletPrefab);
                 bullet.transform.parent = transform.parent.parent;
                 bullet.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - 0.1f);
                 bullet.transform.localScale = new Vector3(1, 1, 1);
@@ -31,7 +31,7 @@ public partial class GameCube : MonoBehaviour
                 gb.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
                 gb.cubeType = _type;
 
-                skullDectyObj = Instantiate(skullDeathPrefab) as GameObject;
+                skullDectyObj = Instantiate(skullDeathPrefab);
                 skullDectyObj.transform.parent = transform.parent;
                 skullDectyObj.transform.localScale = new Vector3(1, 1, 1);
                 skullDectyObj.transform.localPosition = transform.localPosition;

@@ -560,7 +560,7 @@ public partial class GameCube : MonoBehaviour  {
 			GameEngine.GetInstance().PlayFlowerDowngradeEffect(this.transform.position);
 		}
 		else if(this._type==38) {//destroy flower when flower level becomes 3
-			GameObject bulletObj = (GameObject)Instantiate(this.GatherBulletPrefab);
+			GameObject bulletObj = Instantiate(this.GatherBulletPrefab);
 			bulletObj.transform.parent = this.transform.parent.parent;
 			bulletObj.transform.position = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z-0.01f);
 			bulletObj.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);

@@ -15,7 +15,7 @@ public partial class GameCube : MonoBehaviour {
 			// The overlay is created only on the first call and is reused afterwards, so repeated
 			// hints never stack extra children.
 			if(_powerTipsSprite == null){
-				GameObject powerTips = GameObject.Instantiate(FruitChainPrefab) as GameObject;
+				GameObject powerTips = GameObject.Instantiate(FruitChainPrefab);
 				powerTips.transform.parent = transform;
 				
 				_powerTipsSprite = powerTips.GetComponent(typeof(UISprite)) as UISprite;

@@ -502,7 +502,7 @@ public partial class GameCube : MonoBehaviour
 		{
 			if (!press)
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate(GameBottomBannerView.GetInstance().chuiPropBulletPrefab) as GameObject;
+				GameObject gameObject = UnityEngine.Object.Instantiate(GameBottomBannerView.GetInstance().chuiPropBulletPrefab);
 				gameObject.transform.parent = transform;
 				gameObject.transform.localScale = new Vector3(90f, 90f, 1f);
 				gameObject.transform.localPosition = new Vector3(-60f, -40f, -2f);
@@ -515,7 +515,7 @@ public partial class GameCube : MonoBehaviour
 		{
 			if (!press)
 			{
-				GameObject zuanBullet = UnityEngine.Object.Instantiate(GameBottomBannerView.GetInstance().zuanPropBulletPrefab) as GameObject;
+				GameObject zuanBullet = UnityEngine.Object.Instantiate(GameBottomBannerView.GetInstance().zuanPropBulletPrefab);
 				zuanBullet.transform.parent = GameEngine.GetInstance()._powerPanel.transform;
 				zuanBullet.transform.localScale = new Vector3(100f, 100f, 1f);
 				zuanBullet.transform.localPosition = new Vector3(0f, transform.localPosition.y, transform.localPosition.z);
@@ -527,7 +527,7 @@ public partial class GameCube : MonoBehaviour
 		{
 			if (!press)
 			{
-				GameObject bombBullet = UnityEngine.Object.Instantiate(GameBottomBannerView.GetInstance().bombPropBulletPrefab) as GameObject;
+				GameObject bombBullet = UnityEngine.Object.Instantiate(GameBottomBannerView.GetInstance().bombPropBulletPrefab);
 				bombBullet.transform.parent = GameBottomBannerView.GetInstance().transform.parent;
 				bombBullet.transform.localScale = new Vector3(100f, 100f, 1f);
 				bombBullet.transform.position = new Vector3(GameBottomBannerView.GetInstance().prop3Script.transform.position.x, GameBottomBannerView.GetInstance().prop3Script.transform.position.y, GameBottomBannerView.GetInstance().prop3Script.transform.position.z - 0.1f);
@@ -650,11 +650,11 @@ public partial class GameCube : MonoBehaviour
 		GameEngine.GetInstance().DestroyCubeCurrentFrameFlag = true;
 		if (type == 3)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(coinsLightPrefab) as GameObject;
+			GameObject gameObject = UnityEngine.Object.Instantiate(coinsLightPrefab);
 			gameObject.transform.parent = transform.parent;
 			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
 			gameObject.transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, transform.localPosition.z - 10f);
-			gameObject = (UnityEngine.Object.Instantiate(coinsBulletPrefab) as GameObject);
+			gameObject = (UnityEngine.Object.Instantiate(coinsBulletPrefab));
 			gameObject.transform.parent = GameTopBannerView.GetInstance().transform;
 			gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
 			gameObject.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - 0.1f);
@@ -721,7 +721,7 @@ public partial class GameCube : MonoBehaviour
 		GameObject randomTrappedTarget = GameEngine.GetInstance().GetRandomTrappedTarget(type);
 		if (randomTrappedTarget != null)
 		{
-			GameObject trappedBullet = UnityEngine.Object.Instantiate(fruitTrappedBulletPrefab) as GameObject;
+			GameObject trappedBullet = UnityEngine.Object.Instantiate(fruitTrappedBulletPrefab);
 			trappedBullet.transform.parent = transform.parent;
 			trappedBullet.transform.localScale = new Vector3(1f, 1f, 1f);
 			trappedBullet.transform.localPosition = transform.localPosition;
@@ -745,7 +745,7 @@ public partial class GameCube : MonoBehaviour
 			return;
 		}
 		GameEngine.GetInstance().CurrentDiamondNum--;
-		GameObject gameObject = UnityEngine.Object.Instantiate(GatherBulletPrefab) as GameObject;
+		GameObject gameObject = UnityEngine.Object.Instantiate(GatherBulletPrefab);
 		gameObject.transform.parent = transform.parent.parent;
 		gameObject.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - 0.1f);
 		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -799,7 +799,7 @@ public partial class GameCube : MonoBehaviour
 		{
 			return false;
 		}
-		gameObject = (UnityEngine.Object.Instantiate(DestroyEffectSand) as GameObject);
+		gameObject = (UnityEngine.Object.Instantiate(DestroyEffectSand));
 		gameObject.transform.parent = transform.parent.parent;
 		gameObject.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - 0.1f);
 		gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
@@ -812,7 +812,7 @@ public partial class GameCube : MonoBehaviour
 
 	public void DisplaySuperPowerLightAnim()
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(superPowerLightPrefab) as GameObject;
+		GameObject gameObject = UnityEngine.Object.Instantiate(superPowerLightPrefab);
 		gameObject.transform.parent = transform.parent;
 		gameObject.transform.localPosition = transform.localPosition;
 	}
@@ -823,22 +823,22 @@ public partial class GameCube : MonoBehaviour
 		switch (_type)
 		{
 			case 1:
-				gameObject = (UnityEngine.Object.Instantiate(DestroyEffectCube1) as GameObject);
+				gameObject = (UnityEngine.Object.Instantiate(DestroyEffectCube1));
 				break;
 			case 2:
-				gameObject = (UnityEngine.Object.Instantiate(DestroyEffectCube2) as GameObject);
+				gameObject = (UnityEngine.Object.Instantiate(DestroyEffectCube2));
 				break;
 			case 3:
-				gameObject = (UnityEngine.Object.Instantiate(DestroyEffectCube3) as GameObject);
+				gameObject = (UnityEngine.Object.Instantiate(DestroyEffectCube3));
 				break;
 			case 4:
-				gameObject = (UnityEngine.Object.Instantiate(DestroyEffectCube4) as GameObject);
+				gameObject = (UnityEngine.Object.Instantiate(DestroyEffectCube4));
 				break;
 			case 5:
-				gameObject = (UnityEngine.Object.Instantiate(DestroyEffectCube5) as GameObject);
+				gameObject = (UnityEngine.Object.Instantiate(DestroyEffectCube5));
 				break;
 			case 6:
-				gameObject = (UnityEngine.Object.Instantiate(DestroyEffectCube6) as GameObject);
+				gameObject = (UnityEngine.Object.Instantiate(DestroyEffectCube6));
 				break;
 		}
 		if (null == gameObject)

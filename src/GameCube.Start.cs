@@ -66,7 +66,7 @@ public partial class GameCube : MonoBehaviour {
 
 	        // Each bar is a pair: a track from FruitChainPrefab at depth 16 and a foreground from
 	        // SliderSpritePrefab at depth 17, so the foreground always draws over its own track.
-	        lifeBarSrpiteObj = Instantiate(FruitChainPrefab) as GameObject;
+	        lifeBarSrpiteObj = Instantiate(FruitChainPrefab);
 	        // The object is parented before its scale and position are set, so both values are
 	        // relative to the tile.
 	        lifeBarSrpiteObj.transform.parent = transform;
@@ -80,7 +80,7 @@ public partial class GameCube : MonoBehaviour {
             _bearLifeBarBg_1.transform.localPosition = new Vector3(GameEngine.GetInstance().tileWidth / 2, 
 	            GameEngine.GetInstance().tileHeight / 2 + headerYPos + rowWidth, 0);
 	        
-	        lifeBarSrpiteObj = Instantiate(SliderSpritePrefab) as GameObject;
+	        lifeBarSrpiteObj = Instantiate(SliderSpritePrefab);
 	        lifeBarSrpiteObj.transform.parent = transform;
 	        _bearLifeBarFg_1 = lifeBarSrpiteObj.GetComponent(typeof(UISprite)) as UISprite;
 	        _bearLifeBarFg_1.spriteName = "CubeBear_Fg_1";
@@ -93,7 +93,7 @@ public partial class GameCube : MonoBehaviour {
 	        
 	        
 	        // The second bar repeats the first at rowWidth * 2, one 10-unit step higher.
-	        lifeBarSrpiteObj = Instantiate(FruitChainPrefab) as GameObject;
+	        lifeBarSrpiteObj = Instantiate(FruitChainPrefab);
 	        lifeBarSrpiteObj.transform.parent = transform;
 	        _bearLifeBarBg_2 = lifeBarSrpiteObj.GetComponent(typeof(UISprite)) as UISprite;
 	        _bearLifeBarBg_2.type = UISprite.Type.Filled;
@@ -103,7 +103,7 @@ public partial class GameCube : MonoBehaviour {
 	        _bearLifeBarBg_2.transform.localPosition = new Vector3(GameEngine.GetInstance().tileWidth / 2, 
 	            GameEngine.GetInstance().tileHeight / 2 + headerYPos + (rowWidth * 2), 0);
 	        
-	        lifeBarSrpiteObj = Instantiate(SliderSpritePrefab) as GameObject;
+	        lifeBarSrpiteObj = Instantiate(SliderSpritePrefab);
 	        lifeBarSrpiteObj.transform.parent = transform;
 	        _bearLifeBarFg_2 = lifeBarSrpiteObj.GetComponent(typeof(UISprite)) as UISprite;
 	        _bearLifeBarFg_2.spriteName = "CubeBear_Fg_2";
@@ -119,7 +119,7 @@ public partial class GameCube : MonoBehaviour {
 
 
 	        // The third bar sits at rowWidth * 3.
-	        lifeBarSrpiteObj = Instantiate(FruitChainPrefab) as GameObject;
+	        lifeBarSrpiteObj = Instantiate(FruitChainPrefab);
 	        lifeBarSrpiteObj.transform.parent = transform;
 	        _bearLifeBarBg_3 = lifeBarSrpiteObj.GetComponent(typeof(UISprite)) as UISprite;
 	        _bearLifeBarBg_3.type = UISprite.Type.Filled;
@@ -129,7 +129,7 @@ public partial class GameCube : MonoBehaviour {
 	        _bearLifeBarBg_3.transform.localPosition = new Vector3(GameEngine.GetInstance().tileWidth / 2, 
 	            GameEngine.GetInstance().tileHeight / 2 + headerYPos + (rowWidth * 3), 0);
 	        
-	        lifeBarSrpiteObj = Instantiate(SliderSpritePrefab) as GameObject;
+	        lifeBarSrpiteObj = Instantiate(SliderSpritePrefab);
 	        lifeBarSrpiteObj.transform.parent = transform;
 	        _bearLifeBarFg_3 = lifeBarSrpiteObj.GetComponent(typeof(UISprite)) as UISprite;
 	        _bearLifeBarFg_3.spriteName = "CubeBear_Fg_3";
@@ -145,7 +145,7 @@ public partial class GameCube : MonoBehaviour {
 
 
 	        // The fourth bar sits at rowWidth * 4 and is the highest of the four.
-	        lifeBarSrpiteObj = Instantiate(FruitChainPrefab) as GameObject;
+	        lifeBarSrpiteObj = Instantiate(FruitChainPrefab);
 	        lifeBarSrpiteObj.transform.parent = transform;
 	        _bearLifeBarBg_4 = lifeBarSrpiteObj.GetComponent(typeof(UISprite)) as UISprite;
 	        _bearLifeBarBg_4.type = UISprite.Type.Filled;
@@ -155,7 +155,7 @@ public partial class GameCube : MonoBehaviour {
 	        _bearLifeBarBg_4.transform.localPosition = new Vector3(GameEngine.GetInstance().tileWidth / 2, 
 	            GameEngine.GetInstance().tileHeight / 2 + headerYPos + (rowWidth * 4), 0);
 	        
-	        lifeBarSrpiteObj = Instantiate(SliderSpritePrefab) as GameObject;
+	        lifeBarSrpiteObj = Instantiate(SliderSpritePrefab);
 	        lifeBarSrpiteObj.transform.parent = transform;
 	        _bearLifeBarFg_4 = lifeBarSrpiteObj.GetComponent(typeof(UISprite)) as UISprite;
 	        _bearLifeBarFg_4.spriteName = "CubeBear_Fg_4";
@@ -186,7 +186,7 @@ public partial class GameCube : MonoBehaviour {
 	        int rowWidth = 0;
             for (int i = 0; i < 6; i++)
             {
-                GameObject pancakeSpriteObj = Instantiate(FruitChainPrefab) as GameObject;
+                GameObject pancakeSpriteObj = Instantiate(FruitChainPrefab);
                 pancakeSpriteObj.transform.parent = transform;
                 _panSprites[i] = pancakeSpriteObj.GetComponent(typeof(UISprite)) as UISprite;
                 _panSprites[i].name = "CubePan-s" + (i + 1).ToString();
@@ -215,7 +215,7 @@ public partial class GameCube : MonoBehaviour {
 
             for (int i = 0; i < 10; i++)
             {
-                GameObject bowlingSpriteObj = Instantiate(FruitChainPrefab) as GameObject;
+                GameObject bowlingSpriteObj = Instantiate(FruitChainPrefab);
                 bowlingSpriteObj.transform.parent = transform;
                 _bowlingBallSprites[i] = bowlingSpriteObj.GetComponent(typeof(UISprite)) as UISprite;
                 _bowlingBallSprites[i].name = "BowlingBall-" + (i + 1).ToString();
@@ -289,7 +289,7 @@ public partial class GameCube : MonoBehaviour {
         {
 	        // The washer cover uses fixed local values, a 30×30 size at (-9.5, -1), rather than
 	        // values derived from the tile size as the bear, pan and pin layouts are.
-	        GameObject washerCoverObj = Instantiate(FruitChainPrefab) as GameObject;
+	        GameObject washerCoverObj = Instantiate(FruitChainPrefab);
 	        washerCoverObj.transform.parent = transform;
             _washerSprite = washerCoverObj.GetComponent(typeof(UISprite)) as UISprite;
             _washerSprite.spriteName = "CubeWasherCover";
@@ -309,7 +309,7 @@ public partial class GameCube : MonoBehaviour {
         
         if (IsBallSpotCube())
         {
-	        GameObject ballSpotSpriteObj = Instantiate(FruitChainPrefab) as GameObject;
+	        GameObject ballSpotSpriteObj = Instantiate(FruitChainPrefab);
 	        ballSpotSpriteObj.transform.parent = transform;
             _ballSpotSprite = ballSpotSpriteObj.GetComponent(typeof(UISprite)) as UISprite;
             // The ball spot is drawn above the background at depth 16 and offset toward the upper
@@ -328,7 +328,7 @@ public partial class GameCube : MonoBehaviour {
 
         if (IsEggyPotCube())
         {
-	        GameObject eggySpriteObj = Instantiate(FruitChainPrefab) as GameObject;
+	        GameObject eggySpriteObj = Instantiate(FruitChainPrefab);
 	        eggySpriteObj.transform.parent = transform;
             // The pot background sits at depth 13 and the eggs at depth 14, so the eggs draw on
             // top of the pot.
@@ -338,7 +338,7 @@ public partial class GameCube : MonoBehaviour {
             _eggyPotBg.transform.localScale = new Vector3(72f, 72f, 1f);
             _eggyPotBg.transform.localPosition = new Vector3(0f, 0f, 0);
 
-            eggySpriteObj = Instantiate(FruitChainPrefab) as GameObject;
+            eggySpriteObj = Instantiate(FruitChainPrefab);
             eggySpriteObj.transform.parent = transform;
             _eggyEgg1 = eggySpriteObj.GetComponent(typeof(UISprite)) as UISprite;
             _eggyEgg1.spriteName = "CubeEggy-1";
@@ -350,7 +350,7 @@ public partial class GameCube : MonoBehaviour {
             _eggyEgg1.transform.localPosition = new Vector3(-15, -1f, 0);
             _eggyEggOrigPosition1 = _eggyEgg1.transform.localPosition;
             
-            eggySpriteObj = Instantiate(FruitChainPrefab) as GameObject;
+            eggySpriteObj = Instantiate(FruitChainPrefab);
             eggySpriteObj.transform.parent = transform;
             _eggyEgg2 = eggySpriteObj.GetComponent(typeof(UISprite)) as UISprite;
             _eggyEgg2.spriteName = "CubeEggy-1";
@@ -359,7 +359,7 @@ public partial class GameCube : MonoBehaviour {
             _eggyEgg2.transform.localPosition = new Vector3(15, -1f, 0);
             _eggyEggOrigPosition2 = _eggyEgg2.transform.localPosition;
 
-            eggySpriteObj = Instantiate(FruitChainPrefab) as GameObject;
+            eggySpriteObj = Instantiate(FruitChainPrefab);
             eggySpriteObj.transform.parent = transform;
             _eggyEgg3 = eggySpriteObj.GetComponent(typeof(UISprite)) as UISprite;
             _eggyEgg3.spriteName = "CubeEggy-1";
@@ -391,7 +391,7 @@ public partial class GameCube : MonoBehaviour {
 	        // The draw order from back to front is s51 (16), s1 (17), s6 (18), s2 (19), s3 (20),
 	        // s4 (21), s52 (22) and the centre (23). Section 5 is split into two sprites so that
 	        // it can sit both behind and in front of the others.
-	        GameObject windmillSprite = Instantiate(FruitChainPrefab) as GameObject;
+	        GameObject windmillSprite = Instantiate(FruitChainPrefab);
             windmillSprite.transform.parent = _windmillWrapperObj.transform;
             _windmillSec1 = windmillSprite.GetComponent(typeof(UISprite)) as UISprite;
             _windmillSec1.spriteName = "CubeWindmill-s1";
@@ -399,7 +399,7 @@ public partial class GameCube : MonoBehaviour {
             _windmillSec1.transform.localScale = new Vector3(72f, 72f, 1f);
             _windmillSec1.transform.localPosition = new Vector3(0f, 0f, 0);
 
-            windmillSprite = Instantiate(FruitChainPrefab) as GameObject;
+            windmillSprite = Instantiate(FruitChainPrefab);
             windmillSprite.transform.parent = _windmillWrapperObj.transform;
             _windmillSec6 = windmillSprite.GetComponent(typeof(UISprite)) as UISprite;
             _windmillSec6.spriteName = "CubeWindmill-s6";
@@ -407,7 +407,7 @@ public partial class GameCube : MonoBehaviour {
             _windmillSec6.transform.localScale = new Vector3(72f, 72f, 1f);
             _windmillSec6.transform.localPosition = new Vector3(0f, 0f, 0);
 
-            windmillSprite = Instantiate(FruitChainPrefab) as GameObject;
+            windmillSprite = Instantiate(FruitChainPrefab);
             windmillSprite.transform.parent = _windmillWrapperObj.transform;
             _windmillSec2 = windmillSprite.GetComponent(typeof(UISprite)) as UISprite;
             _windmillSec2.spriteName = "CubeWindmill-s2";
@@ -415,7 +415,7 @@ public partial class GameCube : MonoBehaviour {
             _windmillSec2.transform.localScale = new Vector3(72f, 72f, 1f);
             _windmillSec2.transform.localPosition = new Vector3(0f, 0f, 0);
 
-            windmillSprite = Instantiate(FruitChainPrefab) as GameObject;
+            windmillSprite = Instantiate(FruitChainPrefab);
             windmillSprite.transform.parent = _windmillWrapperObj.transform;
             _windmillSec3 = windmillSprite.GetComponent(typeof(UISprite)) as UISprite;
             _windmillSec3.spriteName = "CubeWindmill-s3";
@@ -423,7 +423,7 @@ public partial class GameCube : MonoBehaviour {
             _windmillSec3.transform.localScale = new Vector3(72f, 72f, 1f);
             _windmillSec3.transform.localPosition = new Vector3(0f, 0f, 0);
 
-            windmillSprite = Instantiate(FruitChainPrefab) as GameObject;
+            windmillSprite = Instantiate(FruitChainPrefab);
             windmillSprite.transform.parent = _windmillWrapperObj.transform;
             _windmillSec4 = windmillSprite.GetComponent(typeof(UISprite)) as UISprite;
             _windmillSec4.spriteName = "CubeWindmill-s4";
@@ -431,7 +431,7 @@ public partial class GameCube : MonoBehaviour {
             _windmillSec4.transform.localScale = new Vector3(72f, 72f, 1f);
             _windmillSec4.transform.localPosition = new Vector3(0f, 0f, 0);
 
-            windmillSprite = Instantiate(FruitChainPrefab) as GameObject;
+            windmillSprite = Instantiate(FruitChainPrefab);
             windmillSprite.transform.parent = _windmillWrapperObj.transform;
             _windmillSec5_1 = windmillSprite.GetComponent(typeof(UISprite)) as UISprite;
             _windmillSec5_1.spriteName = "CubeWindmill-s51";
@@ -439,7 +439,7 @@ public partial class GameCube : MonoBehaviour {
             _windmillSec5_1.transform.localScale = new Vector3(72f, 72f, 1f);
             _windmillSec5_1.transform.localPosition = new Vector3(0f, 0f, 0);
 
-            windmillSprite = Instantiate(FruitChainPrefab) as GameObject;
+            windmillSprite = Instantiate(FruitChainPrefab);
             windmillSprite.transform.parent = _windmillWrapperObj.transform;
             _windmillSec5_2 = windmillSprite.GetComponent(typeof(UISprite)) as UISprite;
             _windmillSec5_2.spriteName = "CubeWindmill-s52";
@@ -447,7 +447,7 @@ public partial class GameCube : MonoBehaviour {
             _windmillSec5_2.transform.localScale = new Vector3(72f, 72f, 1f);
             _windmillSec5_2.transform.localPosition = new Vector3(0f, 0f, 0);
 
-            windmillSprite = Instantiate(FruitChainPrefab) as GameObject;
+            windmillSprite = Instantiate(FruitChainPrefab);
             // The centre sprite is the only windmill piece parented straight to the tile, so
             // rotating the wrapper leaves it in place.
             windmillSprite.transform.parent = transform;
@@ -472,13 +472,13 @@ public partial class GameCube : MonoBehaviour {
         	// The soap effect is not parented to the tile. It is placed in world space 0.1 nearer
         	// the camera on z, so it stays where it was created and does not follow the tile's
         	// transform.
-        	GameObject SoapPaoEffectObj = Instantiate(soapPaoEffectPrefab) as GameObject;
+        	GameObject SoapPaoEffectObj = Instantiate(soapPaoEffectPrefab);
             SoapPaoEffectObj.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - .1f);
         }
 
         if (IsSnowMonsterCube())
         {
-	        GameObject SnowMonsterEffectObj = Instantiate(snoMonsterEffectPrefab) as GameObject;
+	        GameObject SnowMonsterEffectObj = Instantiate(snoMonsterEffectPrefab);
 	        // The snow effect is parented first and then given a world position 0.1 in front of
 	        // the tile, so it moves with the tile afterwards.
 	        SnowMonsterEffectObj.transform.parent = transform;
@@ -490,7 +490,7 @@ public partial class GameCube : MonoBehaviour {
         {
 	        // The ice bubble is kept in a field and sits at local z -10, in front of the tile's
 	        // other sprites.
-	        _spreadIceSourceBubbleObj = Instantiate(spreadIceSourceParticlePrefab) as GameObject;
+	        _spreadIceSourceBubbleObj = Instantiate(spreadIceSourceParticlePrefab);
 	        _spreadIceSourceBubbleObj.transform.parent = transform;
 	        _spreadIceSourceBubbleObj.transform.localPosition = new Vector3(0, 0, -10f);
 	        _spreadIceSourceBubbleObj.transform.localScale = new Vector3(1f, 1f, 1f);

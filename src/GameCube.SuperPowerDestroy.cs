@@ -178,7 +178,7 @@ public partial class GameCube : MonoBehaviour {
             
             MusicManager.GetInstance().PlaySE(45, SE_VOLUME, 4);
             
-            GameObject spark = (GameObject)GameObject.Instantiate (GatherBulletPrefab);
+            GameObject spark = GameObject.Instantiate (GatherBulletPrefab);
 
             spark.transform.parent = transform.parent.parent;
             spark.transform.position = new Vector3 (transform.position.x, transform.position.y, transform.position.z - 0.1f);
@@ -239,7 +239,7 @@ public partial class GameCube : MonoBehaviour {
             
             MusicManager.GetInstance().PlaySE(45, SE_VOLUME, 4);
 
-            GameObject cloudDestroyObj = (GameObject)GameObject.Instantiate (cloudDestroyPrefab);
+            GameObject cloudDestroyObj = GameObject.Instantiate (cloudDestroyPrefab);
             cloudDestroyObj.transform.parent = transform;
             cloudDestroyObj.transform.localPosition = new Vector3 (0f, 0f, -30f);
             cloudDestroyObj.transform.localScale = new Vector3 (1f, 1f, 1f);
@@ -255,7 +255,7 @@ public partial class GameCube : MonoBehaviour {
 
             MusicManager.GetInstance().PlaySE(45, SE_VOLUME, 4);
 
-            GameObject cloudDestroyObj = (GameObject)GameObject.Instantiate (cloudDestroyPrefab);
+            GameObject cloudDestroyObj = GameObject.Instantiate (cloudDestroyPrefab);
             cloudDestroyObj.transform.parent = transform;
             cloudDestroyObj.transform.localPosition = new Vector3 (0f, 0f, -30f);
             cloudDestroyObj.transform.localScale = new Vector3 (1f, 1f, 1f);
@@ -270,7 +270,7 @@ public partial class GameCube : MonoBehaviour {
             MusicManager.GetInstance().PlaySE(45, SE_VOLUME, 4);
 
 
-            GameObject cloudDestroyObj = (GameObject)GameObject.Instantiate (cloudDestroyPrefab);
+            GameObject cloudDestroyObj = GameObject.Instantiate (cloudDestroyPrefab);
             cloudDestroyObj.transform.parent = transform;
             cloudDestroyObj.transform.localPosition = new Vector3 (0f, 0f, -30f);
             cloudDestroyObj.transform.localScale = new Vector3 (1f, 1f, 1f);
@@ -286,7 +286,7 @@ public partial class GameCube : MonoBehaviour {
             GameEngine.GetInstance().NotifyCubeNChained(_xCo, _yCo, _type, gameObject);
             
             // 播放消除用的spiderNet特效
-            GameObject spiderNetDestroyObj = (GameObject)GameObject.Instantiate (spiderNetDestroyPrefab);
+            GameObject spiderNetDestroyObj = GameObject.Instantiate (spiderNetDestroyPrefab);
             spiderNetDestroyObj.transform.parent = transform;
             spiderNetDestroyObj.transform.localPosition = new Vector3 (0f, 0f, -30f);
             spiderNetDestroyObj.transform.localScale = new Vector3 (1f, 1f, 1f);
@@ -331,7 +331,7 @@ public partial class GameCube : MonoBehaviour {
 
                 GameEngine.GetInstance().NotifyCubeNChained(_xCo, _yCo, _type, gameObject);
                 // 播放消除用的spider特效
-                GameObject spiderDestroyObj = (GameObject)GameObject.Instantiate (spiderDestroyPrefab);
+                GameObject spiderDestroyObj = GameObject.Instantiate (spiderDestroyPrefab);
                 spiderDestroyObj.transform.parent = transform;
                 spiderDestroyObj.transform.localPosition = new Vector3 (0f, 0f, -30f);
                 spiderDestroyObj.transform.localScale = new Vector3 (1f, 1f, 1f);
@@ -366,7 +366,7 @@ public partial class GameCube : MonoBehaviour {
 
             GameEngine.GetInstance().NotifyCubeNChained(_xCo, _yCo, _type, gameObject);
             
-            GameObject chainDestroyObj = (GameObject)GameObject.Instantiate (chainDestroyPrefab);
+            GameObject chainDestroyObj = GameObject.Instantiate (chainDestroyPrefab);
             chainDestroyObj.transform.parent = transform;
             chainDestroyObj.transform.localPosition = new Vector3 (0f, 0f, -30f);
             chainDestroyObj.transform.localScale = new Vector3 (1f, 1f, 1f);
@@ -396,7 +396,7 @@ public partial class GameCube : MonoBehaviour {
             Selected = false;
 
 
-            GameObject chainDestroyObj = (GameObject)GameObject.Instantiate (chainDestroyPrefab);
+            GameObject chainDestroyObj = GameObject.Instantiate (chainDestroyPrefab);
             chainDestroyObj.transform.parent = transform;
             chainDestroyObj.transform.localPosition = new Vector3 (0f, 0f, -30f);
             chainDestroyObj.transform.localScale = new Vector3 (1f, 1f, 1f);
@@ -422,7 +422,7 @@ public partial class GameCube : MonoBehaviour {
             SetSelectedType(0);
             Selected = false;
 
-            GameObject chainDestroyObj = (GameObject)GameObject.Instantiate (chainDestroyPrefab);
+            GameObject chainDestroyObj = GameObject.Instantiate (chainDestroyPrefab);
             chainDestroyObj.transform.parent = transform;
             chainDestroyObj.transform.localPosition = new Vector3 (0f, 0f, -30f);
             chainDestroyObj.transform.localScale = new Vector3 (1f, 1f, 1f);
@@ -449,7 +449,7 @@ public partial class GameCube : MonoBehaviour {
             Selected = false;
 
 
-            GameObject chainDestroyObj = (GameObject)GameObject.Instantiate (chainDestroyPrefab);
+            GameObject chainDestroyObj = GameObject.Instantiate (chainDestroyPrefab);
             chainDestroyObj.transform.parent = transform;
             chainDestroyObj.transform.localPosition = new Vector3 (0f, 0f, -30f);
             chainDestroyObj.transform.localScale = new Vector3 (1f, 1f, 1f);
@@ -475,7 +475,7 @@ public partial class GameCube : MonoBehaviour {
             SetSelectedType(0);
             Selected = false;
 
-            GameObject chainDestroyObj = (GameObject)GameObject.Instantiate (chainDestroyPrefab);
+            GameObject chainDestroyObj = GameObject.Instantiate (chainDestroyPrefab);
             chainDestroyObj.transform.parent = transform;
             chainDestroyObj.transform.localPosition = new Vector3 (0f, 0f, -30f);
             chainDestroyObj.transform.localScale = new Vector3 (1f, 1f, 1f);
@@ -559,7 +559,7 @@ public partial class GameCube : MonoBehaviour {
 
 	private void PlayBombEffect()
 	{
-		GameObject bombObj = (GameObject)GameObject.Instantiate (bombEffectPrefab);
+		GameObject bombObj = GameObject.Instantiate (bombEffectPrefab);
 		bombObj.transform.parent = transform.parent;
 		bombObj.transform.localPosition = new Vector3 (transform.localPosition.x, transform.localPosition.y, transform.localPosition.z -30f);
 		bombObj.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -567,7 +567,7 @@ public partial class GameCube : MonoBehaviour {
 
     private void PlayMuskDestroyEffect()
     {
-        GameObject muskDestroyObj = (GameObject)GameObject.Instantiate (muskDestroyPrefab);
+        GameObject muskDestroyObj = GameObject.Instantiate (muskDestroyPrefab);
         muskDestroyObj.transform.parent = transform;
         muskDestroyObj.transform.localPosition = new Vector3 (0f, 0f, -10f);
         muskDestroyObj.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -976,7 +976,7 @@ public partial class GameCube : MonoBehaviour {
             return;
         }
 
-        GameObject cloudDestroyObj = (GameObject)GameObject.Instantiate (cloudDestroyPrefab);
+        GameObject cloudDestroyObj = GameObject.Instantiate (cloudDestroyPrefab);
         cloudDestroyObj.transform.parent = transform;
         cloudDestroyObj.transform.localPosition = new Vector3 (0f, 0f, -30f);
         cloudDestroyObj.transform.localScale = new Vector3 (1f, 1f, 1f);

@@ -9,13 +9,13 @@ public partial class GameCube : MonoBehaviour {
 			_caseNumSprite.alpha = 0f; 
 			if(StageManager.GetInstance().IsGatherCase())
 			{
-				GameObject go = (GameObject)Instantiate(GatherBulletPrefab);
+				GameObject go = Instantiate(GatherBulletPrefab);
 				go.transform.parent = this.transform.parent.parent;
 				go.transform.position = new Vector3(this.transform.position.x,this.transform.position.y,this.transform.position.z-0.1f);
 				go.transform.localScale = new Vector3(1,1,1);
 				GameEngine.GetInstance().FlyingGatherBulletSpriteNum++;
 				
-				UISprite sprite = ((Transform)go.transform.Find("s")).GetComponent(typeof(UISprite)) as UISprite;
+				UISprite sprite = (go.transform.Find("s")).GetComponent(typeof(UISprite)) as UISprite;
 	
 				switch(_caseCubeType)
 				{
@@ -110,7 +110,7 @@ public partial class GameCube : MonoBehaviour {
 			break;
 		}
 		hintIndex = 0;
-		hintDot = (GameObject)Instantiate(hintDotPrefab);
+		hintDot = Instantiate(hintDotPrefab);
 		hintDot.transform.parent = this.transform;
 		hintDot.transform.localScale = new Vector3(1,1,1);
 		hintDot.transform.localPosition = new Vector3(hintPos[6],hintPos[7],-10);
@@ -154,7 +154,7 @@ public partial class GameCube : MonoBehaviour {
 		GameObject go = null;
 		if(testLabel!=null) return;
 		
-		go = (GameObject)Instantiate(TrappedLabelPrefab);
+		go = Instantiate(TrappedLabelPrefab);
 		
 		go.transform.parent = this.transform;
 		go.transform.localPosition = new Vector3(0,-30,-10);
@@ -181,11 +181,11 @@ public partial class GameCube : MonoBehaviour {
 				// Add trapped back ground sprite
 				if(transform.Find("CubeTrappedBg") != null)
 				{
-					go = ((Transform)transform.Find("CubeTrappedBg")).gameObject ;
+					go = (transform.Find("CubeTrappedBg")).gameObject ;
 				}
 				else
 				{
-					go = (GameObject)Instantiate(TrappedPrefab);
+					go = Instantiate(TrappedPrefab);
 					
 					go.transform.parent = this.transform;
 					go.transform.localPosition = new Vector3(0,0,0);
@@ -205,11 +205,11 @@ public partial class GameCube : MonoBehaviour {
 				if(_trappedType == 2){
 					if(transform.Find("CubeTrappedBg1") != null)
 					{
-						go = ((Transform)transform.Find("CubeTrappedBg1")).gameObject ;
+						go = (transform.Find("CubeTrappedBg1")).gameObject ;
 					}
 					else
 					{
-					go = (GameObject)Instantiate(TrappedPrefab);
+					go = Instantiate(TrappedPrefab);
 					
 					go.transform.parent = this.transform;
 					go.transform.localPosition = new Vector3(0,0,0);
@@ -225,11 +225,11 @@ public partial class GameCube : MonoBehaviour {
 				
 				if(transform.Find("CubeTrappedFg") != null)
 				{
-					go = ((Transform)transform.Find("CubeTrappedFg")).gameObject ;
+					go = (transform.Find("CubeTrappedFg")).gameObject ;
 				}
 				else
 				{
-					go = (GameObject)Instantiate(TrappedLabelPrefab);
+					go = Instantiate(TrappedLabelPrefab);
 					
 					go.transform.parent = this.transform;
 					if(_trappedType == 2 ){
@@ -251,7 +251,7 @@ public partial class GameCube : MonoBehaviour {
 				GameObject go = null;
 				if(transform.Find("CubeTrappedBg") != null)
 				{
-					go = ((Transform)transform.Find("CubeTrappedBg")).gameObject ;
+					go = (transform.Find("CubeTrappedBg")).gameObject ;
 					_trappedFillSprite = go.GetComponent(typeof(UIFilledSprite)) as UIFilledSprite;
 					_trappedFillSprite.fillAmount = 1;
 					_trappedFillSprite.alpha = 0f;
@@ -259,7 +259,7 @@ public partial class GameCube : MonoBehaviour {
 				
 				if(transform.Find("CubeTrappedBg1") != null)
 				{
-					go = ((Transform)transform.Find("CubeTrappedBg1")).gameObject ;
+					go = (transform.Find("CubeTrappedBg1")).gameObject ;
 					_trappedFillSprite = go.GetComponent(typeof(UIFilledSprite)) as UIFilledSprite;
 					_trappedFillSprite.fillAmount = 1;
 					_trappedFillSprite.alpha = 0f;
@@ -267,7 +267,7 @@ public partial class GameCube : MonoBehaviour {
 				
 				if(transform.Find("CubeTrappedFg") != null)
 				{
-					go = ((Transform)transform.Find("CubeTrappedFg")).gameObject ;
+					go = (transform.Find("CubeTrappedFg")).gameObject ;
 					_trappedLabel = go.GetComponent(typeof(UILabel)) as UILabel;
 					_trappedLabel.alpha = 0f;
 				}

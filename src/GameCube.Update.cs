@@ -157,7 +157,7 @@ public partial class GameCube: MonoBehaviour
 							
 							GameObject.Destroy(this.gameObject);
 							
-							GameObject eggBullet = (GameObject)GameObject.Instantiate (EggBulletPrefab);
+							GameObject eggBullet = GameObject.Instantiate (EggBulletPrefab);
 							eggBullet.transform.parent = this.transform.parent;
 							eggBullet.name = "eggBullet";
 							eggBullet.transform.localPosition = this.transform.localPosition;
@@ -293,7 +293,7 @@ public partial class GameCube: MonoBehaviour
 				
 				if (_bugFrameIndex % 3 == 0) {
 					MusicManager.GetInstance().PlaySE(3,10,1);
-					GameObject effect =GameObject.Instantiate(DestroyEffectSand) as GameObject;
+					GameObject effect =GameObject.Instantiate(DestroyEffectSand);
 					effect.transform.parent = transform.parent.parent;
 					effect.transform.position = new Vector3 (transform.position.x, 
 					                                         transform.position.y, transform.position.z - 0.1f);

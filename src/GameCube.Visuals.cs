@@ -31,7 +31,7 @@ public partial class GameCube : MonoBehaviour {
 				fireParticleSystem = null;
 			}
 			if(fireParticleObj == null){
-				fireParticleObj = (GameObject)GameObject.Instantiate(firePrefab3);
+				fireParticleObj = GameObject.Instantiate(firePrefab3);
 				fireParticleObj.transform.parent = transform;
 	            fireParticleObj.transform.localScale = new Vector3(1f, 1f, 1f);
 	            // Every variant sits at the same local offset, below centre and at z -10.
@@ -46,7 +46,7 @@ public partial class GameCube : MonoBehaviour {
 				fireParticleSystem = null;
 			}
 			if(fireParticleObj == null){
-				fireParticleObj = (GameObject)GameObject.Instantiate(firePrefab2);
+				fireParticleObj = GameObject.Instantiate(firePrefab2);
 				fireParticleObj.transform.parent = transform;
 	            fireParticleObj.transform.localScale = new Vector3(1f, 1f, 1f);
 	            fireParticleObj.transform.localPosition = new Vector3(0, -3f, -10);
@@ -60,7 +60,7 @@ public partial class GameCube : MonoBehaviour {
 				fireParticleSystem = null;
 			}
 			if(fireParticleObj == null){
-				fireParticleObj = (GameObject)GameObject.Instantiate(firePrefab);
+				fireParticleObj = GameObject.Instantiate(firePrefab);
 				fireParticleObj.transform.parent = transform;
 	            fireParticleObj.transform.localScale = new Vector3(1f, 1f, 1f);
 	            fireParticleObj.transform.localPosition = new Vector3(0, -3f, -10);
@@ -73,11 +73,11 @@ public partial class GameCube : MonoBehaviour {
 		// The null check on the first object keeps repeated calls from adding another pair. Both
 		// flames are created together and placed symmetrically at x -13 and x 13.
 		if(_type == 24 && enemy1FireObj_1 == null){
-			enemy1FireObj_1 = (GameObject)GameObject.Instantiate(pumpkinFirePrefab);
+			enemy1FireObj_1 = GameObject.Instantiate(pumpkinFirePrefab);
 			enemy1FireObj_1.transform.parent = transform;
             enemy1FireObj_1.transform.localScale = new Vector3(1f, 1f, 1f);
             enemy1FireObj_1.transform.localPosition = new Vector3(-13, 3.5f, -10);
-			enemy1FireObj_2 = (GameObject)GameObject.Instantiate(pumpkinFirePrefab);
+			enemy1FireObj_2 = GameObject.Instantiate(pumpkinFirePrefab);
 			enemy1FireObj_2.transform.parent = transform;
             enemy1FireObj_2.transform.localScale = new Vector3(1f, 1f, 1f);
             enemy1FireObj_2.transform.localPosition = new Vector3(13, 3.5f, -10);
@@ -87,7 +87,7 @@ public partial class GameCube : MonoBehaviour {
 	private void InitPiggyAnimSprite(){
 		// Builds the sprite once; later calls do nothing while _piggySprite is set.
 		if(IsPiggyCube3() && _piggySprite == null){
-			GameObject obj = (GameObject)GameObject.Instantiate(FruitChainPrefab);
+			GameObject obj = GameObject.Instantiate(FruitChainPrefab);
 			obj.transform.parent = transform;
 			_piggySprite = obj.GetComponent(typeof(UISprite)) as UISprite;
 			_piggySprite.spriteName = "CubePiggy_dot";
@@ -101,7 +101,7 @@ public partial class GameCube : MonoBehaviour {
 		// Only _carriageBackWSprite is checked, so the front sprite relies on both being created
 		// in this same call.
 		if(IsCarriageCube() && _carriageBackWSprite == null){
-			GameObject obj = (GameObject)GameObject.Instantiate(FruitChainPrefab);
+			GameObject obj = GameObject.Instantiate(FruitChainPrefab);
 			obj.transform.parent = transform;
 			_carriageBackWSprite = obj.GetComponent(typeof(UISprite)) as UISprite;
 			_carriageBackWSprite.spriteName = "CubeCarriageBackW";
@@ -109,7 +109,7 @@ public partial class GameCube : MonoBehaviour {
 			_carriageBackWSprite.transform.localScale = new Vector3( 28, 28, 1);
 			_carriageBackWSprite.transform.localPosition = new Vector3( 20, -16, 0);
 			
-			obj = (GameObject)GameObject.Instantiate(FruitChainPrefab);
+			obj = GameObject.Instantiate(FruitChainPrefab);
 			obj.transform.parent = transform;
 			_carriageFrontWSprite = obj.GetComponent(typeof(UISprite)) as UISprite;
 			_carriageFrontWSprite.spriteName = "CubeCarriageFrontW";
@@ -194,7 +194,7 @@ public partial class GameCube : MonoBehaviour {
 					( GameEngine.GetInstance().SelectedJewels == 24 ) || ( GameEngine.GetInstance().SelectedJewels == 27 ) ||
 					( GameEngine.GetInstance().SelectedJewels == 30 ) ){
 					if(_cubePowerObj == null){
-						_cubePowerObj = (GameObject)GameObject.Instantiate(cubePowerPrefab);
+						_cubePowerObj = GameObject.Instantiate(cubePowerPrefab);
 						_cubePowerObj.transform.parent = transform;
 						_cubePowerObj.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
 						_cubePowerObj.transform.localPosition = new Vector3(0, 0, 0);
@@ -232,7 +232,7 @@ public partial class GameCube : MonoBehaviour {
         // SetSelectedType later sets alpha to 1.
         if (_cubeLine == null)
         {
-			GameObject obj = (GameObject)GameObject.Instantiate(cubeLinePrefab);
+			GameObject obj = GameObject.Instantiate(cubeLinePrefab);
 			obj.transform.parent = transform;
 			obj.transform.localPosition = new Vector3(0, 0, 0);
 			obj.name = "CubeLine";

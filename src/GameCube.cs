@@ -983,7 +983,7 @@ public partial class GameCube : MonoBehaviour
 		SetCubeType (931, false);
 		if (this._mineParticle == null) {
 				
-			_mineParticle = (GameObject)Instantiate (mineParticlePrefab);
+			_mineParticle = Instantiate (mineParticlePrefab);
 			_mineParticle.transform.parent = this.transform;
 			_mineParticle.transform.localScale = new Vector3(1f,1f,1f);
 			_mineParticle.transform.localPosition = new Vector3(0f,0f,0f);
@@ -1007,7 +1007,7 @@ public partial class GameCube : MonoBehaviour
 		_holeType = -1;
 		SetCubeType (868, false);
 			if (_blackHoleNumLabel == null) {
-				GameObject tempobj = (GameObject)Instantiate (blackHoleNumPrefab);
+				GameObject tempobj = Instantiate (blackHoleNumPrefab);
 				tempobj.transform.parent = this.transform;
 				tempobj.transform.localPosition = new Vector3(0,0,-1f);
 				_blackHoleNumLabel = tempobj.GetComponent (typeof(UILabel)) as UILabel;
@@ -1027,7 +1027,7 @@ public partial class GameCube : MonoBehaviour
 
 		SetCubeType (800, false);
 		if (_blackHoleNumLabel == null) {
-			GameObject tempobj = (GameObject)Instantiate (blackHoleNumPrefab);
+			GameObject tempobj = Instantiate (blackHoleNumPrefab);
 			tempobj.transform.parent = this.transform;
 			tempobj.transform.localPosition = new Vector3(0,0,-1f);
 			_blackHoleNumLabel = tempobj.GetComponent (typeof(UILabel)) as UILabel;
@@ -1046,7 +1046,7 @@ public partial class GameCube : MonoBehaviour
 		_holeType = 2;
 		SetCubeType (811, false);
 		if (_blackHoleNumLabel == null) {
-			GameObject tempobj = (GameObject)Instantiate (blackHoleNumPrefab);
+			GameObject tempobj = Instantiate (blackHoleNumPrefab);
 			tempobj.transform.parent = this.transform;
 			tempobj.transform.localPosition = new Vector3(0,0,-1f);
 			_blackHoleNumLabel = tempobj.GetComponent (typeof(UILabel)) as UILabel;
@@ -1064,7 +1064,7 @@ public partial class GameCube : MonoBehaviour
 		_holeType = 3;
 		SetCubeType (822, false);
 		if (_blackHoleNumLabel == null) {
-			GameObject tempobj = (GameObject)Instantiate (blackHoleNumPrefab);
+			GameObject tempobj = Instantiate (blackHoleNumPrefab);
 			tempobj.transform.parent = this.transform;
 			tempobj.transform.localPosition = new Vector3(0,0,-1f);
 			_blackHoleNumLabel = tempobj.GetComponent (typeof(UILabel)) as UILabel;
@@ -1082,7 +1082,7 @@ public partial class GameCube : MonoBehaviour
 		_holeType = 4;
 		SetCubeType (833, false);
 		if (_blackHoleNumLabel == null) {
-			GameObject tempobj = (GameObject)Instantiate (blackHoleNumPrefab);
+			GameObject tempobj = Instantiate (blackHoleNumPrefab);
 			tempobj.transform.parent = this.transform;
 			tempobj.transform.localPosition = new Vector3(0,0,-1f);
 			_blackHoleNumLabel = tempobj.GetComponent (typeof(UILabel)) as UILabel;
@@ -1100,7 +1100,7 @@ public partial class GameCube : MonoBehaviour
 		_holeType = 5;
 		SetCubeType (844, false);
 		if (_blackHoleNumLabel == null) {
-			GameObject tempobj = (GameObject)Instantiate (blackHoleNumPrefab);
+			GameObject tempobj = Instantiate (blackHoleNumPrefab);
 			tempobj.transform.parent = this.transform;
 			tempobj.transform.localPosition = new Vector3(0,0,-1f);
 			_blackHoleNumLabel = tempobj.GetComponent (typeof(UILabel)) as UILabel;
@@ -1118,7 +1118,7 @@ public partial class GameCube : MonoBehaviour
 		_holeType = 6;
 		SetCubeType (855, false);
 		if (_blackHoleNumLabel == null) {
-			GameObject tempobj = (GameObject)Instantiate (blackHoleNumPrefab);
+			GameObject tempobj = Instantiate (blackHoleNumPrefab);
 			tempobj.transform.parent = this.transform;
 			tempobj.transform.localPosition = new Vector3(0,0,-1f);
 			_blackHoleNumLabel = tempobj.GetComponent (typeof(UILabel)) as UILabel;
@@ -1133,7 +1133,7 @@ public partial class GameCube : MonoBehaviour
 	public void BlackHoleJewelMoveInStart(float xD,float yD,int bulletType)
 	{				
 		
-		GameObject tempobj = (GameObject)Instantiate (caseNumPrefab);
+		GameObject tempobj = Instantiate (caseNumPrefab);
 		tempobj.transform.parent = this.transform;
 		tempobj.transform.localPosition = new Vector3(xD,yD,0);
 		this._caseBulletSprite = tempobj.GetComponent (typeof(UISprite)) as UISprite;
@@ -1216,7 +1216,7 @@ public partial class GameCube : MonoBehaviour
 		
 		
 		if (this._caseNumSprite == null) {
-			GameObject tempobj = (GameObject)Instantiate (caseNumPrefab);
+			GameObject tempobj = Instantiate (caseNumPrefab);
 			tempobj.transform.parent = this.transform;
 			tempobj.transform.localPosition = new Vector3(0,-20,0);
 			this._caseNumSprite = tempobj.GetComponent (typeof(UISprite)) as UISprite;
@@ -1233,7 +1233,7 @@ public partial class GameCube : MonoBehaviour
 	public void LockKeyMoveInStart(float xD,float yD)
 	{				
 		
-		GameObject tempobj = (GameObject)Instantiate (caseNumPrefab);
+		GameObject tempobj = Instantiate (caseNumPrefab);
 		tempobj.transform.parent = this.transform;
 		tempobj.transform.localPosition = new Vector3(xD,yD,0);
 		this._caseBulletSprite = tempobj.GetComponent (typeof(UISprite)) as UISprite;
@@ -1262,7 +1262,7 @@ public partial class GameCube : MonoBehaviour
 		Destroy (this._caseBulletSprite.gameObject);
 		this._caseBulletSprite = null;
 
-		GameObject tempobj = (GameObject)Instantiate (DestroyRockEffectPrefab);
+		GameObject tempobj = Instantiate (DestroyRockEffectPrefab);
 		tempobj.transform.parent = this.transform;
 		tempobj.transform.localPosition = new Vector3(0,0,-100);
 		tempobj.transform.localScale = new Vector3(1, 1, 1);
@@ -1285,7 +1285,7 @@ public partial class GameCube : MonoBehaviour
 	public void CaseJewelMoveInStart(float xD,float yD)
 	{				
 		
-		GameObject tempobj = (GameObject)Instantiate (caseNumPrefab);
+		GameObject tempobj = Instantiate (caseNumPrefab);
 		tempobj.transform.parent = this.transform;
 		tempobj.transform.localPosition = new Vector3(xD,yD,0);
 		this._caseBulletSprite = tempobj.GetComponent (typeof(UISprite)) as UISprite;
