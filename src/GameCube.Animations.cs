@@ -413,7 +413,7 @@ public partial class GameCube : MonoBehaviour
       }
       else if (_flowerRotateFrameIndex<=45)
       {
-        _cubeBackgroundSprite.transform.Rotate(new Vector3(0, 0, 1), -300*Time.deltaTime);    
+        _cubeBackgroundSprite.transform.Rotate(new Vector3(0, 0, 1), -FLOWER_ROATE_STEP*Time.deltaTime);    
       }
       else if (_flowerRotateFrameIndex<=FLOWER_ROTATE_END_FRAME)
       {
@@ -432,7 +432,7 @@ public partial class GameCube : MonoBehaviour
         }
         else if (_cubeBackgroundSprite.transform.localRotation.z>origRotation.z)
         {
-          _cubeBackgroundSprite.transform.Rotate(new Vector3(0, 0, 1), -300*Time.deltaTime);    
+          _cubeBackgroundSprite.transform.Rotate(new Vector3(0, 0, 1), -FLOWER_ROATE_STEP*Time.deltaTime);    
         }
         else
         {

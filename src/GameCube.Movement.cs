@@ -40,7 +40,7 @@ public partial class GameCube : MonoBehaviour
             }
         }
 
-        if (StageManager.GetInstance().StageMode != 3)
+        if (StageManager.GetInstance().StageMode != StageMode.GATHER)
             return;
 
         GameEngine.GetInstance().BirthANormalCubeBulletRandom(_xCo, _yCo, transform.position, _type);
