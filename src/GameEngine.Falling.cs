@@ -269,12 +269,12 @@ public partial class GameEngine : MonoBehaviour
         if (xCo < 0 || xCo >= row) return false;
         if (yCo < 0 || yCo >= colum) return false;
 
-        int colum2;
-        int row2;
+        int sourceX;
+        int sourceY;
 
-        if (StageManager.GetInstance().BackgroundFrameVolumOut(xCo + 1, yCo, out colum2, out row2))
+        if (StageManager.GetInstance().BackgroundFrameVolumOut(xCo + 1, yCo, out sourceX, out sourceY))
         {
-            if (IsFallableCube(colum2, row2))
+            if (IsFallableCube(sourceX, sourceY))
             {
                 return false;
             }
@@ -312,9 +312,9 @@ public partial class GameEngine : MonoBehaviour
                 return false;
             }
 
-            if (StageManager.GetInstance().BackgroundFrameVolumOut(i + 1, yCo, out colum2, out row2))
+            if (StageManager.GetInstance().BackgroundFrameVolumOut(i + 1, yCo, out sourceX, out sourceY))
             {
-                if (IsFallableCube(colum2, row2))
+                if (IsFallableCube(sourceX, sourceY))
                 {
                     return false;
                 }
@@ -607,9 +607,9 @@ public partial class GameEngine : MonoBehaviour
                     haveWall = true;
                     firstWall = i;
 
-                    int columWall2;
-                    int rowWall2;
-                    if (StageManager.GetInstance().BackgroundFrameVolumOut(i, yCo, out columWall2, out rowWall2))
+                    int wallSourceX;
+                    int wallSourceY;
+                    if (StageManager.GetInstance().BackgroundFrameVolumOut(i, yCo, out wallSourceX, out wallSourceY))
                     {
                         noBirth = true;
                     }
@@ -626,10 +626,10 @@ public partial class GameEngine : MonoBehaviour
 
         bool fillCubeBack = false;
 
-        int cubeToColum = 0;
-        int cubeToRow = 0;
-        int cubefromColum = 0;
-        int cubefromRow = 0;
+        int vacatedX = 0;
+        int vacatedY = 0;
+        int destX = 0;
+        int destY = 0;
 
 
         GameObject ob;
@@ -638,40 +638,40 @@ public partial class GameEngine : MonoBehaviour
         GameCube fallingCubeSc = null;
 
         //check volution
-        int colum2;
-        int row2;
-        if (StageManager.GetInstance().BackgroundFrameVolumOut(xCo + 1, yCo, out colum2, out row2))
+        int sourceX;
+        int sourceY;
+        if (StageManager.GetInstance().BackgroundFrameVolumOut(xCo + 1, yCo, out sourceX, out sourceY))
         {
-            if (IsFallableCube(colum2, row2))
+            if (IsFallableCube(sourceX, sourceY))
             {
                 if (TEST_MODE_)
                 {
-                    Debug.Log("Volum Out [" + xCo + "," + yCo + "].pos = [" + colum2 + "," + row2 + "]");
+                    Debug.Log("Volum Out [" + xCo + "," + yCo + "].pos = [" + sourceX + "," + sourceY + "]");
                 }
 
-                fallingCubeSc = cubesScriptReflection[colum2, row2];
+                fallingCubeSc = cubesScriptReflection[sourceX, sourceY];
 
                 //reflection do not update
                 fillCubeBack = true;
-                cubeToColum = colum2;
-                cubeToRow = row2;
+                vacatedX = sourceX;
+                vacatedY = sourceY;
 
-                cubefromColum = xCo;
-                cubefromRow = yCo;
+                destX = xCo;
+                destY = yCo;
 
-                _data[colum2, row2] = 0;
-                _cubeData[colum2, row2] = null;
+                _data[sourceX, sourceY] = 0;
+                _cubeData[sourceX, sourceY] = null;
 
-                fallingCubeSc.SetGameCoordinate(cubefromColum, cubefromRow);
+                fallingCubeSc.SetGameCoordinate(destX, destY);
 
-                Vector3 cubepos1 = GetCubePosition(colum2, row2);
-                Vector3 cubepos2 = GetCubePosition(cubefromColum, cubefromRow);
+                Vector3 cubepos1 = GetCubePosition(sourceX, sourceY);
+                Vector3 cubepos2 = GetCubePosition(destX, destY);
 
                 fallingCubeSc.StartMoveVolution(4,
                     new Vector3(cubepos1.x, cubepos1.y - tileHeight / 2, cubepos1.z),
                     new Vector3(cubepos2.x, cubepos2.y + tileHeight / 2, cubepos2.z));
 
-                FallOneLevel(cubeToColum, cubeToRow);
+                FallOneLevel(vacatedX, vacatedY);
                 return;
             }
         }
@@ -687,38 +687,38 @@ public partial class GameEngine : MonoBehaviour
                 if (TEST_MODE_)
                 {
                     Debug.Log("Check  reflection NULL = [" + i_ + "," + yCo + "]  volution="
-                        + StageManager.GetInstance().BackgroundFrameVolumOut(i_, yCo, out colum2, out row2) + ", Fallable=" + IsFallableCube(colum2, row2));
+                        + StageManager.GetInstance().BackgroundFrameVolumOut(i_, yCo, out sourceX, out sourceY) + ", Fallable=" + IsFallableCube(sourceX, sourceY));
                 }
-                if (i_ <= firstWall && StageManager.GetInstance().BackgroundFrameVolumOut(i_, yCo, out colum2, out row2))
+                if (i_ <= firstWall && StageManager.GetInstance().BackgroundFrameVolumOut(i_, yCo, out sourceX, out sourceY))
                 {
-                    if (IsFallableCube(colum2, row2))
+                    if (IsFallableCube(sourceX, sourceY))
                     {
                         if (TEST_MODE_)
                         {
-                            Debug.Log("Volum Out EXX [" + i_ + "," + yCo + "].pos = [" + colum2 + "," + row2 + "]");
+                            Debug.Log("Volum Out EXX [" + i_ + "," + yCo + "].pos = [" + sourceX + "," + sourceY + "]");
                         }
 
-                        fallingCubeSc = cubesScriptReflection[colum2, row2];
+                        fallingCubeSc = cubesScriptReflection[sourceX, sourceY];
                         //reflection do not update
-                        cubeToColum = colum2;
-                        cubeToRow = row2;
+                        vacatedX = sourceX;
+                        vacatedY = sourceY;
 
-                        cubefromColum = i_ - 1;
-                        cubefromRow = yCo;
+                        destX = i_ - 1;
+                        destY = yCo;
 
-                        _data[colum2, row2] = 0;
-                        _cubeData[colum2, row2] = null;
+                        _data[sourceX, sourceY] = 0;
+                        _cubeData[sourceX, sourceY] = null;
 
-                        fallingCubeSc.SetGameCoordinate(cubefromColum, cubefromRow);
+                        fallingCubeSc.SetGameCoordinate(destX, destY);
 
-                        Vector3 cubepos1 = GetCubePosition(colum2, row2);
-                        Vector3 cubepos2 = GetCubePosition(cubefromColum, cubefromRow);
+                        Vector3 cubepos1 = GetCubePosition(sourceX, sourceY);
+                        Vector3 cubepos2 = GetCubePosition(destX, destY);
 
                         fallingCubeSc.StartMoveVolution(4,
                             new Vector3(cubepos1.x, cubepos1.y - tileHeight / 2, cubepos1.z),
                             new Vector3(cubepos2.x, cubepos2.y + tileHeight / 2, cubepos2.z));
 
-                        FallOneLevel(cubeToColum, cubeToRow);
+                        FallOneLevel(vacatedX, vacatedY);
                         return;
                     }
 
@@ -743,8 +743,8 @@ public partial class GameEngine : MonoBehaviour
                         {
                             if (gc_.GetCOX() <= firstWall && !gc_.IsMushroomCube())
                             {
-                                cubeToColum = gc_.GetCOX();
-                                cubeToRow = gc_.GetCOY();
+                                vacatedX = gc_.GetCOX();
+                                vacatedY = gc_.GetCOY();
 
                                 _data[gc_.GetCOX(), gc_.GetCOY()] = 0;
 
@@ -780,7 +780,7 @@ public partial class GameEngine : MonoBehaviour
         {
             //birth a new cube
 
-            GameObject ob_;
+            GameObject newCubeObj;
 
             GameCube cubeSc;
             int cubeType;
@@ -809,23 +809,23 @@ public partial class GameEngine : MonoBehaviour
                 {
                     cubeType = GenerateRandomType(row - 1 - counter, yCo);
 
-                    ob_ = Instantiate(cubePrefab) as GameObject;
-                    ob_.transform.parent = _gamePanel.transform;
-                    ob_.transform.localScale = new Vector3(1f, 1f, 1f);
+                    newCubeObj = Instantiate(cubePrefab) as GameObject;
+                    newCubeObj.transform.parent = _gamePanel.transform;
+                    newCubeObj.transform.localScale = new Vector3(1f, 1f, 1f);
 
                     float cubeposy = GetCubePosYWithTarget(row - 1 - counter - 1, yCo);
                     if (cubeposy > 0)
                     {
-                        ob_.transform.localPosition = new Vector3((yCo + 1) * tileWidth - tileWidth / 2, cubeposy + tileHeight + 100, 0);
+                        newCubeObj.transform.localPosition = new Vector3((yCo + 1) * tileWidth - tileWidth / 2, cubeposy + tileHeight + 100, 0);
                     }
                     else
                     {
-                        ob_.transform.localPosition = new Vector3((yCo + 1) * tileWidth - tileWidth / 2, row * tileHeight + tileHeight / 2 + 100, 0);
+                        newCubeObj.transform.localPosition = new Vector3((yCo + 1) * tileWidth - tileWidth / 2, row * tileHeight + tileHeight / 2 + 100, 0);
                     }
 
 
 
-                    cubeSc = ob_.GetComponent(typeof(GameCube)) as GameCube;
+                    cubeSc = newCubeObj.GetComponent(typeof(GameCube)) as GameCube;
                     cubeSc.SetGameCoordinate(row - 1-counter, yCo);
                     cubeSc.StartMove(1f);
                     cubeSc.SetCubeType(cubeType,false);
@@ -875,10 +875,10 @@ public partial class GameEngine : MonoBehaviour
                         }
                     }
 
-                    AddFalling(ob_);
-                    allCubes.Add(ob_);
+                    AddFalling(newCubeObj);
+                    allCubes.Add(newCubeObj);
 
-                    NotifyCubeBirth(ob_, cubeType, row - 1 - counter, yCo);
+                    NotifyCubeBirth(newCubeObj, cubeType, row - 1 - counter, yCo);
 
                     if (TEST_MODE_)
                     {

@@ -59,7 +59,7 @@ public partial class GameEngine : MonoBehaviour {
 	/// </summary>
 	private void GenerateGameFrameBackground() {
 		StageManager sm = StageManager.GetInstance();
-		int v1, v2;
+		int portalX, portalY;
 
 		for(int x = 0; x < row; x++) {
 			for(int y = 0; y < colum; y++) {
@@ -123,10 +123,10 @@ public partial class GameEngine : MonoBehaviour {
 					_backgroundFrameArrow[x, y].transform.Rotate(new Vector3(0, 0, 1), angle);
 				}
 
-				if(sm.BackgroundFrameVolumIn(x, y, out v1, out v2)) {
+				if(sm.BackgroundFrameVolumIn(x, y, out portalX, out portalY)) {
 					_backgroundFrameVolutionIn[x, y] = NewVolutionObject(x, y, true);
 				}
-				if(sm.BackgroundFrameVolumOut(x, y, out v1, out v2)) {
+				if(sm.BackgroundFrameVolumOut(x, y, out portalX, out portalY)) {
 					_backgroundFrameVolutionOut[x, y] = NewVolutionObject(x, y, false);
 				}
 			}

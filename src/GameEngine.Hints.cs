@@ -260,8 +260,8 @@ public partial class GameEngine : MonoBehaviour
     private bool CheckIfCanWitchSingleEx(int xCo, int yCo, int type, GameObject cube)
     {
         bool flag = false;
-        int num = 1;
-        int num2;
+        int sameCount = 1;
+        int pos;
 
         if (xCo < _currentWindowStartRow || xCo >= _currentWindowStartRow + 10)
         {
@@ -271,57 +271,57 @@ public partial class GameEngine : MonoBehaviour
         {
             return flag;
         }
-        num = 1;
-        for (num2 = xCo - 1; num2 >= _currentWindowStartRow; num2--)
+        sameCount = 1;
+        for (pos = xCo - 1; pos >= _currentWindowStartRow; pos--)
         {
-            if (IsCubeOfType(num2, yCo, type))
+            if (IsCubeOfType(pos, yCo, type))
             {
-                num++;
+                sameCount++;
             }
             else
             {
-                num2 = -1;
+                pos = -1;
             }
         }
-        for (num2 = xCo + 1; num2 < _currentWindowStartRow + 10; num2++)
+        for (pos = xCo + 1; pos < _currentWindowStartRow + 10; pos++)
         {
-            if (IsCubeOfType(num2, yCo, type))
+            if (IsCubeOfType(pos, yCo, type))
             {
-                num++;
+                sameCount++;
             }
             else
             {
-                num2 = 100;
+                pos = 100;
             }
         }
-        if (num >= 3)
+        if (sameCount >= 3)
         {
             flag = true;
         }
-        num = 1;
-        for (num2 = yCo - 1; num2 >= 0; num2--)
+        sameCount = 1;
+        for (pos = yCo - 1; pos >= 0; pos--)
         {
-            if (IsCubeOfType(xCo, num2, type))
+            if (IsCubeOfType(xCo, pos, type))
             {
-                num++;
+                sameCount++;
             }
             else
             {
-                num2 = -1;
+                pos = -1;
             }
         }
-        for (num2 = yCo + 1; num2 < colum; num2++)
+        for (pos = yCo + 1; pos < colum; pos++)
         {
-            if (IsCubeOfType(xCo, num2, type))
+            if (IsCubeOfType(xCo, pos, type))
             {
-                num++;
+                sameCount++;
             }
             else
             {
-                num2 = 100;
+                pos = 100;
             }
         }
-        if (num >= 3)
+        if (sameCount >= 3)
         {
             flag = true;
         }
@@ -332,8 +332,8 @@ public partial class GameEngine : MonoBehaviour
     private bool CheckIfCanSwitchSingle(int xCo, int yCo, int type)
     {
         bool flag = false;
-        int num = 1;
-        int num2;
+        int sameCount = 1;
+        int pos;
         GameCube cubeScript;
         bool debugLog = false;
 
@@ -397,79 +397,79 @@ public partial class GameEngine : MonoBehaviour
             return flag;
         }
 
-        num = 1;
+        sameCount = 1;
         //判斷cube左邊的是否可以消除
-        for (num2 = xCo - 1; num2 >= _currentWindowStartRow; num2--)
+        for (pos = xCo - 1; pos >= _currentWindowStartRow; pos--)
         {
-            if (IsCubeOfType2(num2, yCo, type))
+            if (IsCubeOfType2(pos, yCo, type))
             {
                 if (debugLog)
                 {
-                    Debug.Log("CheckIfCanSwitchSingle  1  [" + num2 + "," + yCo + "].type=" + _data[num2, yCo]);
+                    Debug.Log("CheckIfCanSwitchSingle  1  [" + pos + "," + yCo + "].type=" + _data[pos, yCo]);
                 }
 
-                num++;
+                sameCount++;
             }
             else
             {
-                num2 = -1;
+                pos = -1;
             }
         }
 
-        for (num2 = xCo + 1; num2 < _currentWindowStartRow + 10; num2++)
+        for (pos = xCo + 1; pos < _currentWindowStartRow + 10; pos++)
         {
-            if (IsCubeOfType2(num2, yCo, type))
+            if (IsCubeOfType2(pos, yCo, type))
             {
                 if (debugLog)
                 {
-                    Debug.Log("CheckIfCanSwitchSingle  2  [" + num2 + "," + yCo + "].type=" + _data[num2, yCo]);
+                    Debug.Log("CheckIfCanSwitchSingle  2  [" + pos + "," + yCo + "].type=" + _data[pos, yCo]);
                 }
-                num++;
+                sameCount++;
             }
             else
             {
-                num2 = 100;
+                pos = 100;
             }
         }
 
-        if (num >= 3)
+        if (sameCount >= 3)
         {
             flag = true;
         }
 
-        num = 1;
+        sameCount = 1;
         //判斷cube上面的是否可以消除
-        for (num2 = yCo - 1; num2 >= 0; num2--)
+        for (pos = yCo - 1; pos >= 0; pos--)
         {
-            if (IsCubeOfType2(xCo, num2, type))
+            if (IsCubeOfType2(xCo, pos, type))
             {
                 if (debugLog)
                 {
-                    Debug.Log("CheckIfCanSwitchSingle  3  [" + xCo + "," + num2 + "].type=" + _data[xCo, num2]);
+                    Debug.Log("CheckIfCanSwitchSingle  3  [" + xCo + "," + pos + "].type=" + _data[xCo, pos]);
                 }
-                num++;
+                sameCount++;
             }
             else
             {
-                num2 = -1;
+                pos = -1;
             }
         }
-        for (num2 = yCo + 1; num2 < colum; num2++)
+        for (pos = yCo + 1; pos < colum; pos++)
         {
-            if (IsCubeOfType2(xCo, num2, type))
+            if (IsCubeOfType2(xCo, pos, type))
             {
                 if (debugLog)
                 {
-                    Debug.Log("CheckIfCanSwitchSingle   4 [" + xCo + "," + num2 + "].type=" + _data[xCo, num2]);
+                    Debug.Log("CheckIfCanSwitchSingle   4 [" + xCo + "," + pos + "].type=" + _data[xCo, pos]);
                 }
-                num++;
+                sameCount++;
             }
             else
             {
-                num2 = 100;
+                pos = 100;
             }
         }
-        if (num >= 3)
+        if (sameCount >= 3)
         {
             flag = true;
         }

@@ -532,7 +532,7 @@ public partial class GameEngine : MonoBehaviour
 			StageManager.GetInstance().ColorSeqCount ++;			
 	}
 	
-	private void ShowFruitNumDragged(float x11,float y11)
+	private void ShowFruitNumDragged(float x,float y)
 	{
 		// Only for fruit story mode:
 		if(StageManager.GetInstance().StageMode != 9)

@@ -13,61 +13,61 @@ public partial class GameEngine : MonoBehaviour
   // powers caused by row match
   private void InvokeRowPowerAt(int xCo, int yCo)
   {
-    GameObject obj1 = Instantiate(cubePowerPiecePrefab) as GameObject;
-    obj1.transform.parent = _gamePanel.transform;
-    obj1.transform.localScale = new Vector3(1, 1, 1);
-    obj1.transform.localPosition = GetCubePosition(xCo, yCo);
-    CubePowerPieceScript pps1 =
-      (obj1.GetComponent(typeof(CubePowerPieceScript))) as CubePowerPieceScript;
-    pps1.SetDirection(3);
+    GameObject leftPieceObj = Instantiate(cubePowerPiecePrefab) as GameObject;
+    leftPieceObj.transform.parent = _gamePanel.transform;
+    leftPieceObj.transform.localScale = new Vector3(1, 1, 1);
+    leftPieceObj.transform.localPosition = GetCubePosition(xCo, yCo);
+    CubePowerPieceScript leftPiece =
+      (leftPieceObj.GetComponent(typeof(CubePowerPieceScript))) as CubePowerPieceScript;
+    leftPiece.SetDirection(3);
     if (Splashing) {
-      pps1.DestroyFlag = true;
+      leftPiece.DestroyFlag = true;
     }
-    obj1.name = "powerTag";
+    leftPieceObj.name = "powerTag";
 
-    GameObject obj2 = Instantiate(cubePowerPiecePrefab) as GameObject;
-    obj2.transform.parent = _gamePanel.transform;
-    obj2.transform.localScale = new Vector3(1, 1, 1);
-    obj2.transform.localPosition = GetCubePosition(xCo, yCo);
-    obj2.transform.Rotate(new Vector3(0, 0, 1), 180);
+    GameObject rightPieceObj = Instantiate(cubePowerPiecePrefab) as GameObject;
+    rightPieceObj.transform.parent = _gamePanel.transform;
+    rightPieceObj.transform.localScale = new Vector3(1, 1, 1);
+    rightPieceObj.transform.localPosition = GetCubePosition(xCo, yCo);
+    rightPieceObj.transform.Rotate(new Vector3(0, 0, 1), 180);
 
-    CubePowerPieceScript pps2 =
-      (obj2.GetComponent(typeof(CubePowerPieceScript))) as CubePowerPieceScript;
-    pps2.SetDirection(4);
+    CubePowerPieceScript rightPiece =
+      (rightPieceObj.GetComponent(typeof(CubePowerPieceScript))) as CubePowerPieceScript;
+    rightPiece.SetDirection(4);
     if (Splashing) {
-      pps2.DestroyFlag = true;
+      rightPiece.DestroyFlag = true;
     }
-    obj2.name = "powerTag";
+    rightPieceObj.name = "powerTag";
   }
 
   // powers caused by column match
   private void InvokeColumPowerAt(int xCo, int yCo)
   {
-    GameObject obj1 = Instantiate(cubePowerPiecePrefab) as GameObject;
-    obj1.transform.parent = _gamePanel.transform;
-    obj1.transform.localScale = new Vector3(1, 1, 1);
-    obj1.transform.localPosition = GetCubePosition(xCo, yCo);
-    obj1.transform.Rotate(new Vector3(0, 0, 1), 90);
-    CubePowerPieceScript pps1 =
-      (obj1.GetComponent(typeof(CubePowerPieceScript))) as CubePowerPieceScript;
-    pps1.SetDirection(1);
-    obj1.name = "powerTag";
+    GameObject upPieceObj = Instantiate(cubePowerPiecePrefab) as GameObject;
+    upPieceObj.transform.parent = _gamePanel.transform;
+    upPieceObj.transform.localScale = new Vector3(1, 1, 1);
+    upPieceObj.transform.localPosition = GetCubePosition(xCo, yCo);
+    upPieceObj.transform.Rotate(new Vector3(0, 0, 1), 90);
+    CubePowerPieceScript upPiece =
+      (upPieceObj.GetComponent(typeof(CubePowerPieceScript))) as CubePowerPieceScript;
+    upPiece.SetDirection(1);
+    upPieceObj.name = "powerTag";
     if (Splashing) {
-      pps1.DestroyFlag = true;
+      upPiece.DestroyFlag = true;
     }
 
-    GameObject obj2 = Instantiate(cubePowerPiecePrefab) as GameObject;
-    obj2.transform.parent = _gamePanel.transform;
-    obj2.transform.localScale = new Vector3(1, 1, 1);
-    obj2.transform.localPosition = GetCubePosition(xCo, yCo);
-    obj2.transform.Rotate(new Vector3(0, 0, 1), 270);
+    GameObject downPieceObj = Instantiate(cubePowerPiecePrefab) as GameObject;
+    downPieceObj.transform.parent = _gamePanel.transform;
+    downPieceObj.transform.localScale = new Vector3(1, 1, 1);
+    downPieceObj.transform.localPosition = GetCubePosition(xCo, yCo);
+    downPieceObj.transform.Rotate(new Vector3(0, 0, 1), 270);
 
-    CubePowerPieceScript pps2 =
-      (obj2.GetComponent(typeof(CubePowerPieceScript))) as CubePowerPieceScript;
-    pps2.SetDirection(2);
-    obj2.name = "powerTag";
+    CubePowerPieceScript downPiece =
+      (downPieceObj.GetComponent(typeof(CubePowerPieceScript))) as CubePowerPieceScript;
+    downPiece.SetDirection(2);
+    downPieceObj.name = "powerTag";
     if (Splashing) {
-      pps2.DestroyFlag = true;
+      downPiece.DestroyFlag = true;
     }
   }
 
@@ -93,7 +93,7 @@ public partial class GameEngine : MonoBehaviour
       GameObject obj = Instantiate(whiteJewelsFlyPrefab) as GameObject;
       obj.transform.parent = _gamePanel.transform;
       obj.transform.localPosition = GetCubePosition(xCo, yCo);
-      WhiteJewelsFlyingScript wjs =
+      WhiteJewelsFlyingScript flyScript =
         (obj.GetComponent(typeof(WhiteJewelsFlyingScript))) as WhiteJewelsFlyingScript;
       int txCo, tyCo;
       GameCube cube;
@@ -102,7 +102,7 @@ public partial class GameEngine : MonoBehaviour
         Destroy(obj);
         continue;
       }
-      wjs.SetTarget(txCo, tyCo, cube);
+      flyScript.SetTarget(txCo, tyCo, cube);
       _whiteJewelsFlying++;
     }
   }
@@ -121,8 +121,8 @@ public partial class GameEngine : MonoBehaviour
       UISprite us = (cubePowerObj.GetComponent(typeof(UISprite))) as UISprite;
       us.MakePixelPerfect();
     }
-    UISprite us2 = (cubePowerObj.GetComponent(typeof(UISprite))) as UISprite;
-    us2.spriteName = "power" + (power - 1);
+    UISprite powerSprite = (cubePowerObj.GetComponent(typeof(UISprite))) as UISprite;
+    powerSprite.spriteName = "power" + (power - 1);
     cubePowerObj.transform.localPosition = GetCubePosition(xCo, yCo);
     _cubePower = power;
     _cubePowerX = xCo;
@@ -830,11 +830,11 @@ public partial class GameEngine : MonoBehaviour
     return magicFactor;
   }
 
-  public void Shake(int samt)
+  public void Shake(int amount)
   {
     _shaking = true;
     shakeFrameIndex = 0;
-    shakeAmt = samt;
+    shakeAmt = amount;
     _shakeOrigPosition = _gamePanel.transform.localPosition;
   }
   public bool CheckDisappearAll()

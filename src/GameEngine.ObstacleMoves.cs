@@ -867,7 +867,7 @@ public partial class GameEngine : UnityEngine.MonoBehaviour
 
 		GameCube cubeScript;
 		bool switchable;
-		int v1, v2, v3, v4;
+		int targetX, targetY, portalX, portalY;
 
 		if (gameInitFinished)
 		{
@@ -900,23 +900,23 @@ public partial class GameEngine : UnityEngine.MonoBehaviour
 
 			cubeScript = cube.GetComponent(typeof(GameCube)) as GameCube;
 
-			if (debug && StageManager.GetInstance().BackgroundFrameVolumIn(xCo - 1, yCo, out v1, out v2))
+			if (debug && StageManager.GetInstance().BackgroundFrameVolumIn(xCo - 1, yCo, out targetX, out targetY))
 			{
-				UnityEngine.Debug.Log("There is a Volum Out [" + xCo + "," + yCo + "].pos = [" + v1 + "," + v2 + "]");
+				UnityEngine.Debug.Log("There is a Volum Out [" + xCo + "," + yCo + "].pos = [" + targetX + "," + targetY + "]");
 			}
 			// check if there is a cube out of background frame, send it to the volum front of this cube
-			if (StageManager.GetInstance().BackgroundFrameVolumIn(xCo - 1, yCo, out v1, out v2) && IsEmptyCube(v1, v2))
+			if (StageManager.GetInstance().BackgroundFrameVolumIn(xCo - 1, yCo, out targetX, out targetY) && IsEmptyCube(targetX, targetY))
 			{
 				if (debug)
 				{
-					UnityEngine.Debug.Log("Volum Out [" + xCo + "," + yCo + "].pos = [" + v1 + "," + v2 + "]");
+					UnityEngine.Debug.Log("Volum Out [" + xCo + "," + yCo + "].pos = [" + targetX + "," + targetY + "]");
 				}
 				_data[xCo, yCo] = 0;
 				_cubeData[xCo, yCo] = null;
 
-				cubeScript.SetGameCoordinate(v1, v2);
+				cubeScript.SetGameCoordinate(targetX, targetY);
 				UnityEngine.Vector3 Source = GetCubePosition(xCo, yCo);
-				UnityEngine.Vector3 Dest = GetCubePosition(v1, v2);
+				UnityEngine.Vector3 Dest = GetCubePosition(targetX, targetY);
 				cubeScript.StartMoveVolution(4, new UnityEngine.Vector3(Source.x, Source.y - (tileHeight / 2), Source.z), new UnityEngine.Vector3(Dest.x, Dest.y + (tileHeight / 2), Dest.z));
 				FallOneLevel(xCo, yCo);
 				return;
@@ -939,7 +939,7 @@ public partial class GameEngine : UnityEngine.MonoBehaviour
 
 		GameCube gameCubeScript = _cubeData[xCo, yCo].GetComponent(typeof(GameCube)) as GameCube;
 
-		if (type == 64 && xCo == StageManager.GetInstance().GetBottomRow(yCo) && StageManager.GetInstance().BackgroundFrameVolumIn(xCo - 1, yCo, out v3, out v4) == false)
+		if (type == 64 && xCo == StageManager.GetInstance().GetBottomRow(yCo) && StageManager.GetInstance().BackgroundFrameVolumIn(xCo - 1, yCo, out portalX, out portalY) == false)
 		{
 			gameCubeScript = _cubeData[xCo, yCo].GetComponent(typeof(GameCube)) as GameCube;
 			gameCubeScript.PendingDiamondGather();
@@ -951,9 +951,9 @@ public partial class GameEngine : UnityEngine.MonoBehaviour
 			if (_switchingCount >= 2)
 			{
 				// check if this switch is valid
-				var v5 = CheckDisappear(_switchingCube1X, _switchingCube1Y);
-				var v6 = CheckDisappear(_switchingCube2X, _switchingCube2Y);
-				if (v5 || v6)
+				var firstMatches = CheckDisappear(_switchingCube1X, _switchingCube1Y);
+				var secondMatches = CheckDisappear(_switchingCube2X, _switchingCube2Y);
+				if (firstMatches || secondMatches)
 				{
 					_switchingPass = true;
 					if (_userDragFlag == true)
