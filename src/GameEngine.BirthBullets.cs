@@ -37,7 +37,7 @@ public partial class GameEngine : MonoBehaviour {
 
         UISprite sprite = (tmp.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite);
         sprite.spriteName = "CubeIceHeartGather";
-        sprite.depth = GAME_CLEAR_FRAME_COUNTS;
+        sprite.depth = GATHER_BULLET_DEPTH;
     }
     public void BirthAEggyBulletRandom(int xCo, int yCo, Vector3 cubePos) {
         if (!StageManager.GetInstance().IsGatherEggy()) {
@@ -76,7 +76,7 @@ public partial class GameEngine : MonoBehaviour {
         UISprite sprite = (tmp.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite);
         sprite.spriteName = "CubeEggy-4";
         sprite.MakePixelPerfect();
-        sprite.depth = GAME_CLEAR_FRAME_COUNTS;
+        sprite.depth = GATHER_BULLET_DEPTH;
     }
     public void BirthBallBulletRandom(int xCo, int yCo, Vector3 cubePos, int count, int cType) {
         if (!StageManager.GetInstance().IsGatherBall()) {
@@ -115,7 +115,7 @@ public partial class GameEngine : MonoBehaviour {
 
             UISprite sprite = (tmp.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite);
             sprite.spriteName = "CubeBallGather";
-            sprite.depth = GAME_CLEAR_FRAME_COUNTS;
+            sprite.depth = GATHER_BULLET_DEPTH;
         }
     }
     public void BirthDriftingBottleBulletRandom(int xCo, int yCo, Vector3 cubePos, int count, int cType) {
@@ -155,7 +155,7 @@ public partial class GameEngine : MonoBehaviour {
 
             UISprite sprite = (tmp.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite);
             sprite.spriteName = "CubeDriftingBottleGather";
-            sprite.depth = GAME_CLEAR_FRAME_COUNTS;
+            sprite.depth = GATHER_BULLET_DEPTH;
         }
     }
     public void BirthSailBoatBulletRandom(int xCo, int yCo, int direction) {
@@ -378,7 +378,7 @@ public partial class GameEngine : MonoBehaviour {
 
             UISprite sprite = (tmp.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite);
             sprite.spriteName = "CubePigGather";
-            sprite.depth = GAME_CLEAR_FRAME_COUNTS;
+            sprite.depth = GATHER_BULLET_DEPTH;
         }
     }
     public void BirthANormalCubeBulletRandom(int xCo, int yCo, Vector3 cubePos, int cType) {
@@ -426,7 +426,7 @@ public partial class GameEngine : MonoBehaviour {
 
             UISprite sprite = (tmp.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite);
             sprite.spriteName = "Cube" + cType + "Gather";
-            sprite.depth = GAME_CLEAR_FRAME_COUNTS;
+            sprite.depth = GATHER_BULLET_DEPTH;
         }
     }
     public void GrowHoneyRandom(int xCo, int yCo) {

@@ -50,7 +50,7 @@ public partial class GameEngine : MonoBehaviour
             }
             UISprite s = tempObject1.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
             s.spriteName = "CandyBullet" + cType.ToString();
-            s.depth = GAME_CLEAR_FRAME_COUNTS;
+            s.depth = GATHER_BULLET_DEPTH;
         }
     }
 
@@ -103,7 +103,7 @@ public partial class GameEngine : MonoBehaviour
             }
             UISprite s = tempObject1.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
             s.spriteName = "CubeLightOn";
-            s.depth = GAME_CLEAR_FRAME_COUNTS;
+            s.depth = GATHER_BULLET_DEPTH;
         }
     }
 
@@ -160,7 +160,7 @@ public partial class GameEngine : MonoBehaviour
         {
             s.spriteName = "CubeHat_" + cType.ToString() + "Gather";
         }
-        s.depth = GAME_CLEAR_FRAME_COUNTS;
+        s.depth = GATHER_BULLET_DEPTH;
     }
 
     public void BirthABowlingRandom(int xCo, int yCo, Vector3 cubePos)
@@ -209,7 +209,7 @@ public partial class GameEngine : MonoBehaviour
         }
         UISprite s = tempObject1.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
         s.spriteName = "CubeBowling-Gather";
-        s.depth = GAME_CLEAR_FRAME_COUNTS;
+        s.depth = GATHER_BULLET_DEPTH;
     }
 
     public void BirthAPanRandom(int xCo, int yCo, Vector3 cubePos)
@@ -258,7 +258,7 @@ public partial class GameEngine : MonoBehaviour
         }
         UISprite s = tempObject1.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
         s.spriteName = "CubePanGather";
-        s.depth = GAME_CLEAR_FRAME_COUNTS;
+        s.depth = GATHER_BULLET_DEPTH;
     }
 
     public void BirthABearRandom(int xCo, int yCo, Vector3 cubePos)
@@ -307,7 +307,7 @@ public partial class GameEngine : MonoBehaviour
         }
         UISprite s = tempObject1.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
         s.spriteName = "CubeBearGather";
-        s.depth = GAME_CLEAR_FRAME_COUNTS;
+        s.depth = GATHER_BULLET_DEPTH;
     }
 
     public void BirthAWindmillRandom(int xCo, int yCo, Vector3 cubePos, int cType)
@@ -357,7 +357,7 @@ public partial class GameEngine : MonoBehaviour
         }
         UISprite s = tempObject1.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
         s.spriteName = "CubeWindmill-full";
-        s.depth = GAME_CLEAR_FRAME_COUNTS;
+        s.depth = GATHER_BULLET_DEPTH;
     }
 
     public void BirthAPiggyBulletRandom(int xCo, int yCo, Vector3 cubePos)
@@ -406,7 +406,7 @@ public partial class GameEngine : MonoBehaviour
         }
         UISprite s = tempObject1.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
         s.spriteName = "CubePiggyGather";
-        s.depth = GAME_CLEAR_FRAME_COUNTS;
+        s.depth = GATHER_BULLET_DEPTH;
     }
 
     public void BirthASpreadIceBulletRandom(int xCo, int yCo, Vector3 cubePos)
@@ -455,7 +455,7 @@ public partial class GameEngine : MonoBehaviour
         }
         UISprite s = tempObject1.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
         s.spriteName = "CubeSpreadIce";
-        s.depth = GAME_CLEAR_FRAME_COUNTS;
+        s.depth = GATHER_BULLET_DEPTH;
     }
 
     public void BirthAFoamBulletRandom(int xCo, int yCo, Vector3 cubePos, int cubeType)
@@ -511,7 +511,7 @@ public partial class GameEngine : MonoBehaviour
         {
             s.spriteName = "CubeFoam_" + cubeType + "_1";
         }
-        s.depth = GAME_CLEAR_FRAME_COUNTS;
+        s.depth = GATHER_BULLET_DEPTH;
     }
 
     public void BirthAFoamFixBulletRandom(int xCo, int yCo, Vector3 cubePos)
@@ -560,7 +560,7 @@ public partial class GameEngine : MonoBehaviour
         }
         UISprite s = tempObject1.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
         s.spriteName = "CubeFoam_Fix_1";
-        s.depth = GAME_CLEAR_FRAME_COUNTS;
+        s.depth = GATHER_BULLET_DEPTH;
     }
 
     public void BirthASuperBlockBulletRandom(int xCo, int yCo, Vector3 cubePos)
@@ -609,7 +609,7 @@ public partial class GameEngine : MonoBehaviour
         }
         UISprite s = tempObject1.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
         s.spriteName = "CubePowerSuper";
-        s.depth = GAME_CLEAR_FRAME_COUNTS;
+        s.depth = GATHER_BULLET_DEPTH;
     }
 
     public void BirthABomb5BulletRandom(int xCo, int yCo, Vector3 cubePos)
@@ -658,7 +658,7 @@ public partial class GameEngine : MonoBehaviour
         }
         UISprite s = tempObject1.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
         s.spriteName = "CubePowerBomb5";
-        s.depth = GAME_CLEAR_FRAME_COUNTS;
+        s.depth = GATHER_BULLET_DEPTH;
     }
 
     public void BirthAUFOBulletRandom(int xCo, int yCo, Vector3 cubePos)
@@ -708,6 +708,6 @@ public partial class GameEngine : MonoBehaviour
         }
         UISprite s = tempObject1.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
         s.spriteName = "CubeUFOGather";
-        s.depth = GAME_CLEAR_FRAME_COUNTS;
+        s.depth = GATHER_BULLET_DEPTH;
     }
 }

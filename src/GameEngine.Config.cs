@@ -2,8 +2,7 @@ using UnityEngine;
 
 public partial class GameEngine : MonoBehaviour {
 
-	// Constants. Several stand for a literal in places unrelated to their names (a sound volume, a
-	// sprite depth, a cube type, a stage number), and those uses fix their values.
+	// Constants.
 	private const int PENDING_CHECK_FRAME_GAP = 25;
 	private const int VIEW_WINDOW_MOVE_INIT_SPEED = 100;
 	private const int GAME_CLEAR_FRAME_COUNTS = 200;
@@ -13,6 +12,17 @@ public partial class GameEngine : MonoBehaviour {
 	private const float SPEED_FACTOR_ACC = 0.1f;
 	private const float SPEED_MAX = 1.0f;
 	private const float SHAKE_BACK_FACTOR = 0.3f;
+	private const int SE_VOLUME = 100;
+	private const int BGM_VOLUME = 100;
+	private const int POWER_TIPS_FRAME_COUNT = 100;
+	private const int FRUIT_BASE_SCORE = 100;
+	private const int STAGE_TIER_1 = 100;
+	private const int STAGE_TIER_2 = 200;
+	private const int GATHER_BULLET_DEPTH = 200;
+	private const int BOMB_BIRTH_RANGE = 30;
+	private const int STAGE_MODE_BOSS = 13;
+	private const float EFFECT_Z_OFFSET = 0.1f;
+	private const float SQUARE_POWER_LAST_SECONDS = 0.3f;
 
 	private const string PURCHASE_TOTAL_AMT_RECORD = "PurchaseTotalAmtRecord";
 	private const string PURCHASE_TOTAL_TIMES_RECORD = "PurchaseTotalTimesRecord";

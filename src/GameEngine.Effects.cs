@@ -186,7 +186,7 @@ public partial class GameEngine : MonoBehaviour {
 		GameObject effObj = GameObject.Instantiate(mudDowngradePrefab) as GameObject;
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
-		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 		effObj.transform.localPosition = new Vector3 (effObj.transform.localPosition.x + tileWidth / 2,
 			effObj.transform.localPosition.y + tileHeight / 2,
 			effObj.transform.localPosition.z);
@@ -197,7 +197,7 @@ public partial class GameEngine : MonoBehaviour {
 		GameObject effObj = GameObject.Instantiate(borderDowngradePrefab) as GameObject;
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
-		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 		effObj.transform.localPosition = new Vector3 (effObj.transform.localPosition.x + tileWidth / 2,
 			effObj.transform.localPosition.y + tileHeight / 2,
 			effObj.transform.localPosition.z);
@@ -208,7 +208,7 @@ public partial class GameEngine : MonoBehaviour {
 		GameObject effObj = GameObject.Instantiate(DestroySandEffectPrefab) as GameObject;
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
-		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 		effObj.transform.localPosition = new Vector3 (effObj.transform.localPosition.x + tileWidth / 2,
 			effObj.transform.localPosition.y + tileHeight / 2,
 			effObj.transform.localPosition.z);
@@ -219,51 +219,51 @@ public partial class GameEngine : MonoBehaviour {
 		GameObject effObj = GameObject.Instantiate(GameTopBannerView.GetInstance().gatherStarPrefab) as GameObject;
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
-		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 	}
 
 	public void PlayCandyPotBreakEffect(Vector3 worldPos,int potType){
 		GameObject effObj = GameObject.Instantiate(candyPotBreakPrefab) as GameObject;
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
-		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 
 		switch(potType){
 			case 1:
 				effObj = GameObject.Instantiate(candyPotCoverBreakPrefab1) as GameObject;
 				effObj.transform.parent = _gamePanel.transform;			
 				effObj.transform.localScale = new Vector3(1,1,1);
-				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 				break;
 			case 2:
 				effObj = GameObject.Instantiate(candyPotCoverBreakPrefab2) as GameObject;
 				effObj.transform.parent = _gamePanel.transform;			
 				effObj.transform.localScale = new Vector3(1,1,1);
-				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 				break;
 			case 3:
 				effObj = GameObject.Instantiate(candyPotCoverBreakPrefab3) as GameObject;
 				effObj.transform.parent = _gamePanel.transform;			
 				effObj.transform.localScale = new Vector3(1,1,1);
-				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 				break;
 			case 4:
 				effObj = GameObject.Instantiate(candyPotCoverBreakPrefab4) as GameObject;
 				effObj.transform.parent = _gamePanel.transform;			
 				effObj.transform.localScale = new Vector3(1,1,1);
-				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 				break;
 			case 5:
 				effObj = GameObject.Instantiate(candyPotCoverBreakPrefab5) as GameObject;
 				effObj.transform.parent = _gamePanel.transform;			
 				effObj.transform.localScale = new Vector3(1,1,1);
-				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 				break;
 			case 6:
 				effObj = GameObject.Instantiate(candyPotCoverBreakPrefab6) as GameObject;
 				effObj.transform.parent = _gamePanel.transform;			
 				effObj.transform.localScale = new Vector3(1,1,1);
-				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 				break;
 		}
 
@@ -277,7 +277,7 @@ public partial class GameEngine : MonoBehaviour {
 		GameObject effObj = GameObject.Instantiate(flowerDowngradePrefab) as GameObject;
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
-		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 		MusicManager.GetInstance().PlaySE(45, 100, 4);
 	}
 
@@ -285,7 +285,7 @@ public partial class GameEngine : MonoBehaviour {
 		GameObject effObj = GameObject.Instantiate(iceStormEffectPrefab) as GameObject;
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
-		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 		MusicManager.GetInstance().PlaySE(45, 100, 4);
 	}
 
@@ -293,35 +293,35 @@ public partial class GameEngine : MonoBehaviour {
 		GameObject effObj = GameObject.Instantiate(spreadIceBreakPrefab) as GameObject;
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
-		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 	}
 
 	public void PlayUFODestroyEffect(Vector3 worldPos){
 		GameObject effObj = GameObject.Instantiate (destroyUFOPrefab) as GameObject;
 		effObj.transform.parent = _gamePanel.transform;
 		effObj.transform.localScale = new Vector3 (1, 1, 1);
-		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 	}
 
 	public void PlayWindmillDestroyEffect(Vector3 worldPos){
 		GameObject effObj = GameObject.Instantiate(destroyWindmillPrefab) as GameObject;
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
-		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 	}
 
 	public void PlayFoamDowngradeEffect(Vector3 worldPos){
 		GameObject effObj = GameObject.Instantiate(downgradeFoamPrefab) as GameObject;
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
-		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 	}
 
 	public void PlayFoamFixDowngradeEffect(Vector3 worldPos){
 		GameObject effObj = GameObject.Instantiate(downgradeFoamPrefab) as GameObject;
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
-		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 	}
 
 	public void PlayFoamDestroyEffect(Vector3 worldPos,int cubeType){
@@ -331,43 +331,43 @@ public partial class GameEngine : MonoBehaviour {
 				effObj = GameObject.Instantiate(destroyFoamEffectNormalPrefab) as GameObject;
 				effObj.transform.parent = _gamePanel.transform;			
 				effObj.transform.localScale = new Vector3(1,1,1);
-				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 				break;
 			case 1:
 				effObj = GameObject.Instantiate(destroyFoamEffect1Prefab) as GameObject;
 				effObj.transform.parent = _gamePanel.transform;			
 				effObj.transform.localScale = new Vector3(1,1,1);
-				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 				break;
 			case 2:
 				effObj = GameObject.Instantiate(destroyFoamEffect2Prefab) as GameObject;
 				effObj.transform.parent = _gamePanel.transform;			
 				effObj.transform.localScale = new Vector3(1,1,1);
-				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 				break;
 			case 3:
 				effObj = GameObject.Instantiate(destroyFoamEffect3Prefab) as GameObject;
 				effObj.transform.parent = _gamePanel.transform;			
 				effObj.transform.localScale = new Vector3(1,1,1);
-				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 				break;
 			case 4:
 				effObj = GameObject.Instantiate(destroyFoamEffect4Prefab) as GameObject;
 				effObj.transform.parent = _gamePanel.transform;			
 				effObj.transform.localScale = new Vector3(1,1,1);
-				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 				break;
 			case 5:
 				effObj = GameObject.Instantiate(destroyFoamEffect5Prefab) as GameObject;
 				effObj.transform.parent = _gamePanel.transform;			
 				effObj.transform.localScale = new Vector3(1,1,1);
-				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 				break;
 			case 6:
 				effObj = GameObject.Instantiate(destroyFoamEffect6Prefab) as GameObject;
 				effObj.transform.parent = _gamePanel.transform;			
 				effObj.transform.localScale = new Vector3(1,1,1);
-				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 				break;
 		}
 	}
@@ -376,21 +376,21 @@ public partial class GameEngine : MonoBehaviour {
 		GameObject effObj = GameObject.Instantiate(destroyFoamFixPrefab) as GameObject;
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
-		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 	}
 
 	public void PlayMushroomDowngradeEffect1(Vector3 worldPos){
 		GameObject effObj = GameObject.Instantiate(mushroomDowngradePrefab) as GameObject;
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
-		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 	}
 
 	public void PlayMushroomDowngradeEffect(Vector3 worldPos){
 		GameObject effObj = GameObject.Instantiate(mushroomDowngradePrefab) as GameObject;
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
-		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 		effObj.transform.localPosition = new Vector3 (effObj.transform.localPosition.x + tileWidth / 2,
 			effObj.transform.localPosition.y + tileHeight / 2,
 			effObj.transform.localPosition.z);
@@ -401,7 +401,7 @@ public partial class GameEngine : MonoBehaviour {
 		GameObject effObj = GameObject.Instantiate(bowlingBallDropPrefab) as GameObject;
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
-		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 		MusicManager.GetInstance().PlaySE(45, 100, 4);
 	}
 
@@ -409,7 +409,7 @@ public partial class GameEngine : MonoBehaviour {
 		GameObject effObj = GameObject.Instantiate(bowlingBreakPrefab) as GameObject;
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
-		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 		MusicManager.GetInstance().PlaySE(45, 100, 4);
 	}
 
@@ -417,7 +417,7 @@ public partial class GameEngine : MonoBehaviour {
 		GameObject effObj = GameObject.Instantiate(twoLightBreakPrefab) as GameObject;
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
-		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 		MusicManager.GetInstance().PlaySE(45, 100, 4);
 	}
 
@@ -428,37 +428,37 @@ public partial class GameEngine : MonoBehaviour {
 			effObj = GameObject.Instantiate (driftingBottleDowngradePrefab1) as GameObject;
 			effObj.transform.parent = _gamePanel.transform;
 			effObj.transform.localScale = new Vector3 (1, 1, 1);
-			effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+			effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 			break;
 		case 2:
 			effObj = GameObject.Instantiate(driftingBottleDowngradePrefab2) as GameObject;
 			effObj.transform.parent = _gamePanel.transform;			
 			effObj.transform.localScale = new Vector3(1,1,1);
-			effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+			effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 			break;
 		case 3:
 			effObj = GameObject.Instantiate(driftingBottleDowngradePrefab3) as GameObject;
 			effObj.transform.parent = _gamePanel.transform;			
 			effObj.transform.localScale = new Vector3(1,1,1);
-			effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+			effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 			break;
 		case 4:
 			effObj = GameObject.Instantiate(driftingBottleDowngradePrefab4) as GameObject;
 			effObj.transform.parent = _gamePanel.transform;			
 			effObj.transform.localScale = new Vector3(1,1,1);
-			effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+			effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 			break;
 		case 5:
 			effObj = GameObject.Instantiate(driftingBottleDowngradePrefab5) as GameObject;
 			effObj.transform.parent = _gamePanel.transform;			
 			effObj.transform.localScale = new Vector3(1,1,1);
-			effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+			effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 			break;
 		default:
 			effObj = GameObject.Instantiate(driftingBottleDowngradePrefab6) as GameObject;
 			effObj.transform.parent = _gamePanel.transform;			
 			effObj.transform.localScale = new Vector3(1,1,1);
-			effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+			effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 			break;
 		}
 		MusicManager.GetInstance().PlaySE(45, 100, 4);
@@ -468,7 +468,7 @@ public partial class GameEngine : MonoBehaviour {
 		GameObject effObj = GameObject.Instantiate(driftingBottleBreakPrefab) as GameObject;
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
-		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 		MusicManager.GetInstance().PlaySE(45, 100, 4);
 	}
 

@@ -392,7 +392,7 @@ public partial class GameEngine : MonoBehaviour{
 			}
 			else
 			{
-				script.FruitScore = VIEW_WINDOW_MOVE_INIT_SPEED + 10 * scoreFactor;
+				script.FruitScore = FRUIT_BASE_SCORE + 10 * scoreFactor;
 			}
 			script.LastEggScript = lastScript;
 			script.DestroyMeNormal(0);

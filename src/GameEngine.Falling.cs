@@ -32,8 +32,8 @@ public partial class GameEngine : MonoBehaviour
         }
         objPD.transform.parent = _gamePanel.transform;
         objPD.transform.localScale = new Vector3(1f, 1f, 1f);
-        objPD.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
-        MusicManager.GetInstance().PlaySE(45, VIEW_WINDOW_MOVE_INIT_SPEED, 4);
+        objPD.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
+        MusicManager.GetInstance().PlaySE(45, SE_VOLUME, 4);
     }
 
     public void PlayPanBreakEffect(Vector3 worldPos)
@@ -42,8 +42,8 @@ public partial class GameEngine : MonoBehaviour
         objPD = Instantiate(panBreakEffectPrefab) as GameObject;
         objPD.transform.parent = _gamePanel.transform;
         objPD.transform.localScale = new Vector3(1f, 1f, 1f);
-        objPD.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
-        MusicManager.GetInstance().PlaySE(45, VIEW_WINDOW_MOVE_INIT_SPEED, 4);
+        objPD.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
+        MusicManager.GetInstance().PlaySE(45, SE_VOLUME, 4);
     }
 
     public void PlayBearDropEffect(Vector3 worldPos)
@@ -52,8 +52,8 @@ public partial class GameEngine : MonoBehaviour
         objBD = Instantiate(bearDropEffectPrefab) as GameObject;
         objBD.transform.parent = _gamePanel.transform;
         objBD.transform.localScale = new Vector3(1f, 1f, 1f);
-        objBD.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
-        MusicManager.GetInstance().PlaySE(52, VIEW_WINDOW_MOVE_INIT_SPEED, 4);
+        objBD.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
+        MusicManager.GetInstance().PlaySE(52, SE_VOLUME, 4);
     }
 
     public void PlayEggyDowngradeEffect(Vector3 worldPos)
@@ -66,8 +66,8 @@ public partial class GameEngine : MonoBehaviour
         objEnemyDG = Instantiate(enemyDowngradePrefab) as GameObject;
         objEnemyDG.transform.parent = _gamePanel.transform;
         objEnemyDG.transform.localScale = new Vector3(1f, 1f, 1f);
-        objEnemyDG.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
-        MusicManager.GetInstance().PlaySE(45, VIEW_WINDOW_MOVE_INIT_SPEED, 4);
+        objEnemyDG.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
+        MusicManager.GetInstance().PlaySE(45, SE_VOLUME, 4);
     }
 
     public void PlaySnowEffect(Vector3 worldPos)
@@ -76,7 +76,7 @@ public partial class GameEngine : MonoBehaviour
         snowEffect = Instantiate(snowDowngradePrefab) as GameObject;
         snowEffect.transform.parent = _gamePanel.transform;
         snowEffect.transform.localScale = new Vector3(1f, 1f, 1f);
-        snowEffect.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+        snowEffect.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
     }
 
     public void PlayPiggyDowngradeEffect(Vector3 worldPos, int magicIndex)
@@ -96,8 +96,8 @@ public partial class GameEngine : MonoBehaviour
         }
         piggyEffect.transform.parent = _gamePanel.transform;
         piggyEffect.transform.localScale = new Vector3(1f, 1f, 1f);
-        piggyEffect.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
-        MusicManager.GetInstance().PlaySE(45, VIEW_WINDOW_MOVE_INIT_SPEED, 4);
+        piggyEffect.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
+        MusicManager.GetInstance().PlaySE(45, SE_VOLUME, 4);
     }
 
     private void CheckDestroyTypeWall(int xCo, int yCo, int cubeType, int direction)
@@ -991,7 +991,7 @@ public partial class GameEngine : MonoBehaviour
         _gamePlaying = false;
         _pendingCheckFruitsMoveFlag = false;
 
-        MusicManager.GetInstance().PlayBGM(3, VIEW_WINDOW_MOVE_INIT_SPEED);
+        MusicManager.GetInstance().PlayBGM(3, BGM_VOLUME);
 
         GameTopBannerView.GetInstance().HideWindowIM();
 

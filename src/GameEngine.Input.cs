@@ -211,13 +211,13 @@ public partial class GameEngine : MonoBehaviour
 					SetCubePowerShadowByColum(yCo+3);					
 				break;
 
-			// Counts 9 to 16, together with the BLOCKS_POWER_BOMB3 label, mark every row and every
-			// column. A count that matches no label marks nothing beyond the reset.
+			// Counts 9 to 16 mark every row and every column. A count that matches no label marks
+			// nothing beyond the reset.
 			case 9:
 			case 10:
 			case 11:
 			case 12:
-			case BLOCKS_POWER_BOMB3:
+			case 13:
 			case 14:
 			case 15:
 			case 16:
@@ -645,8 +645,8 @@ public partial class GameEngine : MonoBehaviour
 					{
 						MusicManager.GetInstance().PlayButtonClickSound();	
 					}
-					// View 4 switches to the view numbered by the BLOCKS_POWER_BOMB3 constant.
-					UIManager.GetInstance().ShowView(GameEngine.BLOCKS_POWER_BOMB3);					
+					// View 4 switches to the main menu view.
+					UIManager.GetInstance().ShowView(UIManager.MAIN_MENU_VIEW);					
 					return;
 				case 1:
 				case 13:

@@ -495,9 +495,9 @@ public partial class GameEngine : MonoBehaviour
 
     timeMode = true;
 
-    if (UserManager.GetInstance().Stage < VIEW_WINDOW_MOVE_INIT_SPEED) {
+    if (UserManager.GetInstance().Stage < STAGE_TIER_1) {
       timeLimit = 300; //计时模式的初始时间值
-    } else if (UserManager.GetInstance().Stage < GAME_CLEAR_FRAME_COUNTS) {
+    } else if (UserManager.GetInstance().Stage < STAGE_TIER_2) {
       timeLimit = 330;
     } else if (UserManager.GetInstance().Stage < 300) {
       timeLimit = 360;
@@ -804,21 +804,21 @@ public partial class GameEngine : MonoBehaviour
       return rd;
     }
 
-    if (!InState(1) && _stageBomb1Flag && UnityEngine.Random.Range(1, GAME_REINIT_FRAME_COUNT) == 2) {
+    if (!InState(1) && _stageBomb1Flag && UnityEngine.Random.Range(1, BOMB_BIRTH_RANGE) == 2) {
       rd = 111;
       return rd;
     }
-    if (!InState(1) && _stageBomb2Flag && UnityEngine.Random.Range(1, GAME_REINIT_FRAME_COUNT) == 2) {
+    if (!InState(1) && _stageBomb2Flag && UnityEngine.Random.Range(1, BOMB_BIRTH_RANGE) == 2) {
       rd = 136;
       return rd;
     }
-    if (!InState(1) && _stageBomb3Flag && UnityEngine.Random.Range(1, GAME_REINIT_FRAME_COUNT) == 2) {
+    if (!InState(1) && _stageBomb3Flag && UnityEngine.Random.Range(1, BOMB_BIRTH_RANGE) == 2) {
       rd = 161;
       return rd;
     }
 
     if (!InState(1) && StageManager.GetInstance().cubeTypeCount >= 5 && _stageBomb5Flag &&
-        UnityEngine.Random.Range(1, GAME_REINIT_FRAME_COUNT) == 2) {
+        UnityEngine.Random.Range(1, BOMB_BIRTH_RANGE) == 2) {
       rd = 186;
       return rd;
     }

@@ -587,13 +587,13 @@ public partial class GameEngine : MonoBehaviour {
 				}
 			}
 			MessageWindow.GetInstance().CloseTrainingBanner();
-			StartCoroutine ("PowerLast", SHAKE_BACK_FACTOR);
+			StartCoroutine ("PowerLast", SQUARE_POWER_LAST_SECONDS);
 			
 			break;
 		case (int)GameCube.CommandPower.POWER_FLASHEXTENDPSQURE:
 		{
             tScript.FruitScore = 800;
-			MusicManager.GetInstance().PlaySE(42, VIEW_WINDOW_MOVE_INIT_SPEED, 4);
+			MusicManager.GetInstance().PlaySE(42, SE_VOLUME, 4);
 			for (int i = xCo + 2; i>= xCo - 2; i--) {
 				for(int j = yCo + 2;j >= yCo - 2; j--)
 				{
@@ -608,7 +608,7 @@ public partial class GameEngine : MonoBehaviour {
         
 		case (int)GameCube.CommandPower.POWER_ALL_SAME:
 			{
-                MusicManager.GetInstance().PlaySE(44, VIEW_WINDOW_MOVE_INIT_SPEED, 4);
+                MusicManager.GetInstance().PlaySE(44, SE_VOLUME, 4);
 
 				foreach(GameObject obj in allCubes)
 				{
@@ -645,7 +645,7 @@ public partial class GameEngine : MonoBehaviour {
 		case (int)GameCube.CommandPower.POWER_SAME_TYPE:
 		{
             
-            MusicManager.GetInstance().PlaySE(44, VIEW_WINDOW_MOVE_INIT_SPEED, 4);
+            MusicManager.GetInstance().PlaySE(44, SE_VOLUME, 4);
             
             
             int superPowerCubeType = UnityEngine.Random.Range(1, _cubeTypeCount+1);//default same type
@@ -707,12 +707,12 @@ public partial class GameEngine : MonoBehaviour {
 			break;
             
 		case (int)GameCube.CommandPower.POWER_COLUM:
-			MusicManager.GetInstance().PlaySE(43, VIEW_WINDOW_MOVE_INIT_SPEED, 4);
+			MusicManager.GetInstance().PlaySE(43, SE_VOLUME, 4);
 			InvokeColumPowerAt(xCo, yCo);
 			break;
 			
 		case (int)GameCube.CommandPower.POWER_ROW:
-			MusicManager.GetInstance().PlaySE(43, VIEW_WINDOW_MOVE_INIT_SPEED, 4);
+			MusicManager.GetInstance().PlaySE(43, SE_VOLUME, 4);
 			InvokeRowPowerAt(xCo, yCo);
 			break;
 			

@@ -538,7 +538,7 @@ public partial class GameEngine : MonoBehaviour
 		
 		spreadBullet.transform.parent = _gamePanel.transform;
 		spreadBullet.transform.localScale = new Vector3 (1.0f, 1.0f, 1.0f);
-		spreadBullet.transform.position = new Vector3(srcCube.transform.position.x, srcCube.transform.position.y, srcCube.transform.position.z - SPEED_FACTOR_ACC );
+		spreadBullet.transform.position = new Vector3(srcCube.transform.position.x, srcCube.transform.position.y, srcCube.transform.position.z - EFFECT_Z_OFFSET );
 		
 		SpreadIceBulletScript bulletScript = spreadBullet.GetComponent(typeof(SpreadIceBulletScript)) as SpreadIceBulletScript;
 		

@@ -711,7 +711,7 @@ public partial class GameEngine : UnityEngine.MonoBehaviour
 		CheckSunOutput();
 		CheckBombCounter();
 
-		if (StageManager.GetInstance().StageMode == BLOCKS_POWER_BOMB3)
+		if (StageManager.GetInstance().StageMode == STAGE_MODE_BOSS)
 		{
 			return;
 		}

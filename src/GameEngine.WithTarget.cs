@@ -119,7 +119,7 @@ public partial class GameEngine : MonoBehaviour {
 			foreach (GameObject obj in allCubes) {
 				GameCube tempCube = obj.GetComponent (typeof(GameCube)) as GameCube;
 				if (tempCube.GetPrevX () == xCo && tempCube.GetPrevY () == yCo && tempCube.IsWhiteMineCube ()) {
-					MusicManager.GetInstance ().PlaySE (21, VIEW_WINDOW_MOVE_INIT_SPEED, 2);
+					MusicManager.GetInstance ().PlaySE (21, SE_VOLUME, 2);
 					tempCube.DestroyMeByPower (false);
 					break;
 				}
@@ -134,7 +134,7 @@ public partial class GameEngine : MonoBehaviour {
 			if (cubesTypeReflection[xCo, yCo] > 0 && cubesScriptReflection[xCo, yCo] != null) {
 				GameCube tempCube = cubesScriptReflection [xCo, yCo];
 				if (tempCube.IsWhiteMineCube ()) {
-					MusicManager.GetInstance ().PlaySE (21, VIEW_WINDOW_MOVE_INIT_SPEED, 2);
+					MusicManager.GetInstance ().PlaySE (21, SE_VOLUME, 2);
 					tempCube.DestroyMeByPower (false);
 					return;
 				}
@@ -607,7 +607,7 @@ public partial class GameEngine : MonoBehaviour {
 				GameCube tempCube = obj.GetComponent (typeof(GameCube)) as GameCube;
 				if(tempCube.GetPrevX() == xCo && tempCube.GetPrevY() == yCo && tempCube.IsPigCube())
 				{
-					MusicManager.GetInstance().PlaySE(21, VIEW_WINDOW_MOVE_INIT_SPEED, 2);
+					MusicManager.GetInstance().PlaySE(21, SE_VOLUME, 2);
 					tempCube.DestroyMeByPower(false);
 					break;
 				}
@@ -626,7 +626,7 @@ public partial class GameEngine : MonoBehaviour {
 				GameCube tempCube = cubesScriptReflection[xCo, yCo];
 				if(tempCube.IsPigCube()) 
 				{
-					MusicManager.GetInstance().PlaySE(21, VIEW_WINDOW_MOVE_INIT_SPEED, 2);
+					MusicManager.GetInstance().PlaySE(21, SE_VOLUME, 2);
 					tempCube.DestroyMeByPower(false);
 					return;
 				}

@@ -19,7 +19,7 @@ public partial class GameEngine : MonoBehaviour
 
         ++_powerTipsFrameIndex;
 
-        if(_powerTipsFrameIndex > VIEW_WINDOW_MOVE_INIT_SPEED)
+        if(_powerTipsFrameIndex > POWER_TIPS_FRAME_COUNT)
         {
             _powerTipsFrameIndex = 0;
         }
@@ -472,7 +472,7 @@ public partial class GameEngine : MonoBehaviour
                             scoreFlyTag.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
                             scoreFlyTag.transform.position = new Vector3(GameTopBannerView.GetInstance().transform.position.x,
                                 GameTopBannerView.GetInstance().transform.position.y, 
-                                GameTopBannerView.GetInstance().transform.position.z - SPEED_FACTOR_ACC);
+                                GameTopBannerView.GetInstance().transform.position.z - EFFECT_Z_OFFSET);
 
                             scoreFlyTag.name = "powerTag";
 
@@ -506,7 +506,7 @@ public partial class GameEngine : MonoBehaviour
                             scoreFlyTag.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
                             scoreFlyTag.transform.position = new Vector3(GameTopBannerView.GetInstance().transform.position.x,
                                 GameTopBannerView.GetInstance().transform.position.y, 
-                                GameTopBannerView.GetInstance().transform.position.z - SPEED_FACTOR_ACC);
+                                GameTopBannerView.GetInstance().transform.position.z - EFFECT_Z_OFFSET);
 
 
                             SplashTimeBulletScript splashTimeScript = (SplashTimeBulletScript)scoreFlyTag.GetComponent(typeof(SplashTimeBulletScript));
@@ -1125,7 +1125,7 @@ public partial class GameEngine : MonoBehaviour
 						   || StageManager.GetInstance().BackgroundEnemy2Mud4(_gameInitIndexX, _gameInitIndexY)
 						)
                         {
-                            initialType = PENDING_CHECK_FRAME_GAP;
+                            initialType = CubeConstant.CUBE_ENEMY2;
                         }
 
                         if(StageManager.GetInstance().BackgroundBlockEnemy1(_gameInitIndexX, _gameInitIndexY)
