@@ -6,7 +6,7 @@ public partial class GameEngine : MonoBehaviour {
             return;
         }
 
-        var tmp = Instantiate(gatherCandyBulletPrefab) as GameObject;
+        var tmp = Instantiate(gatherCandyBulletPrefab);
         tmp.transform.parent = _gamePanel.transform.parent;
         tmp.name = "CubeIceHeartGather";
         tmp.transform.position = cubePos;
@@ -44,7 +44,7 @@ public partial class GameEngine : MonoBehaviour {
             return;
         }
 
-        var tmp = Instantiate(gatherCandyBulletPrefab) as GameObject;
+        var tmp = Instantiate(gatherCandyBulletPrefab);
         tmp.transform.parent = _gamePanel.transform.parent;
         tmp.name = "GatherEggyBullet";
         tmp.transform.position = cubePos;
@@ -83,7 +83,7 @@ public partial class GameEngine : MonoBehaviour {
             return;
         }
         for (int i = 0; i < count; i++) {
-            var tmp = Instantiate(gatherCandyBulletPrefab) as GameObject;
+            var tmp = Instantiate(gatherCandyBulletPrefab);
             tmp.transform.parent = _gamePanel.transform.parent;
             tmp.name = "GatherBallBullet";
             tmp.transform.position = cubePos;
@@ -123,7 +123,7 @@ public partial class GameEngine : MonoBehaviour {
             return;
         }
         for (int i = 0; i < count; i++) {
-            var tmp = Instantiate(gatherCandyBulletPrefab) as GameObject;
+            var tmp = Instantiate(gatherCandyBulletPrefab);
             tmp.transform.parent = _gamePanel.transform.parent;
             tmp.name = "GatherDriftingBottleBullet";
             tmp.transform.position = cubePos;
@@ -160,7 +160,7 @@ public partial class GameEngine : MonoBehaviour {
     }
     public void BirthSailBoatBulletRandom(int xCo, int yCo, int direction) {
 
-        GameObject tmp = Instantiate(sailBoatPowerPiecePrefab) as GameObject;
+        GameObject tmp = Instantiate(sailBoatPowerPiecePrefab);
         tmp.transform.parent = _gamePanel.transform;
         tmp.transform.localScale = new Vector3(1, 1, 1);
         tmp.transform.localPosition = GetCubePosition(xCo, yCo);
@@ -171,7 +171,7 @@ public partial class GameEngine : MonoBehaviour {
     }
     public void BirthSpiderBullet(int xCo, int yCo, int direction = -1) {
 
-        GameObject tmp = Instantiate(spiderBulletPrefab) as GameObject;
+        GameObject tmp = Instantiate(spiderBulletPrefab);
         tmp.transform.parent = _gamePanel.transform;
         tmp.transform.localScale = new Vector3(1, 1, 1);
         tmp.transform.localPosition = GetCubePosition(xCo, yCo);
@@ -183,7 +183,7 @@ public partial class GameEngine : MonoBehaviour {
     }
     public void BirthAxBulletRandom(int xCo, int yCo, int direction) {
 
-        GameObject tmp = Instantiate(axPowerPiecePrefab) as GameObject;
+        GameObject tmp = Instantiate(axPowerPiecePrefab);
         tmp.transform.parent = _gamePanel.transform;
         tmp.transform.localScale = new Vector3(1, 1, 1);
         tmp.transform.localPosition = GetCubePosition(xCo, yCo);
@@ -298,7 +298,7 @@ public partial class GameEngine : MonoBehaviour {
             if (cubesScriptReflection[xcoTarget, ycoTarget] == null) {
                 continue;
             }
-            GameObject tmp = Instantiate(dartsBulletPrefab) as GameObject;
+            GameObject tmp = Instantiate(dartsBulletPrefab);
             tmp.transform.parent = _gamePanel.transform;
             tmp.transform.localScale = new Vector3(1, 1, 1);
             tmp.transform.localPosition = GetCubePosition(xCo, yCo);
@@ -318,7 +318,7 @@ public partial class GameEngine : MonoBehaviour {
             if (cubesScriptReflection[xcoTarget, ycoTarget] == null) {
                 continue;
             }
-            GameObject tmp = Instantiate(crossBowBulletPrefab) as GameObject;
+            GameObject tmp = Instantiate(crossBowBulletPrefab);
             tmp.transform.parent = _gamePanel.transform;
             tmp.transform.localScale = new Vector3(1, 1, 1);
             tmp.transform.localPosition = GetCubePosition(xCo, yCo);
@@ -331,7 +331,7 @@ public partial class GameEngine : MonoBehaviour {
         }
     }
     public void BirthCarriageBulletRandom(int xCo, int yCo, int direction) {
-        GameObject tmp = Instantiate(carriagePowerPiecePrefab) as GameObject;
+        GameObject tmp = Instantiate(carriagePowerPiecePrefab);
         tmp.transform.parent = _gamePanel.transform;
         tmp.transform.localScale = new Vector3(1, 1, 1);
         tmp.transform.localPosition = GetCubePosition(xCo, yCo);
@@ -346,7 +346,7 @@ public partial class GameEngine : MonoBehaviour {
             return;
         }
         for (int i = 0; i < count; i++) {
-            var tmp = Instantiate(gatherCandyBulletPrefab) as GameObject;
+            var tmp = Instantiate(gatherCandyBulletPrefab);
             tmp.transform.parent = _gamePanel.transform.parent;
             tmp.name = "GatherPigBullet";
             tmp.transform.position = cubePos;
@@ -394,7 +394,7 @@ public partial class GameEngine : MonoBehaviour {
             return;
         }
         for (int i = 0; i < 1; i++) {
-            tmp = Instantiate(gatherCandyBulletPrefab) as GameObject;
+            tmp = Instantiate(gatherCandyBulletPrefab);
             tmp.transform.parent = _gamePanel.transform.parent;
             tmp.name = "GatherCubeBullet";
             tmp.transform.position = cubePos;
@@ -437,7 +437,7 @@ public partial class GameEngine : MonoBehaviour {
             if (cubesScriptReflection[xcoTarget, ycoTarget] == null) {
                 continue;
             }
-            GameObject tmp = Instantiate(honeyBulletPrefab) as GameObject;
+            GameObject tmp = Instantiate(honeyBulletPrefab);
             tmp.transform.parent = _gamePanel.transform;
             tmp.transform.localPosition = GetCubePosition(xCo, yCo);
             tmp.transform.localPosition = new Vector3(tmp.transform.localPosition.x, tmp.transform.localPosition.y, tmp.transform.localPosition.z - 10);

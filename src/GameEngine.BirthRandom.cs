@@ -11,7 +11,7 @@ public partial class GameEngine : MonoBehaviour
 
         for (int c = 0; c < count; c++)
         {
-            GameObject tempObject1 = (GameObject)Instantiate(gatherCandyBulletPrefab);
+            GameObject tempObject1 = Instantiate(gatherCandyBulletPrefab);
             tempObject1.transform.parent = _gamePanel.transform.parent;
             tempObject1.name = "GatherCandyBullet";
             tempObject1.transform.position = cubePos;
@@ -63,7 +63,7 @@ public partial class GameEngine : MonoBehaviour
 
         for (int c = 0; c < count; c++)
         {
-            GameObject tempObject1 = (GameObject)Instantiate(gatherCandyBulletPrefab);
+            GameObject tempObject1 = Instantiate(gatherCandyBulletPrefab);
             tempObject1.transform.parent = _gamePanel.transform.parent;
             tempObject1.name = "GatherTwoLightBullet";
             tempObject1.transform.position = cubePos;
@@ -114,7 +114,7 @@ public partial class GameEngine : MonoBehaviour
             return;
         }
 
-        GameObject tempObject1 = (GameObject)Instantiate(gatherCandyBulletPrefab);
+        GameObject tempObject1 = Instantiate(gatherCandyBulletPrefab);
         tempObject1.transform.parent = _gamePanel.transform.parent;
         tempObject1.name = "GatherHatBullet";
         tempObject1.transform.position = cubePos;
@@ -170,7 +170,7 @@ public partial class GameEngine : MonoBehaviour
             return;
         }
 
-        GameObject tempObject1 = (GameObject)Instantiate(gatherCandyBulletPrefab);
+        GameObject tempObject1 = Instantiate(gatherCandyBulletPrefab);
         tempObject1.transform.parent = _gamePanel.transform.parent;
         tempObject1.name = "GatherBowlingBullet";
         tempObject1.transform.position = cubePos;
@@ -219,7 +219,7 @@ public partial class GameEngine : MonoBehaviour
             return;
         }
 
-        GameObject tempObject1 = (GameObject)Instantiate(gatherCandyBulletPrefab);
+        GameObject tempObject1 = Instantiate(gatherCandyBulletPrefab);
         tempObject1.transform.parent = _gamePanel.transform.parent;
         tempObject1.name = "CubePanGather";
         tempObject1.transform.position = cubePos;
@@ -268,7 +268,7 @@ public partial class GameEngine : MonoBehaviour
             return;
         }
 
-        GameObject tempObject1 = (GameObject)Instantiate(gatherCandyBulletPrefab);
+        GameObject tempObject1 = Instantiate(gatherCandyBulletPrefab);
         tempObject1.transform.parent = _gamePanel.transform.parent;
         tempObject1.name = "CubePanGather";
         tempObject1.transform.position = cubePos;
@@ -318,7 +318,7 @@ public partial class GameEngine : MonoBehaviour
             return;
         }
 
-        GameObject tempObject1 = (GameObject)Instantiate(gatherCandyBulletPrefab);
+        GameObject tempObject1 = Instantiate(gatherCandyBulletPrefab);
         tempObject1.transform.parent = _gamePanel.transform.parent;
         tempObject1.name = "GatherWindmillBullet";
         tempObject1.transform.position = cubePos;
@@ -367,7 +367,7 @@ public partial class GameEngine : MonoBehaviour
             return;
         }
 
-        GameObject tempObject1 = (GameObject)Instantiate(gatherCandyBulletPrefab);
+        GameObject tempObject1 = Instantiate(gatherCandyBulletPrefab);
         tempObject1.transform.parent = _gamePanel.transform.parent;
         tempObject1.name = "GatherPiggyBullet";
         tempObject1.transform.position = cubePos;
@@ -416,7 +416,7 @@ public partial class GameEngine : MonoBehaviour
             return;
         }
 
-        GameObject tempObject1 = (GameObject)Instantiate(gatherCandyBulletPrefab);
+        GameObject tempObject1 = Instantiate(gatherCandyBulletPrefab);
         tempObject1.transform.parent = _gamePanel.transform.parent;
         tempObject1.name = "GatherSpreadIceBullet";
         tempObject1.transform.position = cubePos;
@@ -465,7 +465,7 @@ public partial class GameEngine : MonoBehaviour
             return;
         }
 
-        GameObject tempObject1 = (GameObject)Instantiate(gatherCandyBulletPrefab);
+        GameObject tempObject1 = Instantiate(gatherCandyBulletPrefab);
         tempObject1.transform.parent = _gamePanel.transform.parent;
         tempObject1.name = "GatherFoamBullet";
         tempObject1.transform.position = cubePos;
@@ -521,7 +521,7 @@ public partial class GameEngine : MonoBehaviour
             return;
         }
 
-        GameObject tempObject1 = (GameObject)Instantiate(gatherCandyBulletPrefab);
+        GameObject tempObject1 = Instantiate(gatherCandyBulletPrefab);
         tempObject1.transform.parent = _gamePanel.transform.parent;
         tempObject1.name = "GatherFoamFixBullet";
         tempObject1.transform.position = cubePos;
@@ -570,7 +570,7 @@ public partial class GameEngine : MonoBehaviour
             return;
         }
 
-        GameObject tempObject1 = (GameObject)Instantiate(gatherCandyBulletPrefab);
+        GameObject tempObject1 = Instantiate(gatherCandyBulletPrefab);
         tempObject1.transform.parent = _gamePanel.transform.parent;
         tempObject1.name = "GatherSuperBlockBullet";
         tempObject1.transform.position = cubePos;
@@ -619,7 +619,7 @@ public partial class GameEngine : MonoBehaviour
             return;
         }
 
-        GameObject tempObject1 = (GameObject)Instantiate(gatherCandyBulletPrefab);
+        GameObject tempObject1 = Instantiate(gatherCandyBulletPrefab);
         tempObject1.transform.parent = _gamePanel.transform.parent;
         tempObject1.name = "GatherBomb5Bullet";
         tempObject1.transform.position = cubePos;
@@ -669,7 +669,7 @@ public partial class GameEngine : MonoBehaviour
             return;
         }
 
-        GameObject tempObject1 = (GameObject)Instantiate(gatherCandyBulletPrefab);
+        GameObject tempObject1 = Instantiate(gatherCandyBulletPrefab);
         tempObject1.transform.parent = _gamePanel.transform.parent;
         tempObject1.name = "GatherUFOBullet";
         tempObject1.transform.position = cubePos;

@@ -70,7 +70,7 @@ public partial class GameEngine : MonoBehaviour {
                 {
                     if (testCube)
                     {
-                        GameObject cubeTest = UnityEngine.Object.Instantiate(cubeTestPrefab) as UnityEngine.GameObject;
+                        GameObject cubeTest = UnityEngine.Object.Instantiate(cubeTestPrefab);
                         cubeTest.transform.parent = this._backgroundPanel.transform;
                         cubeTest.transform.localScale = new Vector3(48f, 48f, 1f);
                         cubeTest.transform.localPosition = new Vector3(y * tileWidth, x * tileHeight, -4f);
@@ -78,7 +78,7 @@ public partial class GameEngine : MonoBehaviour {
                         cubeTestScript.SetCoordinates(x, y);
                     }  
                  
-                        GameObject backgroundBlock = UnityEngine.Object.Instantiate(cubeBackgroundPrefab) as UnityEngine.GameObject;
+                        GameObject backgroundBlock = UnityEngine.Object.Instantiate(cubeBackgroundPrefab);
                         this._backgroundBlock[x, y] = backgroundBlock;
                         backgroundBlock.transform.parent = this._backgroundPanel.transform;
                         backgroundBlock.transform.localScale = new Vector3(this.tileWidth, this.tileHeight, 1f);
@@ -531,7 +531,7 @@ public partial class GameEngine : MonoBehaviour {
 		    && !IsCubeFoam(tX, tY) && !IsCubeFoamFix(tX, tY)                      
 		    && !IsCubeHat(tX, tY))
             {
-                GameObject cubeItem = GameObject.Instantiate(cubePrefab) as GameObject;
+                GameObject cubeItem = GameObject.Instantiate(cubePrefab);
                 cubeItem.transform.parent = this._gamePanel.transform;
                 cubeItem.transform.localScale = new Vector3(1f, 1f, 1f);
                 GameCube cubeScript = cubeItem.GetComponent(typeof(GameCube)) as GameCube;
@@ -604,7 +604,7 @@ public partial class GameEngine : MonoBehaviour {
 	            && !IsCubeFoam(tX, tY) && !IsCubeFoamFix(tX, tY)
 	            && !IsCubeHat(tX, tY))
 	        {
-	            GameObject cubeItem = GameObject.Instantiate(cubePrefab) as GameObject;
+	            GameObject cubeItem = GameObject.Instantiate(cubePrefab);
 	            cubeItem.transform.parent = this._gamePanel.transform;
 	            cubeItem.transform.localScale = new Vector3(1f, 1f, 1f);
 	            GameCube cubeScript = cubeItem.GetComponent(typeof(GameCube)) as GameCube;

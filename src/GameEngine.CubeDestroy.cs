@@ -550,7 +550,7 @@ public partial class GameEngine : MonoBehaviour
         this._data[xCo, yCo] = t; //row
 
         // Back ground changed, destroy if needed.
-        NotifyCubeTypeChange(xCo, yCo, cubeScript.gameObject, (int)cubeScript.GetCubeType());
+        NotifyCubeTypeChange(xCo, yCo, cubeScript.gameObject, cubeScript.GetCubeType());
     }
 
 
@@ -584,7 +584,7 @@ public partial class GameEngine : MonoBehaviour
         this._data[xCo, yCo] = t; //row
 
         //Back ground changed, destroy if needed.
-        NotifyCubeTypeChange(xCo, yCo, cubeScript.gameObject, (int)cubeScript.GetCubeType());
+        NotifyCubeTypeChange(xCo, yCo, cubeScript.gameObject, cubeScript.GetCubeType());
 
         //Do the type-check process.
         CheckDisappear(xCo, yCo);
@@ -822,7 +822,7 @@ public partial class GameEngine : MonoBehaviour
             int xCo = cubeScript.GetCOX();
             int yCo = cubeScript.GetCOY();
 
-            if (IsTheSameType((int)cubeScript.GetCubeType(), _5PowerCubeType) && !cubeScript.IsPowerSuperBomb() &&
+            if (IsTheSameType(cubeScript.GetCubeType(), _5PowerCubeType) && !cubeScript.IsPowerSuperBomb() &&
                  xCo >= _currentWindowStartRow && xCo < _currentWindowStartRow + 10 && !cubeScript.IsDestroying())
             {
                 SuperPowerPieceFlyFromTo1(_5PowerX, _5PowerY, xCo, yCo, cubeScript);
@@ -848,7 +848,7 @@ public partial class GameEngine : MonoBehaviour
         GetInstance().FlyingGatherBulletSpriteNum += 1;
 
         GameObject emitBullet = null;
-        emitBullet = Instantiate(gatherGeneralSpriteBulletPrefab) as GameObject;
+        emitBullet = Instantiate(gatherGeneralSpriteBulletPrefab);
         emitBullet.transform.parent = _gamePanel.transform.parent;
         emitBullet.name = "SplashBullet";
         emitBullet.transform.position = cubePos;
@@ -906,7 +906,7 @@ public partial class GameEngine : MonoBehaviour
 
         GameObject emitBullet = null;
 
-        emitBullet = Instantiate(gatherGeneralBulletPrefab) as GameObject;
+        emitBullet = Instantiate(gatherGeneralBulletPrefab);
         emitBullet.transform.parent = _gamePanel.transform;
         emitBullet.name = "SplashBullet";
         emitBullet.transform.position = cubePos;
@@ -978,7 +978,7 @@ public partial class GameEngine : MonoBehaviour
                 {
                     if (xCo < (maxAcutalRow - 1 - _topActualGap))
                     {
-                        powerTag = Instantiate(kingCubePowerPiecePrefab) as GameObject;
+                        powerTag = Instantiate(kingCubePowerPiecePrefab);
                         powerTag.transform.parent = _gamePanel.transform;
                         powerTag.transform.localScale = new Vector3(0.7f, 0.7f, 0.7f);
 
@@ -995,7 +995,7 @@ public partial class GameEngine : MonoBehaviour
                 {
                     if (xCo > _bottomActualGap)
                     {
-                        powerTag = Instantiate(kingCubePowerPiecePrefab) as GameObject;
+                        powerTag = Instantiate(kingCubePowerPiecePrefab);
                         powerTag.transform.parent = _gamePanel.transform;
                         powerTag.transform.localScale = new Vector3(0.7f, 0.7f, 0.7f);
 
@@ -1012,7 +1012,7 @@ public partial class GameEngine : MonoBehaviour
                 {
                     if (yCo > _leftActualGap)
                     {
-                        powerTag = Instantiate(kingCubePowerPiecePrefab) as GameObject;
+                        powerTag = Instantiate(kingCubePowerPiecePrefab);
                         powerTag.transform.parent = _gamePanel.transform;
                         powerTag.transform.localScale = new Vector3(0.7f, 0.7f, 0.7f);
 
@@ -1029,7 +1029,7 @@ public partial class GameEngine : MonoBehaviour
                 {
                     if (yCo < (maxAcutalColum - 1 - _rightActualGap))
                     {
-                        powerTag = Instantiate(kingCubePowerPiecePrefab) as GameObject;
+                        powerTag = Instantiate(kingCubePowerPiecePrefab);
                         powerTag.transform.parent = _gamePanel.transform;
                         powerTag.transform.localScale = new Vector3(0.7f, 0.7f, 0.7f);
 
@@ -1058,7 +1058,7 @@ public partial class GameEngine : MonoBehaviour
         GameObject powerTag;
         CubeIcePowerPieceScript script;
 
-        powerTag = Instantiate(cubeIcePowerPiecePrefab) as GameObject;
+        powerTag = Instantiate(cubeIcePowerPiecePrefab);
         powerTag.transform.parent = _gamePanel.transform;
         powerTag.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
 
@@ -1067,7 +1067,7 @@ public partial class GameEngine : MonoBehaviour
         script.SetDirection(3);
         powerTag.name = "powerTag";
 
-        powerTag = Instantiate(cubeIcePowerPiecePrefab) as GameObject;
+        powerTag = Instantiate(cubeIcePowerPiecePrefab);
         powerTag.transform.parent = _gamePanel.transform;
         powerTag.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
 
@@ -1092,7 +1092,7 @@ public partial class GameEngine : MonoBehaviour
         GameObject powerTag;
         CubeIcePowerPieceScript script;
 
-        powerTag = Instantiate(cubeIcePowerPiecePrefab) as GameObject;
+        powerTag = Instantiate(cubeIcePowerPiecePrefab);
         powerTag.transform.parent = _gamePanel.transform;
         powerTag.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
         powerTag.transform.localPosition = GetCubePosition(xCo + 1, yCo);
@@ -1101,7 +1101,7 @@ public partial class GameEngine : MonoBehaviour
         script.SetDirection(1);
         powerTag.name = "powerTag";
 
-        powerTag = Instantiate(cubeIcePowerPiecePrefab) as GameObject;
+        powerTag = Instantiate(cubeIcePowerPiecePrefab);
         powerTag.transform.parent = _gamePanel.transform;
         powerTag.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
 

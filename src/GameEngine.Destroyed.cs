@@ -160,7 +160,7 @@ public partial class GameEngine : MonoBehaviour
 		if (StageManager.GetInstance().BackgroundFrameBorderBottom1(xCo, yCo))
 		{
 			StageManager.GetInstance().SetBackgroundFrameBorderBottom0(xCo, yCo);
-			UISprite s = (UISprite) _backgroundFrameBorderBottom[xCo, yCo].GetComponent<UISprite>();
+			UISprite s = _backgroundFrameBorderBottom[xCo, yCo].GetComponent<UISprite>();
 			PlayBorderDowngradeEffect(s.transform.position);
 			Destroy(s.gameObject);	
 			
@@ -168,21 +168,21 @@ public partial class GameEngine : MonoBehaviour
 		else if (StageManager.GetInstance().BackgroundFrameBorderBottom2(xCo, yCo))
 		{
 			StageManager.GetInstance().SetBackgroundFrameBorderBottom1(xCo, yCo);
-			UISprite s = (UISprite) _backgroundFrameBorderBottom[xCo, yCo].GetComponent<UISprite>();
+			UISprite s = _backgroundFrameBorderBottom[xCo, yCo].GetComponent<UISprite>();
 			s.spriteName = "CubeBlockBorder1-A";
 			PlayBorderDowngradeEffect(s.transform.position);
 		}
 		else if (StageManager.GetInstance().BackgroundFrameBorderBottom3(xCo, yCo))
 		{
 			StageManager.GetInstance().SetBackgroundFrameBorderBottom2(xCo, yCo);
-			UISprite s = (UISprite) _backgroundFrameBorderBottom[xCo, yCo].GetComponent<UISprite>();
+			UISprite s = _backgroundFrameBorderBottom[xCo, yCo].GetComponent<UISprite>();
 			s.spriteName = "CubeBlockBorder2-A";
 			PlayBorderDowngradeEffect(s.transform.position);
 		}
 		else if (StageManager.GetInstance().BackgroundFrameBorderBottom4(xCo, yCo))
 		{
 			StageManager.GetInstance().SetBackgroundFrameBorderBottom3(xCo, yCo);
-			UISprite s = (UISprite) _backgroundFrameBorderBottom[xCo, yCo].GetComponent<UISprite>();
+			UISprite s = _backgroundFrameBorderBottom[xCo, yCo].GetComponent<UISprite>();
 			s.spriteName = "CubeBlockBorder3-A";
 			PlayBorderDowngradeEffect(s.transform.position);
 		}
@@ -207,7 +207,7 @@ public partial class GameEngine : MonoBehaviour
 		if (StageManager.GetInstance().BackgroundFrameBorderRight1(xCo, yCo))
 		{
 			StageManager.GetInstance().SetBackgroundFrameBorderRight0(xCo, yCo);
-			UISprite s = (UISprite) _backgroundFrameBorderRight[xCo, yCo].GetComponent<UISprite>();
+			UISprite s = _backgroundFrameBorderRight[xCo, yCo].GetComponent<UISprite>();
 			PlayBorderDowngradeEffect(s.transform.position);
 			Destroy(s.gameObject);	
 			
@@ -215,21 +215,21 @@ public partial class GameEngine : MonoBehaviour
 		else if (StageManager.GetInstance().BackgroundFrameBorderRight2(xCo, yCo))
 		{
 			StageManager.GetInstance().SetBackgroundFrameBorderRight1(xCo, yCo);
-			UISprite s = (UISprite) _backgroundFrameBorderRight[xCo, yCo].GetComponent<UISprite>();
+			UISprite s = _backgroundFrameBorderRight[xCo, yCo].GetComponent<UISprite>();
 			s.spriteName = "CubeBlockBorder1";
 			PlayBorderDowngradeEffect(s.transform.position);
 		}
 		else if (StageManager.GetInstance().BackgroundFrameBorderRight3(xCo, yCo))
 		{
 			StageManager.GetInstance().SetBackgroundFrameBorderRight2(xCo, yCo);
-			UISprite s = (UISprite) _backgroundFrameBorderRight[xCo, yCo].GetComponent<UISprite>();
+			UISprite s = _backgroundFrameBorderRight[xCo, yCo].GetComponent<UISprite>();
 			s.spriteName = "CubeBlockBorder2";
 			PlayBorderDowngradeEffect(s.transform.position);
 		}
 		else if (StageManager.GetInstance().BackgroundFrameBorderRight4(xCo, yCo))
 		{
 			StageManager.GetInstance().SetBackgroundFrameBorderRight3(xCo, yCo);
-			UISprite s = (UISprite) _backgroundFrameBorderRight[xCo, yCo].GetComponent<UISprite>();
+			UISprite s = _backgroundFrameBorderRight[xCo, yCo].GetComponent<UISprite>();
 			s.spriteName = "CubeBlockBorder3";
 			PlayBorderDowngradeEffect(s.transform.position);
 		}
@@ -247,7 +247,7 @@ public partial class GameEngine : MonoBehaviour
 		// mud
 		if(StageManager.GetInstance().BackgroundMud1(xCo, yCo))
 		{
-			UISprite s = (UISprite) _backgroundBlock[xCo, yCo].GetComponent<UISprite>();
+			UISprite s = _backgroundBlock[xCo, yCo].GetComponent<UISprite>();
 			s.spriteName = "CubeMud1";
 			s.alpha = 0f;
 			s.MarkAsChanged();
@@ -260,7 +260,7 @@ public partial class GameEngine : MonoBehaviour
 		else if(StageManager.GetInstance().BackgroundMud2(xCo, yCo))
 		{
 			StageManager.GetInstance().SetBackgroundMud1(xCo, yCo);
-			UISprite s = (UISprite) _backgroundBlock[xCo, yCo].GetComponent<UISprite>();
+			UISprite s = _backgroundBlock[xCo, yCo].GetComponent<UISprite>();
 			s.spriteName = "CubeMud1";
     		s.alpha = 1f;
 			s.MarkAsChanged();
@@ -272,7 +272,7 @@ public partial class GameEngine : MonoBehaviour
 		else if(StageManager.GetInstance().BackgroundMud3(xCo, yCo))
 		{
 			StageManager.GetInstance().SetBackgroundMud2(xCo, yCo);
-			UISprite s = (UISprite) _backgroundBlock[xCo, yCo].GetComponent<UISprite>();
+			UISprite s = _backgroundBlock[xCo, yCo].GetComponent<UISprite>();
 			s.spriteName = "CubeMud2";
     		s.alpha = 1f;
 			s.MarkAsChanged();
@@ -284,7 +284,7 @@ public partial class GameEngine : MonoBehaviour
 		else if(StageManager.GetInstance().BackgroundMud4(xCo, yCo))
 		{
 			StageManager.GetInstance().SetBackgroundMud3(xCo, yCo);
-			UISprite s = (UISprite) _backgroundBlock[xCo, yCo].GetComponent<UISprite>();
+			UISprite s = _backgroundBlock[xCo, yCo].GetComponent<UISprite>();
 			s.spriteName = "CubeMud3";
     		s.alpha = 1f;
 			s.MarkAsChanged();
@@ -297,7 +297,7 @@ public partial class GameEngine : MonoBehaviour
 		else if(StageManager.GetInstance().BackgroundFrameSand2(xCo, yCo))
 		{
 			StageManager.GetInstance().SetBackgroundFrameSand1(xCo, yCo);
-			UISprite s = (UISprite) _backgroundFrameSand[xCo, yCo].GetComponent<UISprite>();
+			UISprite s = _backgroundFrameSand[xCo, yCo].GetComponent<UISprite>();
 			s.spriteName = "CubeSand1";
     		s.alpha = 1f;
 			s.MarkAsChanged();
@@ -307,7 +307,7 @@ public partial class GameEngine : MonoBehaviour
 		else if(StageManager.GetInstance().BackgroundFrameSand1(xCo, yCo))
 		{
 			StageManager.GetInstance().SetBackgroundFrameSand0(xCo, yCo);
-			UISprite s = (UISprite) _backgroundFrameSand[xCo, yCo].GetComponent<UISprite>();
+			UISprite s = _backgroundFrameSand[xCo, yCo].GetComponent<UISprite>();
 			PlaySandDowngradeEffect(s.transform.position);
 			Destroy(_backgroundFrameSand[xCo, yCo]);
 			_backgroundFrameSand[xCo, yCo] = null;
@@ -400,7 +400,7 @@ public partial class GameEngine : MonoBehaviour
 			//some of the wall on the game board will run into this case, so 
 			return;
 		}
-		UnityEngine.GameObject obj = Instantiate(cubeBackgroundPrefab) as GameObject;
+		UnityEngine.GameObject obj = Instantiate(cubeBackgroundPrefab);
 		_backgroundBlock[xCo, yCo] = obj;
 		obj.transform.parent = _backgroundPanel.transform;
 		obj.transform.localScale = new Vector3(tileWidth, tileHeight, 1);
@@ -439,7 +439,7 @@ public partial class GameEngine : MonoBehaviour
 			{
 				continue;				
 			}
-			UnityEngine.GameObject obj = Instantiate(mudBulletPrefab) as GameObject;
+			UnityEngine.GameObject obj = Instantiate(mudBulletPrefab);
 
 			obj.transform.parent = _gamePanel.transform;
 			obj.transform.localPosition = GetCubePosition(xCo, yCo);
@@ -479,7 +479,7 @@ public partial class GameEngine : MonoBehaviour
 			{
 				continue;			
 			}				
-			UnityEngine.GameObject obj = Instantiate(mudBulletPrefab) as GameObject;
+			UnityEngine.GameObject obj = Instantiate(mudBulletPrefab);
 
 		    obj.transform.parent = _gamePanel.transform;
 			obj.transform.localPosition = GetCubePosition(xCo, yCo);
@@ -504,7 +504,7 @@ public partial class GameEngine : MonoBehaviour
 			{
 				continue;				
 			}
-			UnityEngine.GameObject obj = Instantiate(pumpkinBulletPrefab) as GameObject;
+			UnityEngine.GameObject obj = Instantiate(pumpkinBulletPrefab);
 
 			obj.transform.parent = _gamePanel.transform;
 			obj.transform.localPosition = GetCubePosition(xCo, yCo);
@@ -521,7 +521,7 @@ public partial class GameEngine : MonoBehaviour
 	public void PlaySnowMonsterAttack()
 	{
 		
-		UnityEngine.GameObject obj = Instantiate(snowMonsterBulletPrefab) as GameObject;
+		UnityEngine.GameObject obj = Instantiate(snowMonsterBulletPrefab);
 
 		obj.transform.parent = _gamePanel.transform;
 		obj.transform.localScale = new Vector3(1, 1, 1);
@@ -536,7 +536,7 @@ public partial class GameEngine : MonoBehaviour
 
 	public void DisplayFireBurst(int xCo, int yCo)
 	{
-		UnityEngine.GameObject obj = Instantiate(fireBurstPrefab) as GameObject;
+		UnityEngine.GameObject obj = Instantiate(fireBurstPrefab);
 
 		obj.transform.parent = _gamePanel.transform;
 		obj.transform.localScale = new Vector3(1, 1, 1);
@@ -555,7 +555,7 @@ public partial class GameEngine : MonoBehaviour
 				continue;				
 			}
 			
-			UnityEngine.GameObject obj = Instantiate(fireBulletPrefab) as GameObject;
+			UnityEngine.GameObject obj = Instantiate(fireBulletPrefab);
 
 			obj.transform.parent = _gamePanel.transform;
 			obj.transform.localScale = new Vector3(1, 1, 1);
@@ -591,7 +591,7 @@ public partial class GameEngine : MonoBehaviour
 			  continue;
 			}
 				
-			UnityEngine.GameObject obj = Instantiate(fireBulletPrefab) as GameObject;
+			UnityEngine.GameObject obj = Instantiate(fireBulletPrefab);
 
 		    obj.transform.parent = _gamePanel.transform;
 			obj.transform.localScale = new Vector3(1, 1, 1);
@@ -616,7 +616,7 @@ public partial class GameEngine : MonoBehaviour
 			return false;				
 		}
 
-		UnityEngine.GameObject obj = Instantiate(piggyBulletPrefab) as GameObject;
+		UnityEngine.GameObject obj = Instantiate(piggyBulletPrefab);
 
 		obj.transform.parent = _gamePanel.transform;
 		obj.transform.localPosition = GetCubePosition(xCo, yCo);
@@ -642,7 +642,7 @@ public partial class GameEngine : MonoBehaviour
 				continue;				
 			}
 			
-			UnityEngine.GameObject obj = Instantiate(ballBulletPrefab) as GameObject;
+			UnityEngine.GameObject obj = Instantiate(ballBulletPrefab);
 
 			obj.transform.parent = _gamePanel.transform;
 			obj.transform.localPosition = GetCubePosition(xCo, yCo);
@@ -667,7 +667,7 @@ public partial class GameEngine : MonoBehaviour
 				continue;				
 			}
 			
-			UnityEngine.GameObject obj = Instantiate(ballBulletPrefab) as GameObject;
+			UnityEngine.GameObject obj = Instantiate(ballBulletPrefab);
 
 			obj.transform.parent = _gamePanel.transform;
 			obj.transform.localPosition = GetCubePosition(xCo, yCo);
@@ -692,7 +692,7 @@ public partial class GameEngine : MonoBehaviour
 				continue;				
 			}
 			
-			UnityEngine.GameObject obj = Instantiate(eggyBulletPrefab) as GameObject;
+			UnityEngine.GameObject obj = Instantiate(eggyBulletPrefab);
 
 			obj.transform.parent = _gamePanel.transform;
 			obj.transform.localPosition = GetCubePosition(xCo, yCo);
@@ -717,7 +717,7 @@ public partial class GameEngine : MonoBehaviour
 				continue;				
 			}
 			
-			UnityEngine.GameObject obj = Instantiate(eggyBulletPrefab) as GameObject;
+			UnityEngine.GameObject obj = Instantiate(eggyBulletPrefab);
 
 			obj.transform.parent = _gamePanel.transform;
 			obj.transform.localPosition = GetCubePosition(xCo, yCo);

@@ -183,16 +183,16 @@ public partial class GameEngine : MonoBehaviour {
                 return;
             }
         case 3:
-            ty = (int) _pressedCubeY - 1;
+            ty = _pressedCubeY - 1;
             break;
         case 4:
-            ty = (int) _pressedCubeY + 1;
+            ty = _pressedCubeY + 1;
             break;
         case 2:
-            tx = (int) _pressedCubeX - 1;
+            tx = _pressedCubeX - 1;
             break;
         case 1:
-            tx = (int) _pressedCubeX + 1;
+            tx = _pressedCubeX + 1;
             break;
         }
 

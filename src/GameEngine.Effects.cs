@@ -183,7 +183,7 @@ public partial class GameEngine : MonoBehaviour {
 	}
 
 	public void PlayMudowngradeEffect(Vector3 worldPos){
-		GameObject effObj = GameObject.Instantiate(mudDowngradePrefab) as GameObject;
+		GameObject effObj = GameObject.Instantiate(mudDowngradePrefab);
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
 		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
@@ -194,7 +194,7 @@ public partial class GameEngine : MonoBehaviour {
 	}
 
 	private void PlayBorderDowngradeEffect(Vector3 worldPos){
-		GameObject effObj = GameObject.Instantiate(borderDowngradePrefab) as GameObject;
+		GameObject effObj = GameObject.Instantiate(borderDowngradePrefab);
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
 		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
@@ -205,7 +205,7 @@ public partial class GameEngine : MonoBehaviour {
 	}
 	
 	private void PlaySandDowngradeEffect(Vector3 worldPos){
-		GameObject effObj = GameObject.Instantiate(DestroySandEffectPrefab) as GameObject;
+		GameObject effObj = GameObject.Instantiate(DestroySandEffectPrefab);
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
 		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
@@ -216,51 +216,51 @@ public partial class GameEngine : MonoBehaviour {
 	}
 
 	public void PlayStarEffect(Vector3 worldPos){
-		GameObject effObj = GameObject.Instantiate(GameTopBannerView.GetInstance().gatherStarPrefab) as GameObject;
+		GameObject effObj = GameObject.Instantiate(GameTopBannerView.GetInstance().gatherStarPrefab);
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
 		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 	}
 
 	public void PlayCandyPotBreakEffect(Vector3 worldPos,int potType){
-		GameObject effObj = GameObject.Instantiate(candyPotBreakPrefab) as GameObject;
+		GameObject effObj = GameObject.Instantiate(candyPotBreakPrefab);
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
 		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 
 		switch(potType){
 			case 1:
-				effObj = GameObject.Instantiate(candyPotCoverBreakPrefab1) as GameObject;
+				effObj = GameObject.Instantiate(candyPotCoverBreakPrefab1);
 				effObj.transform.parent = _gamePanel.transform;			
 				effObj.transform.localScale = new Vector3(1,1,1);
 				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 				break;
 			case 2:
-				effObj = GameObject.Instantiate(candyPotCoverBreakPrefab2) as GameObject;
+				effObj = GameObject.Instantiate(candyPotCoverBreakPrefab2);
 				effObj.transform.parent = _gamePanel.transform;			
 				effObj.transform.localScale = new Vector3(1,1,1);
 				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 				break;
 			case 3:
-				effObj = GameObject.Instantiate(candyPotCoverBreakPrefab3) as GameObject;
+				effObj = GameObject.Instantiate(candyPotCoverBreakPrefab3);
 				effObj.transform.parent = _gamePanel.transform;			
 				effObj.transform.localScale = new Vector3(1,1,1);
 				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 				break;
 			case 4:
-				effObj = GameObject.Instantiate(candyPotCoverBreakPrefab4) as GameObject;
+				effObj = GameObject.Instantiate(candyPotCoverBreakPrefab4);
 				effObj.transform.parent = _gamePanel.transform;			
 				effObj.transform.localScale = new Vector3(1,1,1);
 				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 				break;
 			case 5:
-				effObj = GameObject.Instantiate(candyPotCoverBreakPrefab5) as GameObject;
+				effObj = GameObject.Instantiate(candyPotCoverBreakPrefab5);
 				effObj.transform.parent = _gamePanel.transform;			
 				effObj.transform.localScale = new Vector3(1,1,1);
 				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 				break;
 			case 6:
-				effObj = GameObject.Instantiate(candyPotCoverBreakPrefab6) as GameObject;
+				effObj = GameObject.Instantiate(candyPotCoverBreakPrefab6);
 				effObj.transform.parent = _gamePanel.transform;			
 				effObj.transform.localScale = new Vector3(1,1,1);
 				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
@@ -274,7 +274,7 @@ public partial class GameEngine : MonoBehaviour {
 	}
 
 	public void PlayFlowerDowngradeEffect(Vector3 worldPos){
-		GameObject effObj = GameObject.Instantiate(flowerDowngradePrefab) as GameObject;
+		GameObject effObj = GameObject.Instantiate(flowerDowngradePrefab);
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
 		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
@@ -282,7 +282,7 @@ public partial class GameEngine : MonoBehaviour {
 	}
 
 	public void PlayIceStormEffect(Vector3 worldPos){
-		GameObject effObj = GameObject.Instantiate(iceStormEffectPrefab) as GameObject;
+		GameObject effObj = GameObject.Instantiate(iceStormEffectPrefab);
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
 		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
@@ -290,35 +290,35 @@ public partial class GameEngine : MonoBehaviour {
 	}
 
 	public void PlaySpreadIceBreakEffect(Vector3 worldPos){
-		GameObject effObj = GameObject.Instantiate(spreadIceBreakPrefab) as GameObject;
+		GameObject effObj = GameObject.Instantiate(spreadIceBreakPrefab);
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
 		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 	}
 
 	public void PlayUFODestroyEffect(Vector3 worldPos){
-		GameObject effObj = GameObject.Instantiate (destroyUFOPrefab) as GameObject;
+		GameObject effObj = GameObject.Instantiate (destroyUFOPrefab);
 		effObj.transform.parent = _gamePanel.transform;
 		effObj.transform.localScale = new Vector3 (1, 1, 1);
 		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 	}
 
 	public void PlayWindmillDestroyEffect(Vector3 worldPos){
-		GameObject effObj = GameObject.Instantiate(destroyWindmillPrefab) as GameObject;
+		GameObject effObj = GameObject.Instantiate(destroyWindmillPrefab);
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
 		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 	}
 
 	public void PlayFoamDowngradeEffect(Vector3 worldPos){
-		GameObject effObj = GameObject.Instantiate(downgradeFoamPrefab) as GameObject;
+		GameObject effObj = GameObject.Instantiate(downgradeFoamPrefab);
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
 		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 	}
 
 	public void PlayFoamFixDowngradeEffect(Vector3 worldPos){
-		GameObject effObj = GameObject.Instantiate(downgradeFoamPrefab) as GameObject;
+		GameObject effObj = GameObject.Instantiate(downgradeFoamPrefab);
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
 		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
@@ -328,43 +328,43 @@ public partial class GameEngine : MonoBehaviour {
 		GameObject effObj;
 		switch(cubeType){
 			case 0:
-				effObj = GameObject.Instantiate(destroyFoamEffectNormalPrefab) as GameObject;
+				effObj = GameObject.Instantiate(destroyFoamEffectNormalPrefab);
 				effObj.transform.parent = _gamePanel.transform;			
 				effObj.transform.localScale = new Vector3(1,1,1);
 				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 				break;
 			case 1:
-				effObj = GameObject.Instantiate(destroyFoamEffect1Prefab) as GameObject;
+				effObj = GameObject.Instantiate(destroyFoamEffect1Prefab);
 				effObj.transform.parent = _gamePanel.transform;			
 				effObj.transform.localScale = new Vector3(1,1,1);
 				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 				break;
 			case 2:
-				effObj = GameObject.Instantiate(destroyFoamEffect2Prefab) as GameObject;
+				effObj = GameObject.Instantiate(destroyFoamEffect2Prefab);
 				effObj.transform.parent = _gamePanel.transform;			
 				effObj.transform.localScale = new Vector3(1,1,1);
 				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 				break;
 			case 3:
-				effObj = GameObject.Instantiate(destroyFoamEffect3Prefab) as GameObject;
+				effObj = GameObject.Instantiate(destroyFoamEffect3Prefab);
 				effObj.transform.parent = _gamePanel.transform;			
 				effObj.transform.localScale = new Vector3(1,1,1);
 				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 				break;
 			case 4:
-				effObj = GameObject.Instantiate(destroyFoamEffect4Prefab) as GameObject;
+				effObj = GameObject.Instantiate(destroyFoamEffect4Prefab);
 				effObj.transform.parent = _gamePanel.transform;			
 				effObj.transform.localScale = new Vector3(1,1,1);
 				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 				break;
 			case 5:
-				effObj = GameObject.Instantiate(destroyFoamEffect5Prefab) as GameObject;
+				effObj = GameObject.Instantiate(destroyFoamEffect5Prefab);
 				effObj.transform.parent = _gamePanel.transform;			
 				effObj.transform.localScale = new Vector3(1,1,1);
 				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 				break;
 			case 6:
-				effObj = GameObject.Instantiate(destroyFoamEffect6Prefab) as GameObject;
+				effObj = GameObject.Instantiate(destroyFoamEffect6Prefab);
 				effObj.transform.parent = _gamePanel.transform;			
 				effObj.transform.localScale = new Vector3(1,1,1);
 				effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
@@ -373,21 +373,21 @@ public partial class GameEngine : MonoBehaviour {
 	}
 
 	public void PlayFoamFixDestroyEffect(Vector3 worldPos){
-		GameObject effObj = GameObject.Instantiate(destroyFoamFixPrefab) as GameObject;
+		GameObject effObj = GameObject.Instantiate(destroyFoamFixPrefab);
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
 		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 	}
 
 	public void PlayMushroomDowngradeEffect1(Vector3 worldPos){
-		GameObject effObj = GameObject.Instantiate(mushroomDowngradePrefab) as GameObject;
+		GameObject effObj = GameObject.Instantiate(mushroomDowngradePrefab);
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
 		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 	}
 
 	public void PlayMushroomDowngradeEffect(Vector3 worldPos){
-		GameObject effObj = GameObject.Instantiate(mushroomDowngradePrefab) as GameObject;
+		GameObject effObj = GameObject.Instantiate(mushroomDowngradePrefab);
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
 		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
@@ -398,7 +398,7 @@ public partial class GameEngine : MonoBehaviour {
 	}
 
 	public void PlayBowlingBallDropEffect(Vector3 worldPos){
-		GameObject effObj = GameObject.Instantiate(bowlingBallDropPrefab) as GameObject;
+		GameObject effObj = GameObject.Instantiate(bowlingBallDropPrefab);
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
 		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
@@ -406,7 +406,7 @@ public partial class GameEngine : MonoBehaviour {
 	}
 
 	public void PlayBowlingBreakEffect(Vector3 worldPos){
-		GameObject effObj = GameObject.Instantiate(bowlingBreakPrefab) as GameObject;
+		GameObject effObj = GameObject.Instantiate(bowlingBreakPrefab);
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
 		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
@@ -414,7 +414,7 @@ public partial class GameEngine : MonoBehaviour {
 	}
 
 	public void PlayTwoLightBreakEffect(Vector3 worldPos){
-		GameObject effObj = GameObject.Instantiate(twoLightBreakPrefab) as GameObject;
+		GameObject effObj = GameObject.Instantiate(twoLightBreakPrefab);
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
 		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
@@ -425,37 +425,37 @@ public partial class GameEngine : MonoBehaviour {
 		GameObject effObj;
 		switch (lv) {
 		case 1:
-			effObj = GameObject.Instantiate (driftingBottleDowngradePrefab1) as GameObject;
+			effObj = GameObject.Instantiate (driftingBottleDowngradePrefab1);
 			effObj.transform.parent = _gamePanel.transform;
 			effObj.transform.localScale = new Vector3 (1, 1, 1);
 			effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 			break;
 		case 2:
-			effObj = GameObject.Instantiate(driftingBottleDowngradePrefab2) as GameObject;
+			effObj = GameObject.Instantiate(driftingBottleDowngradePrefab2);
 			effObj.transform.parent = _gamePanel.transform;			
 			effObj.transform.localScale = new Vector3(1,1,1);
 			effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 			break;
 		case 3:
-			effObj = GameObject.Instantiate(driftingBottleDowngradePrefab3) as GameObject;
+			effObj = GameObject.Instantiate(driftingBottleDowngradePrefab3);
 			effObj.transform.parent = _gamePanel.transform;			
 			effObj.transform.localScale = new Vector3(1,1,1);
 			effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 			break;
 		case 4:
-			effObj = GameObject.Instantiate(driftingBottleDowngradePrefab4) as GameObject;
+			effObj = GameObject.Instantiate(driftingBottleDowngradePrefab4);
 			effObj.transform.parent = _gamePanel.transform;			
 			effObj.transform.localScale = new Vector3(1,1,1);
 			effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 			break;
 		case 5:
-			effObj = GameObject.Instantiate(driftingBottleDowngradePrefab5) as GameObject;
+			effObj = GameObject.Instantiate(driftingBottleDowngradePrefab5);
 			effObj.transform.parent = _gamePanel.transform;			
 			effObj.transform.localScale = new Vector3(1,1,1);
 			effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
 			break;
 		default:
-			effObj = GameObject.Instantiate(driftingBottleDowngradePrefab6) as GameObject;
+			effObj = GameObject.Instantiate(driftingBottleDowngradePrefab6);
 			effObj.transform.parent = _gamePanel.transform;			
 			effObj.transform.localScale = new Vector3(1,1,1);
 			effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
@@ -465,7 +465,7 @@ public partial class GameEngine : MonoBehaviour {
 	}
 
 	public void PlayDriftingBottleBreakEffect(Vector3 worldPos){
-		GameObject effObj = GameObject.Instantiate(driftingBottleBreakPrefab) as GameObject;
+		GameObject effObj = GameObject.Instantiate(driftingBottleBreakPrefab);
 		effObj.transform.parent = _gamePanel.transform;			
 		effObj.transform.localScale = new Vector3(1,1,1);
 		effObj.transform.position = new Vector3 (worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);

@@ -12,22 +12,22 @@ public partial class GameEngine : MonoBehaviour
         switch (lv)
         {
             case 1:
-                objPD = Instantiate(panDropEffectPrefab_6) as GameObject;
+                objPD = Instantiate(panDropEffectPrefab_6);
                 break;
             case 2:
-                objPD = Instantiate(panDropEffectPrefab_5) as GameObject;
+                objPD = Instantiate(panDropEffectPrefab_5);
                 break;
             case 3:
-                objPD = Instantiate(panDropEffectPrefab_4) as GameObject;
+                objPD = Instantiate(panDropEffectPrefab_4);
                 break;
             case 4:
-                objPD = Instantiate(panDropEffectPrefab_3) as GameObject;
+                objPD = Instantiate(panDropEffectPrefab_3);
                 break;
             case 5:
-                objPD = Instantiate(panDropEffectPrefab_2) as GameObject;
+                objPD = Instantiate(panDropEffectPrefab_2);
                 break;
             default:
-                objPD = Instantiate(panDropEffectPrefab_1) as GameObject;
+                objPD = Instantiate(panDropEffectPrefab_1);
                 break;
         }
         objPD.transform.parent = _gamePanel.transform;
@@ -39,7 +39,7 @@ public partial class GameEngine : MonoBehaviour
     public void PlayPanBreakEffect(Vector3 worldPos)
     {
         GameObject objPD;
-        objPD = Instantiate(panBreakEffectPrefab) as GameObject;
+        objPD = Instantiate(panBreakEffectPrefab);
         objPD.transform.parent = _gamePanel.transform;
         objPD.transform.localScale = new Vector3(1f, 1f, 1f);
         objPD.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
@@ -49,7 +49,7 @@ public partial class GameEngine : MonoBehaviour
     public void PlayBearDropEffect(Vector3 worldPos)
     {
         GameObject objBD;
-        objBD = Instantiate(bearDropEffectPrefab) as GameObject;
+        objBD = Instantiate(bearDropEffectPrefab);
         objBD.transform.parent = _gamePanel.transform;
         objBD.transform.localScale = new Vector3(1f, 1f, 1f);
         objBD.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
@@ -63,7 +63,7 @@ public partial class GameEngine : MonoBehaviour
     public void PlayEnemyDowngradeEffect(Vector3 worldPos)
     {
         GameObject objEnemyDG;
-        objEnemyDG = Instantiate(enemyDowngradePrefab) as GameObject;
+        objEnemyDG = Instantiate(enemyDowngradePrefab);
         objEnemyDG.transform.parent = _gamePanel.transform;
         objEnemyDG.transform.localScale = new Vector3(1f, 1f, 1f);
         objEnemyDG.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
@@ -73,7 +73,7 @@ public partial class GameEngine : MonoBehaviour
     public void PlaySnowEffect(Vector3 worldPos)
     {
         GameObject snowEffect;
-        snowEffect = Instantiate(snowDowngradePrefab) as GameObject;
+        snowEffect = Instantiate(snowDowngradePrefab);
         snowEffect.transform.parent = _gamePanel.transform;
         snowEffect.transform.localScale = new Vector3(1f, 1f, 1f);
         snowEffect.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - EFFECT_Z_OFFSET);
@@ -84,11 +84,11 @@ public partial class GameEngine : MonoBehaviour
         GameObject piggyEffect;
         if (magicIndex == 1)
         {
-            piggyEffect = Instantiate(piggyDowngradePrefab1) as GameObject;
+            piggyEffect = Instantiate(piggyDowngradePrefab1);
         }
         else if (magicIndex == 2)
         {
-            piggyEffect = Instantiate(piggyDowngradePrefab2) as GameObject;
+            piggyEffect = Instantiate(piggyDowngradePrefab2);
         }
         else
         {
@@ -809,7 +809,7 @@ public partial class GameEngine : MonoBehaviour
                 {
                     cubeType = GenerateRandomType(row - 1 - counter, yCo);
 
-                    newCubeObj = Instantiate(cubePrefab) as GameObject;
+                    newCubeObj = Instantiate(cubePrefab);
                     newCubeObj.transform.parent = _gamePanel.transform;
                     newCubeObj.transform.localScale = new Vector3(1f, 1f, 1f);
 

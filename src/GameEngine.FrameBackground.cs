@@ -134,7 +134,7 @@ public partial class GameEngine : MonoBehaviour {
 	}
 
 	private GameObject NewFrameObject(float posX, float posY, string spriteName, int depth) {
-		GameObject obj = Instantiate(cubeBackgroundPrefab) as GameObject;
+		GameObject obj = Instantiate(cubeBackgroundPrefab);
 		obj.transform.parent = _backgroundPanel.transform;
 		obj.transform.localScale = new Vector3(tileWidth, tileHeight, 1f);
 		obj.transform.localPosition = new Vector3(posX, posY, -1f);

@@ -13,7 +13,7 @@ public partial class GameEngine : MonoBehaviour
         {
             MusicManager.GetInstance().PlaySE(36, 100, 2);
 
-            GameObject go = (GameObject)Instantiate(victorySpritePrefab);
+            GameObject go = Instantiate(victorySpritePrefab);
             go.transform.parent = _powerPanel.transform;
             go.transform.localScale = new Vector3(0f, 0f, 0f);
             go.transform.localPosition = new Vector3(320 - _powerPanel.transform.localPosition.x, 420 - _powerPanel.transform.localPosition.y, -10);
@@ -23,7 +23,7 @@ public partial class GameEngine : MonoBehaviour
             timeEx.InYOffsetPos = 1;
             timeEx.InTime = 0.4f;
             timeEx.LastTime = 0.4f;
-            go = (GameObject)Instantiate(victorySpritePrefab);
+            go = Instantiate(victorySpritePrefab);
             go.transform.parent = _powerPanel.transform;
             go.transform.localScale = new Vector3(0f, 0f, 0f);
             go.transform.localPosition = new Vector3(320 - _powerPanel.transform.localPosition.x, 420 - _powerPanel.transform.localPosition.y, -10);
@@ -43,7 +43,7 @@ public partial class GameEngine : MonoBehaviour
             case 2:
                 {
                     MusicManager.GetInstance().PlaySE(32, 100, 2);
-                    GameObject go = (GameObject)Instantiate(victorySpritePrefab);
+                    GameObject go = Instantiate(victorySpritePrefab);
                     go.transform.parent = _powerPanel.transform;
                     go.transform.localScale = new Vector3(0f, 0f, 0f);
                     go.transform.localPosition = new Vector3(320 - _powerPanel.transform.localPosition.x, 420 - _powerPanel.transform.localPosition.y, -10);
@@ -53,7 +53,7 @@ public partial class GameEngine : MonoBehaviour
                     timeEx.InYOffsetPos = 1;
                     timeEx.InTime = 0.4f;
                     timeEx.LastTime = 0.4f;
-                    go = (GameObject)Instantiate(victorySpritePrefab);
+                    go = Instantiate(victorySpritePrefab);
                     go.transform.parent = _powerPanel.transform;
                     go.transform.localScale = new Vector3(0f, 0f, 0f);
                     go.transform.localPosition = new Vector3(320 - _powerPanel.transform.localPosition.x, 420 - _powerPanel.transform.localPosition.y, -10);
@@ -69,7 +69,7 @@ public partial class GameEngine : MonoBehaviour
             case 3:
                 {
                     MusicManager.GetInstance().PlaySE(33, 100, 2);
-                    GameObject go = (GameObject)Instantiate(victorySpritePrefab);
+                    GameObject go = Instantiate(victorySpritePrefab);
                     go.transform.parent = _powerPanel.transform;
                     go.transform.localScale = new Vector3(0f, 0f, 0f);
                     go.transform.localPosition = new Vector3(320 - _powerPanel.transform.localPosition.x, 420 - _powerPanel.transform.localPosition.y, -10);
@@ -79,7 +79,7 @@ public partial class GameEngine : MonoBehaviour
                     timeEx.InYOffsetPos = 1;
                     timeEx.InTime = 0.4f;
                     timeEx.LastTime = 0.4f;
-                    go = (GameObject)Instantiate(victorySpritePrefab);
+                    go = Instantiate(victorySpritePrefab);
                     go.transform.parent = _powerPanel.transform;
                     go.transform.localScale = new Vector3(0f, 0f, 0f);
                     go.transform.localPosition = new Vector3(320 - _powerPanel.transform.localPosition.x, 420 - _powerPanel.transform.localPosition.y, -10);
@@ -95,7 +95,7 @@ public partial class GameEngine : MonoBehaviour
             case 4:
                 {
                     MusicManager.GetInstance().PlaySE(34, 100, 2);
-                    GameObject go = (GameObject)Instantiate(victorySpritePrefab);
+                    GameObject go = Instantiate(victorySpritePrefab);
                     go.transform.parent = _powerPanel.transform;
                     go.transform.localScale = new Vector3(0f, 0f, 0f);
                     go.transform.localPosition = new Vector3(320 - _powerPanel.transform.localPosition.x, 420 - _powerPanel.transform.localPosition.y, -10);
@@ -105,7 +105,7 @@ public partial class GameEngine : MonoBehaviour
                     timeEx.InYOffsetPos = 1;
                     timeEx.InTime = 0.4f;
                     timeEx.LastTime = 0.4f;
-                    go = (GameObject)Instantiate(victorySpritePrefab);
+                    go = Instantiate(victorySpritePrefab);
                     go.transform.parent = _powerPanel.transform;
                     go.transform.localScale = new Vector3(0f, 0f, 0f);
                     go.transform.localPosition = new Vector3(320 - _powerPanel.transform.localPosition.x, 420 - _powerPanel.transform.localPosition.y, -10);
@@ -121,7 +121,7 @@ public partial class GameEngine : MonoBehaviour
             case 5:
                 {
                     MusicManager.GetInstance().PlaySE(35, 100, 2);
-                    GameObject go = (GameObject)Instantiate(victorySpritePrefab);
+                    GameObject go = Instantiate(victorySpritePrefab);
                     go.transform.parent = _powerPanel.transform;
                     go.transform.localScale = new Vector3(0f, 0f, 0f);
                     go.transform.localPosition = new Vector3(320 - _powerPanel.transform.localPosition.x, 420 - _powerPanel.transform.localPosition.y, -10);
@@ -131,7 +131,7 @@ public partial class GameEngine : MonoBehaviour
                     timeEx.InYOffsetPos = 1;
                     timeEx.InTime = 0.4f;
                     timeEx.LastTime = 0.4f;
-                    go = (GameObject)Instantiate(victorySpritePrefab);
+                    go = Instantiate(victorySpritePrefab);
                     go.transform.parent = _powerPanel.transform;
                     go.transform.localScale = new Vector3(0f, 0f, 0f);
                     go.transform.localPosition = new Vector3(320 - _powerPanel.transform.localPosition.x, 420 - _powerPanel.transform.localPosition.y, -10);
@@ -147,7 +147,7 @@ public partial class GameEngine : MonoBehaviour
             case 6:
                 {
                     MusicManager.GetInstance().PlaySE(36, 100, 2);
-                    GameObject go = (GameObject)Instantiate(victorySpritePrefab);
+                    GameObject go = Instantiate(victorySpritePrefab);
                     go.transform.parent = _powerPanel.transform;
                     go.transform.localScale = new Vector3(0f, 0f, 0f);
                     go.transform.localPosition = new Vector3(320 - _powerPanel.transform.localPosition.x, 420 - _powerPanel.transform.localPosition.y, -10);
@@ -157,7 +157,7 @@ public partial class GameEngine : MonoBehaviour
                     timeEx.InYOffsetPos = 1;
                     timeEx.InTime = 0.4f;
                     timeEx.LastTime = 0.4f;
-                    go = (GameObject)Instantiate(victorySpritePrefab);
+                    go = Instantiate(victorySpritePrefab);
                     go.transform.parent = _powerPanel.transform;
                     go.transform.localScale = new Vector3(0f, 0f, 0f);
                     go.transform.localPosition = new Vector3(320 - _powerPanel.transform.localPosition.x, 420 - _powerPanel.transform.localPosition.y, -10);

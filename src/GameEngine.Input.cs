@@ -1090,7 +1090,7 @@ public partial class GameEngine : MonoBehaviour
 		if (resPower > 0 && !cubeScript.Equals(clickedCubeScript))
 		{
 			GameObject newCubePowerGenBullet = 
-				Instantiate(cubePowerGenBulletPrefab) as GameObject;
+				Instantiate(cubePowerGenBulletPrefab);
 			newCubePowerGenBullet.transform.parent = _gamePanel.transform;
 			
 			newCubePowerGenBullet.transform.localPosition = cubeScript.transform.localPosition;

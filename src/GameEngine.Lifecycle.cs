@@ -13,7 +13,7 @@ public partial class GameEngine : MonoBehaviour
   // powers caused by row match
   private void InvokeRowPowerAt(int xCo, int yCo)
   {
-    GameObject leftPieceObj = Instantiate(cubePowerPiecePrefab) as GameObject;
+    GameObject leftPieceObj = Instantiate(cubePowerPiecePrefab);
     leftPieceObj.transform.parent = _gamePanel.transform;
     leftPieceObj.transform.localScale = new Vector3(1, 1, 1);
     leftPieceObj.transform.localPosition = GetCubePosition(xCo, yCo);
@@ -25,7 +25,7 @@ public partial class GameEngine : MonoBehaviour
     }
     leftPieceObj.name = "powerTag";
 
-    GameObject rightPieceObj = Instantiate(cubePowerPiecePrefab) as GameObject;
+    GameObject rightPieceObj = Instantiate(cubePowerPiecePrefab);
     rightPieceObj.transform.parent = _gamePanel.transform;
     rightPieceObj.transform.localScale = new Vector3(1, 1, 1);
     rightPieceObj.transform.localPosition = GetCubePosition(xCo, yCo);
@@ -43,7 +43,7 @@ public partial class GameEngine : MonoBehaviour
   // powers caused by column match
   private void InvokeColumPowerAt(int xCo, int yCo)
   {
-    GameObject upPieceObj = Instantiate(cubePowerPiecePrefab) as GameObject;
+    GameObject upPieceObj = Instantiate(cubePowerPiecePrefab);
     upPieceObj.transform.parent = _gamePanel.transform;
     upPieceObj.transform.localScale = new Vector3(1, 1, 1);
     upPieceObj.transform.localPosition = GetCubePosition(xCo, yCo);
@@ -56,7 +56,7 @@ public partial class GameEngine : MonoBehaviour
       upPiece.DestroyFlag = true;
     }
 
-    GameObject downPieceObj = Instantiate(cubePowerPiecePrefab) as GameObject;
+    GameObject downPieceObj = Instantiate(cubePowerPiecePrefab);
     downPieceObj.transform.parent = _gamePanel.transform;
     downPieceObj.transform.localScale = new Vector3(1, 1, 1);
     downPieceObj.transform.localPosition = GetCubePosition(xCo, yCo);
@@ -90,7 +90,7 @@ public partial class GameEngine : MonoBehaviour
   {
     for (int i = 0; i < 3; i++) {
 
-      GameObject obj = Instantiate(whiteJewelsFlyPrefab) as GameObject;
+      GameObject obj = Instantiate(whiteJewelsFlyPrefab);
       obj.transform.parent = _gamePanel.transform;
       obj.transform.localPosition = GetCubePosition(xCo, yCo);
       WhiteJewelsFlyingScript flyScript =
@@ -110,7 +110,7 @@ public partial class GameEngine : MonoBehaviour
   private void MoveCubePowerTo(int xCo, int yCo, int power)
   {
     if (cubePowerObj == null) {
-      cubePowerObj = Instantiate(cubePowerPrefab) as GameObject;
+      cubePowerObj = Instantiate(cubePowerPrefab);
       if (power == 1) {
         if (_cubePower1Direction != 0) {
           cubePowerObj.transform.Rotate(new Vector3(0, 0, 1), 90);

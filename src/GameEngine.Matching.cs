@@ -315,7 +315,7 @@ public partial class GameEngine : MonoBehaviour {
 		}
 		GameCube cubeScript = cube.GetComponent(typeof(GameCube)) as GameCube;
 
-		GameObject obj = (GameObject)GameObject.Instantiate (prop3BulletPrefab);
+		GameObject obj = GameObject.Instantiate (prop3BulletPrefab);
 		obj.transform.parent = _gamePanel.transform;
 		obj.name = "SuperPower";
 		obj.transform.localPosition = GetCubePosition(x1, y1);
@@ -341,7 +341,7 @@ public partial class GameEngine : MonoBehaviour {
 		}
 		GameCube cubeScript = cube.GetComponent(typeof(GameCube)) as GameCube;
 
-		GameObject obj = (GameObject)GameObject.Instantiate (superPowerPiecePrefab);
+		GameObject obj = GameObject.Instantiate (superPowerPiecePrefab);
 		obj.transform.parent = _gamePanel.transform;
 		obj.name = "SuperPower";
 		obj.transform.localPosition = GetCubePosition(x1, y1);
@@ -392,7 +392,7 @@ public partial class GameEngine : MonoBehaviour {
 			return;
 		}
 
-		GameObject obj = (GameObject)GameObject.Instantiate (prop3BulletPrefab);
+		GameObject obj = GameObject.Instantiate (prop3BulletPrefab);
 		obj.transform.parent = _gamePanel.transform;
 		obj.name = "SuperPower";
 		obj.transform.localPosition = GetCubePosition(x1, y1);
@@ -433,7 +433,7 @@ public partial class GameEngine : MonoBehaviour {
 			return;
 		}
 		
-		GameObject obj = (GameObject)GameObject.Instantiate (superPowerPiecePrefab);
+		GameObject obj = GameObject.Instantiate (superPowerPiecePrefab);
 		obj.transform.parent = _gamePanel.transform;
 		obj.name = "SuperPower";
 		obj.transform.localPosition = GetCubePosition(x1, y1);
@@ -464,7 +464,7 @@ public partial class GameEngine : MonoBehaviour {
 			
 		case 2:
 		{
-			GameObject obj = (GameObject)GameObject.Instantiate (booster2Prefab);
+			GameObject obj = GameObject.Instantiate (booster2Prefab);
 			obj.transform.parent = _gamePanel.transform;
 			obj.name = "MagicPower";
 			obj.transform.localPosition = new Vector3(200, -45, 0);
@@ -495,7 +495,7 @@ public partial class GameEngine : MonoBehaviour {
 						continue;
 					}
 				
-					GameObject obj = (GameObject)GameObject.Instantiate (boost3BulletPrefab);
+					GameObject obj = GameObject.Instantiate (boost3BulletPrefab);
 					obj.transform.parent = _gamePanel.transform;
 					obj.name = "MagicPower";
 					obj.transform.localPosition = cScript.transform.localPosition;
@@ -527,7 +527,7 @@ public partial class GameEngine : MonoBehaviour {
 						continue;
 					}
 				
-					GameObject obj = (GameObject)GameObject.Instantiate (prop3BulletPrefab);
+					GameObject obj = GameObject.Instantiate (prop3BulletPrefab);
 					obj.transform.parent = _gamePanel.transform;
 					obj.name = "MagicPower";
 					obj.transform.localPosition = new Vector3(430, -45, 0);
@@ -738,7 +738,7 @@ public partial class GameEngine : MonoBehaviour {
 
 	public void InvokeBombSquare(int xCo, int yCo)
 	{
-		GameObject obj = (GameObject)GameObject.Instantiate (magicSquarePrefab);
+		GameObject obj = GameObject.Instantiate (magicSquarePrefab);
 		obj.transform.parent = _gamePanel.transform;
 		obj.transform.localScale = new Vector3 (1, 1, 1);
 		obj.transform.localPosition = GetCubePosition (xCo, yCo);

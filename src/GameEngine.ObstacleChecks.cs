@@ -533,8 +533,7 @@ public partial class GameEngine : MonoBehaviour
 		GameTopBannerView.GetInstance().UpdateTargetObj();
 
 		//spreadIce bullet
-		GameObject spreadBullet = UnityEngine.Object.Instantiate (spreadIceBulletPrefab) as 
-			GameObject;
+		GameObject spreadBullet = UnityEngine.Object.Instantiate (spreadIceBulletPrefab);
 		
 		spreadBullet.transform.parent = _gamePanel.transform;
 		spreadBullet.transform.localScale = new Vector3 (1.0f, 1.0f, 1.0f);

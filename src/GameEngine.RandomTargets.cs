@@ -20,7 +20,7 @@ public partial class GameEngine : MonoBehaviour {
 		float magicY = _powerPanel.transform.localPosition.y-360;
 		
 		MusicManager.GetInstance().PlaySE(15, 100, 1);
-		GameObject animObj = (GameObject) Instantiate(victoryAnimPrefab);
+		GameObject animObj = Instantiate(victoryAnimPrefab);
 		animObj.transform.parent = _powerPanel.transform;
 		animObj.transform.localScale = new Vector3(1.2f, 1.2f, 1);
 		animObj.transform.localPosition = new Vector3(-magicX, 80-magicY, -10);

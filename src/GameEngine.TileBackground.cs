@@ -21,7 +21,7 @@ public partial class GameEngine : MonoBehaviour
 					else
 						frame = 15;
 						
-					GameObject backgroundTile = (GameObject)Instantiate(cubeBackgroundPrefab);
+					GameObject backgroundTile = Instantiate(cubeBackgroundPrefab);
 					backgroundTile.transform.parent = _backgroundTilePanel.transform;
 					backgroundTile.transform.localScale = new Vector3(tileWidth + frame*2, tileHeight + frame*2, 1);
 					backgroundTile.transform.localPosition = new Vector3((y * tileWidth) - frame, (x * tileHeight) - frame, 1);
@@ -40,7 +40,7 @@ public partial class GameEngine : MonoBehaviour
 				if (!StageManager.GetInstance().BackgroundWallSingle(x,y) && !StageManager.GetInstance().BackgroundSun(x,y) && !StageManager.GetInstance().BackgroundWallNoBg(x,y))
 				{
 					
-					GameObject backgroundTile = (GameObject)Instantiate(cubeBackgroundPrefab);
+					GameObject backgroundTile = Instantiate(cubeBackgroundPrefab);
 					//赋值父节点
 					backgroundTile.transform.parent = _backgroundTilePanel.transform;
 					//缩放大小
@@ -95,7 +95,7 @@ public partial class GameEngine : MonoBehaviour
 
 					if (!displayTileBgBorder)
 					{
-						GameObject backgroundTileShadow = (GameObject)Instantiate(cubeBackgroundPrefab);
+						GameObject backgroundTileShadow = Instantiate(cubeBackgroundPrefab);
 						//赋值父节点
 						backgroundTileShadow.transform.parent = _backgroundTilePanel.transform;
 						//缩放大小
@@ -158,7 +158,7 @@ public partial class GameEngine : MonoBehaviour
 						
 						
 						//底部边框
-						GameObject backgroundTileBottom = (GameObject)Instantiate(cubeBackgroundPrefab);
+						GameObject backgroundTileBottom = Instantiate(cubeBackgroundPrefab);
 						//赋值父节点
 						backgroundTileBottom.transform.parent = _backgroundTilePanel.transform;
 						//赋值name
@@ -215,7 +215,7 @@ public partial class GameEngine : MonoBehaviour
 						
 						
 						//顶部边框
-						GameObject backgroundTileTop = (GameObject)Instantiate(cubeBackgroundPrefab);
+						GameObject backgroundTileTop = Instantiate(cubeBackgroundPrefab);
 						//赋值父节点
 						backgroundTileTop.transform.parent = _backgroundTilePanel.transform;
 						//赋值name
@@ -267,7 +267,7 @@ public partial class GameEngine : MonoBehaviour
 						
 						
 						//左侧边框
-						GameObject backgroundTileLeft = (GameObject)Instantiate(cubeBackgroundPrefab);
+						GameObject backgroundTileLeft = Instantiate(cubeBackgroundPrefab);
 						//赋值父节点
 						backgroundTileLeft.transform.parent = _backgroundTilePanel.transform;
 						//赋值name
@@ -321,7 +321,7 @@ public partial class GameEngine : MonoBehaviour
 						
 						
 						//右侧边框
-						GameObject backgroundTileRight = (GameObject)Instantiate(cubeBackgroundPrefab);
+						GameObject backgroundTileRight = Instantiate(cubeBackgroundPrefab);
 						//赋值父节点
 						backgroundTileRight.transform.parent = _backgroundTilePanel.transform;
 						//赋值name

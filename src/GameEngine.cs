@@ -124,7 +124,7 @@ public partial class GameEngine : MonoBehaviour
             {
                 MusicManager.GetInstance().PlaySE(31, 30, 3);
 
-                GameObject victory = Instantiate(victorySpritePrefab) as GameObject;
+                GameObject victory = Instantiate(victorySpritePrefab);
 
 
                 victory.transform.parent = _powerPanel.transform;
@@ -136,7 +136,7 @@ public partial class GameEngine : MonoBehaviour
                 SpriteUpInDownOut1 usbf = (SpriteUpInDownOut1)victory.GetComponent(typeof(SpriteUpInDownOut1));
                 usbf.SpriteName = "NoMatch1";
                 usbf.Depth = 34;
-                usbf.InYOffsetPos = (int)80;
+                usbf.InYOffsetPos = 80;
                 usbf.LastTime = 0.8f; 
             }
             if(_gameNewReinitFrameIndex == 60)
@@ -147,7 +147,7 @@ public partial class GameEngine : MonoBehaviour
 
                 for(int i = _currentWindowStartRow; i < _currentWindowStartRow + 10; ++i)
                 {
-                    for(int j = 0; j < (int)colum; ++j)
+                    for(int j = 0; j < colum; ++j)
                     {
                         source_info[i, j] = -1;
 
@@ -171,7 +171,7 @@ public partial class GameEngine : MonoBehaviour
 
                 for(int i = _currentWindowStartRow; i < _currentWindowStartRow + 10; ++i)
                 {
-                    for(int j = 0; j < (int)colum; ++j)
+                    for(int j = 0; j < colum; ++j)
                     {
                         if(source_info[i, j] == -2)
                         {
@@ -192,14 +192,14 @@ public partial class GameEngine : MonoBehaviour
 
                             
                             int r = UnityEngine.Random.Range(_currentWindowStartRow, _currentWindowStartRow + 10);
-                            int c = UnityEngine.Random.Range(0, (int)colum);
+                            int c = UnityEngine.Random.Range(0, colum);
 
                             bool flag_find = false;
 
                             for(int k = 0; k < 10 * colum - 1; ++k)
                             {
                                 ++c;
-                                if(c >= (int)colum)
+                                if(c >= colum)
                                 {
                                     c = 0;
                                     ++r;
@@ -237,7 +237,7 @@ public partial class GameEngine : MonoBehaviour
 
                 for(int i = _currentWindowStartRow; i < _currentWindowStartRow + 10; ++i)
                 {
-                    for(int j = 0; j < (int)colum; ++j)
+                    for(int j = 0; j < colum; ++j)
                     {
                         if(source_info[i, j] >= 0)
                         {
@@ -466,7 +466,7 @@ public partial class GameEngine : MonoBehaviour
                             int row, col;
                             GetARandomFruit(out row, out col);
 
-                            GameObject scoreFlyTag = Instantiate(splashTimeBulletPrefab) as GameObject;
+                            GameObject scoreFlyTag = Instantiate(splashTimeBulletPrefab);
 
                             scoreFlyTag.transform.parent = _powerPanel.transform;
                             scoreFlyTag.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
@@ -500,7 +500,7 @@ public partial class GameEngine : MonoBehaviour
                             int row, col;
                             GetARandomFruit(out row, out col);
 
-                            GameObject scoreFlyTag = Instantiate(splashTimeBulletPrefab) as GameObject;
+                            GameObject scoreFlyTag = Instantiate(splashTimeBulletPrefab);
 
                             scoreFlyTag.transform.parent = _powerPanel.transform;
                             scoreFlyTag.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
@@ -602,7 +602,7 @@ public partial class GameEngine : MonoBehaviour
                     int index = (_pendingFrameCount - 6) / 2;
                     if(index >= 0 && index <= row - 1)
                     {
-                        for(int i = 0; i < (int)colum; ++i)
+                        for(int i = 0; i < colum; ++i)
                         {
                             if(_cubeData[index, i] != null)
                             {
@@ -698,7 +698,7 @@ public partial class GameEngine : MonoBehaviour
         {
             if(_gameInitFrameIndex % 1 == 0)
             {
-                for(int i = 0; i < (int)colum; ++i)
+                for(int i = 0; i < colum; ++i)
                 {
 
 
@@ -1317,7 +1317,7 @@ public partial class GameEngine : MonoBehaviour
 						}
 
 
-                        GameObject go = Instantiate(cubePrefab) as GameObject;
+                        GameObject go = Instantiate(cubePrefab);
 
                         go.transform.parent = _gamePanel.transform;
                         go.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
@@ -2132,13 +2132,13 @@ public partial class GameEngine : MonoBehaviour
 
                     ++_gameInitIndexY;
 
-                    if(_gameInitIndexY >= (int)colum)
+                    if(_gameInitIndexY >= colum)
                     {
                         _gameInitIndexY = 0;
                         ++_gameInitIndexX;
                     }
 
-                    if(_gameInitIndexX >= (int)row)
+                    if(_gameInitIndexX >= row)
                     {
                         ToState(GameCubeView.WaitingState.GWS_NORMAL);
                         UpdateGameFrameColors();
