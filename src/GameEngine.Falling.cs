@@ -473,9 +473,7 @@ public partial class GameEngine : MonoBehaviour
             return null;
         }
 
-        GameCube cubeSc = _cubeData[xCo, yCo].GetComponent(typeof(GameCube)) as GameCube;
-
-        return cubeSc;
+        return _cubeData[xCo, yCo].GetComponent(typeof(GameCube)) as GameCube;
     }
 
     public GameCube ResetRotateCubeScriptWithTarget(int xCo, int yCo)
@@ -493,9 +491,7 @@ public partial class GameEngine : MonoBehaviour
             return null;
         }
 
-        GameCube cubeSc = _cubeData[xCo, yCo].GetComponent(typeof(GameCube)) as GameCube;
-
-        return cubeSc;
+        return _cubeData[xCo, yCo].GetComponent(typeof(GameCube)) as GameCube;
     }
 
     private bool CubeValid(int xCo, int yCo)

@@ -354,9 +354,7 @@ public partial class GameEngine : MonoBehaviour
 	{
 		if(StageManager.GetInstance().BackgroundFrameColor(xCo,yCo) && _backgroundFrameColor[xCo,yCo] != null)
 		{
-			UISprite rSprite = _backgroundFrameColor[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite;
-			
-			return rSprite;
+			return _backgroundFrameColor[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite;
 		}
 		
 		return null;
