@@ -840,7 +840,7 @@ public partial class GameEngine : MonoBehaviour
 
     public void GatherWithTypeSprite(Vector3 cubePos, int gType)
     {
-        if (StageManager.GetInstance().StageMode != 3)
+        if (StageManager.GetInstance().StageMode != StageMode.GATHER)
         {
             return;
         }
@@ -894,7 +894,7 @@ public partial class GameEngine : MonoBehaviour
 
     public void GatherWithType(Vector3 cubePos, int gType)
     {
-        if (StageManager.GetInstance().StageMode != 3)
+        if (StageManager.GetInstance().StageMode != StageMode.GATHER)
         {
             return;
         }
@@ -1064,7 +1064,7 @@ public partial class GameEngine : MonoBehaviour
 
         powerTag.transform.localPosition = GetCubePosition(xCo, yCo);
         script = powerTag.GetComponent(typeof(CubeIcePowerPieceScript)) as CubeIcePowerPieceScript;
-        script.SetDirection(3);
+        script.SetDirection(CubeIcePowerPieceScript.DIRECT_LFET);
         powerTag.name = "powerTag";
 
         powerTag = Instantiate(cubeIcePowerPiecePrefab);
@@ -1074,7 +1074,7 @@ public partial class GameEngine : MonoBehaviour
         powerTag.transform.localPosition = GetCubePosition(xCo, yCo + 1);
         powerTag.transform.Rotate(new Vector3(0.0f, 0.0f, 1.0f), 180.0f);
         script = powerTag.GetComponent(typeof(CubeIcePowerPieceScript)) as CubeIcePowerPieceScript;
-        script.SetDirection(4);
+        script.SetDirection(CubeIcePowerPieceScript.DIRECT_RIGHT);
         powerTag.name = "powerTag";
     }
 
@@ -1098,7 +1098,7 @@ public partial class GameEngine : MonoBehaviour
         powerTag.transform.localPosition = GetCubePosition(xCo + 1, yCo);
         powerTag.transform.Rotate(new Vector3(0.0f, 0.0f, 1.0f), 90.0f);
         script = powerTag.GetComponent(typeof(CubeIcePowerPieceScript)) as CubeIcePowerPieceScript;
-        script.SetDirection(1);
+        script.SetDirection(CubeIcePowerPieceScript.DIRECT_UP);
         powerTag.name = "powerTag";
 
         powerTag = Instantiate(cubeIcePowerPiecePrefab);
@@ -1108,7 +1108,7 @@ public partial class GameEngine : MonoBehaviour
         powerTag.transform.localPosition = GetCubePosition(xCo, yCo);
         powerTag.transform.Rotate(new Vector3(0.0f, 0.0f, 1.0f), 270.0f);
         script = powerTag.GetComponent(typeof(CubeIcePowerPieceScript)) as CubeIcePowerPieceScript;
-        script.SetDirection(2);
+        script.SetDirection(CubeIcePowerPieceScript.DIRECT_DOWN);
         powerTag.name = "powerTag";
     }
 

@@ -987,7 +987,7 @@ public partial class GameEngine : MonoBehaviour
         _gamePlaying = false;
         _pendingCheckFruitsMoveFlag = false;
 
-        MusicManager.GetInstance().PlayBGM(3, BGM_VOLUME);
+        MusicManager.GetInstance().PlayBGM(MusicManager.BGM_CLIP_MAINMENU, BGM_VOLUME);
 
         GameTopBannerView.GetInstance().HideWindowIM();
 

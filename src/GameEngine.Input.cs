@@ -620,7 +620,7 @@ public partial class GameEngine : MonoBehaviour
 				// is no splash, pending end or window scroll. Views 3, 5, 7 and 8 ignore the key.
 				switch(UIManager.GetInstance().CurrentView())
 				{
-				case 2:
+				case UIManager.GAME_VIEW:
 					if(GetInstance().Splashing)
 						return;
 					if(GetInstance().GamePendingEnd())
@@ -636,11 +636,11 @@ public partial class GameEngine : MonoBehaviour
 					MessageWindow.GetInstance().ShowPauseWindow();
 					return;
 				case 3:
-				case 5:
+				case UIManager.SHOP_VIEW:
 				case 7:
 				case 8:
 					return;
-				case 4:
+				case UIManager.ABOUT_VIEW:
 					if (SettingManager.GetInstance().IsSEEnable())
 					{
 						MusicManager.GetInstance().PlayButtonClickSound();	
@@ -648,8 +648,8 @@ public partial class GameEngine : MonoBehaviour
 					// View 4 switches to the main menu view.
 					UIManager.GetInstance().ShowView(UIManager.MAIN_MENU_VIEW);					
 					return;
-				case 1:
-				case 13:
+				case UIManager.MAP_PANEL_VIEW:
+				case UIManager.MAIN_MENU_VIEW:
 					if (SettingManager.GetInstance().IsSEEnable())
 					{
 						MusicManager.GetInstance().PlayButtonClickSound();	

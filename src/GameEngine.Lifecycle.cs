@@ -19,7 +19,7 @@ public partial class GameEngine : MonoBehaviour
     leftPieceObj.transform.localPosition = GetCubePosition(xCo, yCo);
     CubePowerPieceScript leftPiece =
       (leftPieceObj.GetComponent(typeof(CubePowerPieceScript))) as CubePowerPieceScript;
-    leftPiece.SetDirection(3);
+    leftPiece.SetDirection(CubePowerPieceScript.DIRECT_LFET);
     if (Splashing) {
       leftPiece.DestroyFlag = true;
     }
@@ -33,7 +33,7 @@ public partial class GameEngine : MonoBehaviour
 
     CubePowerPieceScript rightPiece =
       (rightPieceObj.GetComponent(typeof(CubePowerPieceScript))) as CubePowerPieceScript;
-    rightPiece.SetDirection(4);
+    rightPiece.SetDirection(CubePowerPieceScript.DIRECT_RIGHT);
     if (Splashing) {
       rightPiece.DestroyFlag = true;
     }
@@ -50,7 +50,7 @@ public partial class GameEngine : MonoBehaviour
     upPieceObj.transform.Rotate(new Vector3(0, 0, 1), 90);
     CubePowerPieceScript upPiece =
       (upPieceObj.GetComponent(typeof(CubePowerPieceScript))) as CubePowerPieceScript;
-    upPiece.SetDirection(1);
+    upPiece.SetDirection(CubePowerPieceScript.DIRECT_UP);
     upPieceObj.name = "powerTag";
     if (Splashing) {
       upPiece.DestroyFlag = true;
@@ -64,7 +64,7 @@ public partial class GameEngine : MonoBehaviour
 
     CubePowerPieceScript downPiece =
       (downPieceObj.GetComponent(typeof(CubePowerPieceScript))) as CubePowerPieceScript;
-    downPiece.SetDirection(2);
+    downPiece.SetDirection(CubePowerPieceScript.DIRECT_DOWN);
     downPieceObj.name = "powerTag";
     if (Splashing) {
       downPiece.DestroyFlag = true;
@@ -521,7 +521,7 @@ public partial class GameEngine : MonoBehaviour
     stage2PowerFlag = true;
 
     _currentDiamondNum = 0;
-    ToState(1);
+    ToState(GAME_STATE_INIT);
 
     if (false == _gamePlaying) {
       _gameStartTime = DateTime.Now;
@@ -584,10 +584,10 @@ public partial class GameEngine : MonoBehaviour
         new Vector3(tpX / 2f - leftGap * tileWidth, 0, -10);
     }
 
-    if (StageManager.GetInstance().StageMode == 3) {
+    if (StageManager.GetInstance().StageMode == StageMode.GATHER) {
       GenerateGatherType();
     }
-    if (StageManager.GetInstance().StageMode == 4 ||
+    if (StageManager.GetInstance().StageMode == StageManager.MODE_DIG_OUT_MUSH ||
         StageManager.GetInstance().IsGatherDiamond()) {
       GenerateDiamondPos();
     }
@@ -744,7 +744,7 @@ public partial class GameEngine : MonoBehaviour
   {
 
     int rd = UnityEngine.Random.Range(1, _cubeTypeCount + 1);
-    if (InState(1)) {
+    if (InState(GAME_STATE_INIT)) {
       //check straight match
       int a = -1, b = -1, c = -1, d = -1;
       a = GetCubeTypeEx1(xCo - 1, yCo);
@@ -781,10 +781,10 @@ public partial class GameEngine : MonoBehaviour
     }
 
 
-    if (!InState(1) &&
+    if (!InState(GAME_STATE_INIT) &&
         xCo == StageManager.GetInstance().GetToppestRow() && !StageManager.GetInstance().IsDiamondForbiddenBirthInColum(
           yCo)) {
-      if (StageManager.GetInstance().StageMode == 4 ||
+      if (StageManager.GetInstance().StageMode == StageManager.MODE_DIG_OUT_MUSH ||
           StageManager.GetInstance().IsGatherDiamond()) {
         if (_leftDiamondNum > 0) {
           if (_currentDiamondNum < 1) {
@@ -804,20 +804,20 @@ public partial class GameEngine : MonoBehaviour
       return rd;
     }
 
-    if (!InState(1) && _stageBomb1Flag && UnityEngine.Random.Range(1, BOMB_BIRTH_RANGE) == 2) {
+    if (!InState(GAME_STATE_INIT) && _stageBomb1Flag && UnityEngine.Random.Range(1, BOMB_BIRTH_RANGE) == 2) {
       rd = 111;
       return rd;
     }
-    if (!InState(1) && _stageBomb2Flag && UnityEngine.Random.Range(1, BOMB_BIRTH_RANGE) == 2) {
+    if (!InState(GAME_STATE_INIT) && _stageBomb2Flag && UnityEngine.Random.Range(1, BOMB_BIRTH_RANGE) == 2) {
       rd = 136;
       return rd;
     }
-    if (!InState(1) && _stageBomb3Flag && UnityEngine.Random.Range(1, BOMB_BIRTH_RANGE) == 2) {
+    if (!InState(GAME_STATE_INIT) && _stageBomb3Flag && UnityEngine.Random.Range(1, BOMB_BIRTH_RANGE) == 2) {
       rd = 161;
       return rd;
     }
 
-    if (!InState(1) && StageManager.GetInstance().cubeTypeCount >= 5 && _stageBomb5Flag &&
+    if (!InState(GAME_STATE_INIT) && StageManager.GetInstance().cubeTypeCount >= 5 && _stageBomb5Flag &&
         UnityEngine.Random.Range(1, BOMB_BIRTH_RANGE) == 2) {
       rd = 186;
       return rd;
