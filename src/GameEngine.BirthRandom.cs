@@ -11,7 +11,7 @@ public partial class GameEngine : MonoBehaviour
 
         for (int c = 0; c < count; c++)
         {
-            GameObject tempObject1 = (GameObject)Instantiate(gatherCandyBulletPrefab);
+            GameObject tempObject1 = Instantiate(gatherCandyBulletPrefab);
             tempObject1.transform.parent = _gamePanel.transform.parent;
             tempObject1.name = "GatherCandyBullet";
             tempObject1.transform.position = cubePos;
@@ -50,7 +50,7 @@ public partial class GameEngine : MonoBehaviour
             }
             UISprite s = tempObject1.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
             s.spriteName = "CandyBullet" + cType.ToString();
-            s.depth = GAME_CLEAR_FRAME_COUNTS;
+            s.depth = GATHER_BULLET_DEPTH;
         }
     }
 
@@ -63,7 +63,7 @@ public partial class GameEngine : MonoBehaviour
 
         for (int c = 0; c < count; c++)
         {
-            GameObject tempObject1 = (GameObject)Instantiate(gatherCandyBulletPrefab);
+            GameObject tempObject1 = Instantiate(gatherCandyBulletPrefab);
             tempObject1.transform.parent = _gamePanel.transform.parent;
             tempObject1.name = "GatherTwoLightBullet";
             tempObject1.transform.position = cubePos;
@@ -103,7 +103,7 @@ public partial class GameEngine : MonoBehaviour
             }
             UISprite s = tempObject1.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
             s.spriteName = "CubeLightOn";
-            s.depth = GAME_CLEAR_FRAME_COUNTS;
+            s.depth = GATHER_BULLET_DEPTH;
         }
     }
 
@@ -114,7 +114,7 @@ public partial class GameEngine : MonoBehaviour
             return;
         }
 
-        GameObject tempObject1 = (GameObject)Instantiate(gatherCandyBulletPrefab);
+        GameObject tempObject1 = Instantiate(gatherCandyBulletPrefab);
         tempObject1.transform.parent = _gamePanel.transform.parent;
         tempObject1.name = "GatherHatBullet";
         tempObject1.transform.position = cubePos;
@@ -160,7 +160,7 @@ public partial class GameEngine : MonoBehaviour
         {
             s.spriteName = "CubeHat_" + cType.ToString() + "Gather";
         }
-        s.depth = GAME_CLEAR_FRAME_COUNTS;
+        s.depth = GATHER_BULLET_DEPTH;
     }
 
     public void BirthABowlingRandom(int xCo, int yCo, Vector3 cubePos)
@@ -170,7 +170,7 @@ public partial class GameEngine : MonoBehaviour
             return;
         }
 
-        GameObject tempObject1 = (GameObject)Instantiate(gatherCandyBulletPrefab);
+        GameObject tempObject1 = Instantiate(gatherCandyBulletPrefab);
         tempObject1.transform.parent = _gamePanel.transform.parent;
         tempObject1.name = "GatherBowlingBullet";
         tempObject1.transform.position = cubePos;
@@ -209,7 +209,7 @@ public partial class GameEngine : MonoBehaviour
         }
         UISprite s = tempObject1.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
         s.spriteName = "CubeBowling-Gather";
-        s.depth = GAME_CLEAR_FRAME_COUNTS;
+        s.depth = GATHER_BULLET_DEPTH;
     }
 
     public void BirthAPanRandom(int xCo, int yCo, Vector3 cubePos)
@@ -219,7 +219,7 @@ public partial class GameEngine : MonoBehaviour
             return;
         }
 
-        GameObject tempObject1 = (GameObject)Instantiate(gatherCandyBulletPrefab);
+        GameObject tempObject1 = Instantiate(gatherCandyBulletPrefab);
         tempObject1.transform.parent = _gamePanel.transform.parent;
         tempObject1.name = "CubePanGather";
         tempObject1.transform.position = cubePos;
@@ -258,7 +258,7 @@ public partial class GameEngine : MonoBehaviour
         }
         UISprite s = tempObject1.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
         s.spriteName = "CubePanGather";
-        s.depth = GAME_CLEAR_FRAME_COUNTS;
+        s.depth = GATHER_BULLET_DEPTH;
     }
 
     public void BirthABearRandom(int xCo, int yCo, Vector3 cubePos)
@@ -268,7 +268,7 @@ public partial class GameEngine : MonoBehaviour
             return;
         }
 
-        GameObject tempObject1 = (GameObject)Instantiate(gatherCandyBulletPrefab);
+        GameObject tempObject1 = Instantiate(gatherCandyBulletPrefab);
         tempObject1.transform.parent = _gamePanel.transform.parent;
         tempObject1.name = "CubePanGather";
         tempObject1.transform.position = cubePos;
@@ -307,7 +307,7 @@ public partial class GameEngine : MonoBehaviour
         }
         UISprite s = tempObject1.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
         s.spriteName = "CubeBearGather";
-        s.depth = GAME_CLEAR_FRAME_COUNTS;
+        s.depth = GATHER_BULLET_DEPTH;
     }
 
     public void BirthAWindmillRandom(int xCo, int yCo, Vector3 cubePos, int cType)
@@ -318,7 +318,7 @@ public partial class GameEngine : MonoBehaviour
             return;
         }
 
-        GameObject tempObject1 = (GameObject)Instantiate(gatherCandyBulletPrefab);
+        GameObject tempObject1 = Instantiate(gatherCandyBulletPrefab);
         tempObject1.transform.parent = _gamePanel.transform.parent;
         tempObject1.name = "GatherWindmillBullet";
         tempObject1.transform.position = cubePos;
@@ -357,7 +357,7 @@ public partial class GameEngine : MonoBehaviour
         }
         UISprite s = tempObject1.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
         s.spriteName = "CubeWindmill-full";
-        s.depth = GAME_CLEAR_FRAME_COUNTS;
+        s.depth = GATHER_BULLET_DEPTH;
     }
 
     public void BirthAPiggyBulletRandom(int xCo, int yCo, Vector3 cubePos)
@@ -367,7 +367,7 @@ public partial class GameEngine : MonoBehaviour
             return;
         }
 
-        GameObject tempObject1 = (GameObject)Instantiate(gatherCandyBulletPrefab);
+        GameObject tempObject1 = Instantiate(gatherCandyBulletPrefab);
         tempObject1.transform.parent = _gamePanel.transform.parent;
         tempObject1.name = "GatherPiggyBullet";
         tempObject1.transform.position = cubePos;
@@ -406,7 +406,7 @@ public partial class GameEngine : MonoBehaviour
         }
         UISprite s = tempObject1.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
         s.spriteName = "CubePiggyGather";
-        s.depth = GAME_CLEAR_FRAME_COUNTS;
+        s.depth = GATHER_BULLET_DEPTH;
     }
 
     public void BirthASpreadIceBulletRandom(int xCo, int yCo, Vector3 cubePos)
@@ -416,7 +416,7 @@ public partial class GameEngine : MonoBehaviour
             return;
         }
 
-        GameObject tempObject1 = (GameObject)Instantiate(gatherCandyBulletPrefab);
+        GameObject tempObject1 = Instantiate(gatherCandyBulletPrefab);
         tempObject1.transform.parent = _gamePanel.transform.parent;
         tempObject1.name = "GatherSpreadIceBullet";
         tempObject1.transform.position = cubePos;
@@ -455,7 +455,7 @@ public partial class GameEngine : MonoBehaviour
         }
         UISprite s = tempObject1.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
         s.spriteName = "CubeSpreadIce";
-        s.depth = GAME_CLEAR_FRAME_COUNTS;
+        s.depth = GATHER_BULLET_DEPTH;
     }
 
     public void BirthAFoamBulletRandom(int xCo, int yCo, Vector3 cubePos, int cubeType)
@@ -465,7 +465,7 @@ public partial class GameEngine : MonoBehaviour
             return;
         }
 
-        GameObject tempObject1 = (GameObject)Instantiate(gatherCandyBulletPrefab);
+        GameObject tempObject1 = Instantiate(gatherCandyBulletPrefab);
         tempObject1.transform.parent = _gamePanel.transform.parent;
         tempObject1.name = "GatherFoamBullet";
         tempObject1.transform.position = cubePos;
@@ -511,7 +511,7 @@ public partial class GameEngine : MonoBehaviour
         {
             s.spriteName = "CubeFoam_" + cubeType + "_1";
         }
-        s.depth = GAME_CLEAR_FRAME_COUNTS;
+        s.depth = GATHER_BULLET_DEPTH;
     }
 
     public void BirthAFoamFixBulletRandom(int xCo, int yCo, Vector3 cubePos)
@@ -521,7 +521,7 @@ public partial class GameEngine : MonoBehaviour
             return;
         }
 
-        GameObject tempObject1 = (GameObject)Instantiate(gatherCandyBulletPrefab);
+        GameObject tempObject1 = Instantiate(gatherCandyBulletPrefab);
         tempObject1.transform.parent = _gamePanel.transform.parent;
         tempObject1.name = "GatherFoamFixBullet";
         tempObject1.transform.position = cubePos;
@@ -560,7 +560,7 @@ public partial class GameEngine : MonoBehaviour
         }
         UISprite s = tempObject1.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
         s.spriteName = "CubeFoam_Fix_1";
-        s.depth = GAME_CLEAR_FRAME_COUNTS;
+        s.depth = GATHER_BULLET_DEPTH;
     }
 
     public void BirthASuperBlockBulletRandom(int xCo, int yCo, Vector3 cubePos)
@@ -570,7 +570,7 @@ public partial class GameEngine : MonoBehaviour
             return;
         }
 
-        GameObject tempObject1 = (GameObject)Instantiate(gatherCandyBulletPrefab);
+        GameObject tempObject1 = Instantiate(gatherCandyBulletPrefab);
         tempObject1.transform.parent = _gamePanel.transform.parent;
         tempObject1.name = "GatherSuperBlockBullet";
         tempObject1.transform.position = cubePos;
@@ -609,7 +609,7 @@ public partial class GameEngine : MonoBehaviour
         }
         UISprite s = tempObject1.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
         s.spriteName = "CubePowerSuper";
-        s.depth = GAME_CLEAR_FRAME_COUNTS;
+        s.depth = GATHER_BULLET_DEPTH;
     }
 
     public void BirthABomb5BulletRandom(int xCo, int yCo, Vector3 cubePos)
@@ -619,7 +619,7 @@ public partial class GameEngine : MonoBehaviour
             return;
         }
 
-        GameObject tempObject1 = (GameObject)Instantiate(gatherCandyBulletPrefab);
+        GameObject tempObject1 = Instantiate(gatherCandyBulletPrefab);
         tempObject1.transform.parent = _gamePanel.transform.parent;
         tempObject1.name = "GatherBomb5Bullet";
         tempObject1.transform.position = cubePos;
@@ -658,7 +658,7 @@ public partial class GameEngine : MonoBehaviour
         }
         UISprite s = tempObject1.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
         s.spriteName = "CubePowerBomb5";
-        s.depth = GAME_CLEAR_FRAME_COUNTS;
+        s.depth = GATHER_BULLET_DEPTH;
     }
 
     public void BirthAUFOBulletRandom(int xCo, int yCo, Vector3 cubePos)
@@ -669,7 +669,7 @@ public partial class GameEngine : MonoBehaviour
             return;
         }
 
-        GameObject tempObject1 = (GameObject)Instantiate(gatherCandyBulletPrefab);
+        GameObject tempObject1 = Instantiate(gatherCandyBulletPrefab);
         tempObject1.transform.parent = _gamePanel.transform.parent;
         tempObject1.name = "GatherUFOBullet";
         tempObject1.transform.position = cubePos;
@@ -708,6 +708,6 @@ public partial class GameEngine : MonoBehaviour
         }
         UISprite s = tempObject1.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
         s.spriteName = "CubeUFOGather";
-        s.depth = GAME_CLEAR_FRAME_COUNTS;
+        s.depth = GATHER_BULLET_DEPTH;
     }
 }

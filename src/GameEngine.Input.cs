@@ -211,13 +211,13 @@ public partial class GameEngine : MonoBehaviour
 					SetCubePowerShadowByColum(yCo+3);					
 				break;
 
-			// Counts 9 to 16, together with the BLOCKS_POWER_BOMB3 label, mark every row and every
-			// column. A count that matches no label marks nothing beyond the reset.
+			// Counts 9 to 16 mark every row and every column. A count that matches no label marks
+			// nothing beyond the reset.
 			case 9:
 			case 10:
 			case 11:
 			case 12:
-			case BLOCKS_POWER_BOMB3:
+			case 13:
 			case 14:
 			case 15:
 			case 16:
@@ -532,7 +532,7 @@ public partial class GameEngine : MonoBehaviour
 			StageManager.GetInstance().ColorSeqCount ++;			
 	}
 	
-	private void ShowFruitNumDragged(float x11,float y11)
+	private void ShowFruitNumDragged(float x,float y)
 	{
 		// Only for fruit story mode:
 		if(StageManager.GetInstance().StageMode != 9)
@@ -620,7 +620,7 @@ public partial class GameEngine : MonoBehaviour
 				// is no splash, pending end or window scroll. Views 3, 5, 7 and 8 ignore the key.
 				switch(UIManager.GetInstance().CurrentView())
 				{
-				case 2:
+				case UIManager.GAME_VIEW:
 					if(GetInstance().Splashing)
 						return;
 					if(GetInstance().GamePendingEnd())
@@ -636,20 +636,20 @@ public partial class GameEngine : MonoBehaviour
 					MessageWindow.GetInstance().ShowPauseWindow();
 					return;
 				case 3:
-				case 5:
+				case UIManager.SHOP_VIEW:
 				case 7:
 				case 8:
 					return;
-				case 4:
+				case UIManager.ABOUT_VIEW:
 					if (SettingManager.GetInstance().IsSEEnable())
 					{
 						MusicManager.GetInstance().PlayButtonClickSound();	
 					}
-					// View 4 switches to the view numbered by the BLOCKS_POWER_BOMB3 constant.
-					UIManager.GetInstance().ShowView(GameEngine.BLOCKS_POWER_BOMB3);					
+					// View 4 switches to the main menu view.
+					UIManager.GetInstance().ShowView(UIManager.MAIN_MENU_VIEW);					
 					return;
-				case 1:
-				case 13:
+				case UIManager.MAP_PANEL_VIEW:
+				case UIManager.MAIN_MENU_VIEW:
 					if (SettingManager.GetInstance().IsSEEnable())
 					{
 						MusicManager.GetInstance().PlayButtonClickSound();	
@@ -1090,7 +1090,7 @@ public partial class GameEngine : MonoBehaviour
 		if (resPower > 0 && !cubeScript.Equals(clickedCubeScript))
 		{
 			GameObject newCubePowerGenBullet = 
-				Instantiate(cubePowerGenBulletPrefab) as GameObject;
+				Instantiate(cubePowerGenBulletPrefab);
 			newCubePowerGenBullet.transform.parent = _gamePanel.transform;
 			
 			newCubePowerGenBullet.transform.localPosition = cubeScript.transform.localPosition;

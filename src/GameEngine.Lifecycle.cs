@@ -13,61 +13,61 @@ public partial class GameEngine : MonoBehaviour
   // powers caused by row match
   private void InvokeRowPowerAt(int xCo, int yCo)
   {
-    GameObject obj1 = Instantiate(cubePowerPiecePrefab) as GameObject;
-    obj1.transform.parent = _gamePanel.transform;
-    obj1.transform.localScale = new Vector3(1, 1, 1);
-    obj1.transform.localPosition = GetCubePosition(xCo, yCo);
-    CubePowerPieceScript pps1 =
-      (obj1.GetComponent(typeof(CubePowerPieceScript))) as CubePowerPieceScript;
-    pps1.SetDirection(3);
+    GameObject leftPieceObj = Instantiate(cubePowerPiecePrefab);
+    leftPieceObj.transform.parent = _gamePanel.transform;
+    leftPieceObj.transform.localScale = new Vector3(1, 1, 1);
+    leftPieceObj.transform.localPosition = GetCubePosition(xCo, yCo);
+    CubePowerPieceScript leftPiece =
+      (leftPieceObj.GetComponent(typeof(CubePowerPieceScript))) as CubePowerPieceScript;
+    leftPiece.SetDirection(CubePowerPieceScript.DIRECT_LFET);
     if (Splashing) {
-      pps1.DestroyFlag = true;
+      leftPiece.DestroyFlag = true;
     }
-    obj1.name = "powerTag";
+    leftPieceObj.name = "powerTag";
 
-    GameObject obj2 = Instantiate(cubePowerPiecePrefab) as GameObject;
-    obj2.transform.parent = _gamePanel.transform;
-    obj2.transform.localScale = new Vector3(1, 1, 1);
-    obj2.transform.localPosition = GetCubePosition(xCo, yCo);
-    obj2.transform.Rotate(new Vector3(0, 0, 1), 180);
+    GameObject rightPieceObj = Instantiate(cubePowerPiecePrefab);
+    rightPieceObj.transform.parent = _gamePanel.transform;
+    rightPieceObj.transform.localScale = new Vector3(1, 1, 1);
+    rightPieceObj.transform.localPosition = GetCubePosition(xCo, yCo);
+    rightPieceObj.transform.Rotate(new Vector3(0, 0, 1), 180);
 
-    CubePowerPieceScript pps2 =
-      (obj2.GetComponent(typeof(CubePowerPieceScript))) as CubePowerPieceScript;
-    pps2.SetDirection(4);
+    CubePowerPieceScript rightPiece =
+      (rightPieceObj.GetComponent(typeof(CubePowerPieceScript))) as CubePowerPieceScript;
+    rightPiece.SetDirection(CubePowerPieceScript.DIRECT_RIGHT);
     if (Splashing) {
-      pps2.DestroyFlag = true;
+      rightPiece.DestroyFlag = true;
     }
-    obj2.name = "powerTag";
+    rightPieceObj.name = "powerTag";
   }
 
   // powers caused by column match
   private void InvokeColumPowerAt(int xCo, int yCo)
   {
-    GameObject obj1 = Instantiate(cubePowerPiecePrefab) as GameObject;
-    obj1.transform.parent = _gamePanel.transform;
-    obj1.transform.localScale = new Vector3(1, 1, 1);
-    obj1.transform.localPosition = GetCubePosition(xCo, yCo);
-    obj1.transform.Rotate(new Vector3(0, 0, 1), 90);
-    CubePowerPieceScript pps1 =
-      (obj1.GetComponent(typeof(CubePowerPieceScript))) as CubePowerPieceScript;
-    pps1.SetDirection(1);
-    obj1.name = "powerTag";
+    GameObject upPieceObj = Instantiate(cubePowerPiecePrefab);
+    upPieceObj.transform.parent = _gamePanel.transform;
+    upPieceObj.transform.localScale = new Vector3(1, 1, 1);
+    upPieceObj.transform.localPosition = GetCubePosition(xCo, yCo);
+    upPieceObj.transform.Rotate(new Vector3(0, 0, 1), 90);
+    CubePowerPieceScript upPiece =
+      (upPieceObj.GetComponent(typeof(CubePowerPieceScript))) as CubePowerPieceScript;
+    upPiece.SetDirection(CubePowerPieceScript.DIRECT_UP);
+    upPieceObj.name = "powerTag";
     if (Splashing) {
-      pps1.DestroyFlag = true;
+      upPiece.DestroyFlag = true;
     }
 
-    GameObject obj2 = Instantiate(cubePowerPiecePrefab) as GameObject;
-    obj2.transform.parent = _gamePanel.transform;
-    obj2.transform.localScale = new Vector3(1, 1, 1);
-    obj2.transform.localPosition = GetCubePosition(xCo, yCo);
-    obj2.transform.Rotate(new Vector3(0, 0, 1), 270);
+    GameObject downPieceObj = Instantiate(cubePowerPiecePrefab);
+    downPieceObj.transform.parent = _gamePanel.transform;
+    downPieceObj.transform.localScale = new Vector3(1, 1, 1);
+    downPieceObj.transform.localPosition = GetCubePosition(xCo, yCo);
+    downPieceObj.transform.Rotate(new Vector3(0, 0, 1), 270);
 
-    CubePowerPieceScript pps2 =
-      (obj2.GetComponent(typeof(CubePowerPieceScript))) as CubePowerPieceScript;
-    pps2.SetDirection(2);
-    obj2.name = "powerTag";
+    CubePowerPieceScript downPiece =
+      (downPieceObj.GetComponent(typeof(CubePowerPieceScript))) as CubePowerPieceScript;
+    downPiece.SetDirection(CubePowerPieceScript.DIRECT_DOWN);
+    downPieceObj.name = "powerTag";
     if (Splashing) {
-      pps2.DestroyFlag = true;
+      downPiece.DestroyFlag = true;
     }
   }
 
@@ -90,10 +90,10 @@ public partial class GameEngine : MonoBehaviour
   {
     for (int i = 0; i < 3; i++) {
 
-      GameObject obj = Instantiate(whiteJewelsFlyPrefab) as GameObject;
+      GameObject obj = Instantiate(whiteJewelsFlyPrefab);
       obj.transform.parent = _gamePanel.transform;
       obj.transform.localPosition = GetCubePosition(xCo, yCo);
-      WhiteJewelsFlyingScript wjs =
+      WhiteJewelsFlyingScript flyScript =
         (obj.GetComponent(typeof(WhiteJewelsFlyingScript))) as WhiteJewelsFlyingScript;
       int txCo, tyCo;
       GameCube cube;
@@ -102,7 +102,7 @@ public partial class GameEngine : MonoBehaviour
         Destroy(obj);
         continue;
       }
-      wjs.SetTarget(txCo, tyCo, cube);
+      flyScript.SetTarget(txCo, tyCo, cube);
       _whiteJewelsFlying++;
     }
   }
@@ -110,7 +110,7 @@ public partial class GameEngine : MonoBehaviour
   private void MoveCubePowerTo(int xCo, int yCo, int power)
   {
     if (cubePowerObj == null) {
-      cubePowerObj = Instantiate(cubePowerPrefab) as GameObject;
+      cubePowerObj = Instantiate(cubePowerPrefab);
       if (power == 1) {
         if (_cubePower1Direction != 0) {
           cubePowerObj.transform.Rotate(new Vector3(0, 0, 1), 90);
@@ -121,8 +121,8 @@ public partial class GameEngine : MonoBehaviour
       UISprite us = (cubePowerObj.GetComponent(typeof(UISprite))) as UISprite;
       us.MakePixelPerfect();
     }
-    UISprite us2 = (cubePowerObj.GetComponent(typeof(UISprite))) as UISprite;
-    us2.spriteName = "power" + (power - 1);
+    UISprite powerSprite = (cubePowerObj.GetComponent(typeof(UISprite))) as UISprite;
+    powerSprite.spriteName = "power" + (power - 1);
     cubePowerObj.transform.localPosition = GetCubePosition(xCo, yCo);
     _cubePower = power;
     _cubePowerX = xCo;
@@ -495,9 +495,9 @@ public partial class GameEngine : MonoBehaviour
 
     timeMode = true;
 
-    if (UserManager.GetInstance().Stage < VIEW_WINDOW_MOVE_INIT_SPEED) {
+    if (UserManager.GetInstance().Stage < STAGE_TIER_1) {
       timeLimit = 300; //计时模式的初始时间值
-    } else if (UserManager.GetInstance().Stage < GAME_CLEAR_FRAME_COUNTS) {
+    } else if (UserManager.GetInstance().Stage < STAGE_TIER_2) {
       timeLimit = 330;
     } else if (UserManager.GetInstance().Stage < 300) {
       timeLimit = 360;
@@ -521,7 +521,7 @@ public partial class GameEngine : MonoBehaviour
     stage2PowerFlag = true;
 
     _currentDiamondNum = 0;
-    ToState(1);
+    ToState(GAME_STATE_INIT);
 
     if (false == _gamePlaying) {
       _gameStartTime = DateTime.Now;
@@ -584,10 +584,10 @@ public partial class GameEngine : MonoBehaviour
         new Vector3(tpX / 2f - leftGap * tileWidth, 0, -10);
     }
 
-    if (StageManager.GetInstance().StageMode == 3) {
+    if (StageManager.GetInstance().StageMode == StageMode.GATHER) {
       GenerateGatherType();
     }
-    if (StageManager.GetInstance().StageMode == 4 ||
+    if (StageManager.GetInstance().StageMode == StageManager.MODE_DIG_OUT_MUSH ||
         StageManager.GetInstance().IsGatherDiamond()) {
       GenerateDiamondPos();
     }
@@ -744,7 +744,7 @@ public partial class GameEngine : MonoBehaviour
   {
 
     int rd = UnityEngine.Random.Range(1, _cubeTypeCount + 1);
-    if (InState(1)) {
+    if (InState(GAME_STATE_INIT)) {
       //check straight match
       int a = -1, b = -1, c = -1, d = -1;
       a = GetCubeTypeEx1(xCo - 1, yCo);
@@ -781,10 +781,10 @@ public partial class GameEngine : MonoBehaviour
     }
 
 
-    if (!InState(1) &&
+    if (!InState(GAME_STATE_INIT) &&
         xCo == StageManager.GetInstance().GetToppestRow() && !StageManager.GetInstance().IsDiamondForbiddenBirthInColum(
           yCo)) {
-      if (StageManager.GetInstance().StageMode == 4 ||
+      if (StageManager.GetInstance().StageMode == StageManager.MODE_DIG_OUT_MUSH ||
           StageManager.GetInstance().IsGatherDiamond()) {
         if (_leftDiamondNum > 0) {
           if (_currentDiamondNum < 1) {
@@ -804,21 +804,21 @@ public partial class GameEngine : MonoBehaviour
       return rd;
     }
 
-    if (!InState(1) && _stageBomb1Flag && UnityEngine.Random.Range(1, GAME_REINIT_FRAME_COUNT) == 2) {
+    if (!InState(GAME_STATE_INIT) && _stageBomb1Flag && UnityEngine.Random.Range(1, BOMB_BIRTH_RANGE) == 2) {
       rd = 111;
       return rd;
     }
-    if (!InState(1) && _stageBomb2Flag && UnityEngine.Random.Range(1, GAME_REINIT_FRAME_COUNT) == 2) {
+    if (!InState(GAME_STATE_INIT) && _stageBomb2Flag && UnityEngine.Random.Range(1, BOMB_BIRTH_RANGE) == 2) {
       rd = 136;
       return rd;
     }
-    if (!InState(1) && _stageBomb3Flag && UnityEngine.Random.Range(1, GAME_REINIT_FRAME_COUNT) == 2) {
+    if (!InState(GAME_STATE_INIT) && _stageBomb3Flag && UnityEngine.Random.Range(1, BOMB_BIRTH_RANGE) == 2) {
       rd = 161;
       return rd;
     }
 
-    if (!InState(1) && StageManager.GetInstance().cubeTypeCount >= 5 && _stageBomb5Flag &&
-        UnityEngine.Random.Range(1, GAME_REINIT_FRAME_COUNT) == 2) {
+    if (!InState(GAME_STATE_INIT) && StageManager.GetInstance().cubeTypeCount >= 5 && _stageBomb5Flag &&
+        UnityEngine.Random.Range(1, BOMB_BIRTH_RANGE) == 2) {
       rd = 186;
       return rd;
     }
@@ -830,11 +830,11 @@ public partial class GameEngine : MonoBehaviour
     return magicFactor;
   }
 
-  public void Shake(int samt)
+  public void Shake(int amount)
   {
     _shaking = true;
     shakeFrameIndex = 0;
-    shakeAmt = samt;
+    shakeAmt = amount;
     _shakeOrigPosition = _gamePanel.transform.localPosition;
   }
   public bool CheckDisappearAll()

@@ -315,7 +315,7 @@ public partial class GameEngine : MonoBehaviour {
 		}
 		GameCube cubeScript = cube.GetComponent(typeof(GameCube)) as GameCube;
 
-		GameObject obj = (GameObject)GameObject.Instantiate (prop3BulletPrefab);
+		GameObject obj = GameObject.Instantiate (prop3BulletPrefab);
 		obj.transform.parent = _gamePanel.transform;
 		obj.name = "SuperPower";
 		obj.transform.localPosition = GetCubePosition(x1, y1);
@@ -341,7 +341,7 @@ public partial class GameEngine : MonoBehaviour {
 		}
 		GameCube cubeScript = cube.GetComponent(typeof(GameCube)) as GameCube;
 
-		GameObject obj = (GameObject)GameObject.Instantiate (superPowerPiecePrefab);
+		GameObject obj = GameObject.Instantiate (superPowerPiecePrefab);
 		obj.transform.parent = _gamePanel.transform;
 		obj.name = "SuperPower";
 		obj.transform.localPosition = GetCubePosition(x1, y1);
@@ -392,7 +392,7 @@ public partial class GameEngine : MonoBehaviour {
 			return;
 		}
 
-		GameObject obj = (GameObject)GameObject.Instantiate (prop3BulletPrefab);
+		GameObject obj = GameObject.Instantiate (prop3BulletPrefab);
 		obj.transform.parent = _gamePanel.transform;
 		obj.name = "SuperPower";
 		obj.transform.localPosition = GetCubePosition(x1, y1);
@@ -433,7 +433,7 @@ public partial class GameEngine : MonoBehaviour {
 			return;
 		}
 		
-		GameObject obj = (GameObject)GameObject.Instantiate (superPowerPiecePrefab);
+		GameObject obj = GameObject.Instantiate (superPowerPiecePrefab);
 		obj.transform.parent = _gamePanel.transform;
 		obj.name = "SuperPower";
 		obj.transform.localPosition = GetCubePosition(x1, y1);
@@ -464,7 +464,7 @@ public partial class GameEngine : MonoBehaviour {
 			
 		case 2:
 		{
-			GameObject obj = (GameObject)GameObject.Instantiate (booster2Prefab);
+			GameObject obj = GameObject.Instantiate (booster2Prefab);
 			obj.transform.parent = _gamePanel.transform;
 			obj.name = "MagicPower";
 			obj.transform.localPosition = new Vector3(200, -45, 0);
@@ -495,7 +495,7 @@ public partial class GameEngine : MonoBehaviour {
 						continue;
 					}
 				
-					GameObject obj = (GameObject)GameObject.Instantiate (boost3BulletPrefab);
+					GameObject obj = GameObject.Instantiate (boost3BulletPrefab);
 					obj.transform.parent = _gamePanel.transform;
 					obj.name = "MagicPower";
 					obj.transform.localPosition = cScript.transform.localPosition;
@@ -527,7 +527,7 @@ public partial class GameEngine : MonoBehaviour {
 						continue;
 					}
 				
-					GameObject obj = (GameObject)GameObject.Instantiate (prop3BulletPrefab);
+					GameObject obj = GameObject.Instantiate (prop3BulletPrefab);
 					obj.transform.parent = _gamePanel.transform;
 					obj.name = "MagicPower";
 					obj.transform.localPosition = new Vector3(430, -45, 0);
@@ -587,13 +587,13 @@ public partial class GameEngine : MonoBehaviour {
 				}
 			}
 			MessageWindow.GetInstance().CloseTrainingBanner();
-			StartCoroutine ("PowerLast", SHAKE_BACK_FACTOR);
+			StartCoroutine ("PowerLast", SQUARE_POWER_LAST_SECONDS);
 			
 			break;
 		case (int)GameCube.CommandPower.POWER_FLASHEXTENDPSQURE:
 		{
             tScript.FruitScore = 800;
-			MusicManager.GetInstance().PlaySE(42, VIEW_WINDOW_MOVE_INIT_SPEED, 4);
+			MusicManager.GetInstance().PlaySE(42, SE_VOLUME, 4);
 			for (int i = xCo + 2; i>= xCo - 2; i--) {
 				for(int j = yCo + 2;j >= yCo - 2; j--)
 				{
@@ -608,7 +608,7 @@ public partial class GameEngine : MonoBehaviour {
         
 		case (int)GameCube.CommandPower.POWER_ALL_SAME:
 			{
-                MusicManager.GetInstance().PlaySE(44, VIEW_WINDOW_MOVE_INIT_SPEED, 4);
+                MusicManager.GetInstance().PlaySE(44, SE_VOLUME, 4);
 
 				foreach(GameObject obj in allCubes)
 				{
@@ -645,7 +645,7 @@ public partial class GameEngine : MonoBehaviour {
 		case (int)GameCube.CommandPower.POWER_SAME_TYPE:
 		{
             
-            MusicManager.GetInstance().PlaySE(44, VIEW_WINDOW_MOVE_INIT_SPEED, 4);
+            MusicManager.GetInstance().PlaySE(44, SE_VOLUME, 4);
             
             
             int superPowerCubeType = UnityEngine.Random.Range(1, _cubeTypeCount+1);//default same type
@@ -707,12 +707,12 @@ public partial class GameEngine : MonoBehaviour {
 			break;
             
 		case (int)GameCube.CommandPower.POWER_COLUM:
-			MusicManager.GetInstance().PlaySE(43, VIEW_WINDOW_MOVE_INIT_SPEED, 4);
+			MusicManager.GetInstance().PlaySE(43, SE_VOLUME, 4);
 			InvokeColumPowerAt(xCo, yCo);
 			break;
 			
 		case (int)GameCube.CommandPower.POWER_ROW:
-			MusicManager.GetInstance().PlaySE(43, VIEW_WINDOW_MOVE_INIT_SPEED, 4);
+			MusicManager.GetInstance().PlaySE(43, SE_VOLUME, 4);
 			InvokeRowPowerAt(xCo, yCo);
 			break;
 			
@@ -738,7 +738,7 @@ public partial class GameEngine : MonoBehaviour {
 
 	public void InvokeBombSquare(int xCo, int yCo)
 	{
-		GameObject obj = (GameObject)GameObject.Instantiate (magicSquarePrefab);
+		GameObject obj = GameObject.Instantiate (magicSquarePrefab);
 		obj.transform.parent = _gamePanel.transform;
 		obj.transform.localScale = new Vector3 (1, 1, 1);
 		obj.transform.localPosition = GetCubePosition (xCo, yCo);
