@@ -22,7 +22,7 @@ public class CarriagePowerPiece : MonoBehaviour
     /// Margin in board units past the edges before the piece is removed; with tileWidth 60 and
     /// colum 9 the right limit is 540 + 50 = 590.
     /// </summary>
-    private const int MAGIC_NUM = 50;
+    private const int OFFSCREEN_MARGIN = 50;
 
     private UISprite _sprite;
     private UISprite _sprite2;
@@ -91,24 +91,24 @@ public class CarriagePowerPiece : MonoBehaviour
 
 
 
-        if (transform.localPosition.x < -MAGIC_NUM)
+        if (transform.localPosition.x < -OFFSCREEN_MARGIN)
         {
             Destroy(gameObject);
             GameEngine.GetInstance().PowerDestroy();
         }
-        if (transform.localPosition.x > GameEngine.GetInstance().tileWidth * GameEngine.GetInstance().colum + MAGIC_NUM)
+        if (transform.localPosition.x > GameEngine.GetInstance().tileWidth * GameEngine.GetInstance().colum + OFFSCREEN_MARGIN)
         {
             Destroy(gameObject);
             GameEngine.GetInstance().PowerDestroy();
         }
         // The lower limit follows CurrentWindowStartRow, so rows below the visible window count as
         // off the board.
-        if (transform.localPosition.y < GameEngine.GetInstance().tileHeight * GameEngine.GetInstance().CurrentWindowStartRow - MAGIC_NUM)
+        if (transform.localPosition.y < GameEngine.GetInstance().tileHeight * GameEngine.GetInstance().CurrentWindowStartRow - OFFSCREEN_MARGIN)
         {
             Destroy(gameObject);
             GameEngine.GetInstance().PowerDestroy();
         }
-        if (transform.localPosition.y > GameEngine.GetInstance().tileHeight * GameEngine.GetInstance().row + MAGIC_NUM)
+        if (transform.localPosition.y > GameEngine.GetInstance().tileHeight * GameEngine.GetInstance().row + OFFSCREEN_MARGIN)
         {
             Destroy(gameObject);
             GameEngine.GetInstance().PowerDestroy();

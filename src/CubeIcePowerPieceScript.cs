@@ -18,7 +18,7 @@ public class CubeIcePowerPieceScript : MonoBehaviour
     /// Margin past the board edges before removal; 500 lets the piece travel well beyond the outer
     /// tiles.
     /// </summary>
-    private const int MAGIC_NUM = 500;
+    private const int OFFSCREEN_MARGIN = 500;
 
     private UISprite _sprite;
     private UISprite _sprite1;
@@ -71,24 +71,24 @@ public class CubeIcePowerPieceScript : MonoBehaviour
 
 
 
-        if (transform.localPosition.x < -MAGIC_NUM)
+        if (transform.localPosition.x < -OFFSCREEN_MARGIN)
         {
             Destroy(gameObject);
             GameEngine.GetInstance().PowerDestroy();
         }
-        if (transform.localPosition.x > GameEngine.GetInstance().tileWidth * GameEngine.GetInstance().colum + MAGIC_NUM)
+        if (transform.localPosition.x > GameEngine.GetInstance().tileWidth * GameEngine.GetInstance().colum + OFFSCREEN_MARGIN)
         {
             Destroy(gameObject);
             GameEngine.GetInstance().PowerDestroy();
         }
         // The lower limit uses CurrentWindowStartRow, so leaving the visible window downward
         // removes the piece.
-        if (transform.localPosition.y < GameEngine.GetInstance().tileHeight * GameEngine.GetInstance().CurrentWindowStartRow - MAGIC_NUM)
+        if (transform.localPosition.y < GameEngine.GetInstance().tileHeight * GameEngine.GetInstance().CurrentWindowStartRow - OFFSCREEN_MARGIN)
         {
             Destroy(gameObject);
             GameEngine.GetInstance().PowerDestroy();
         }
-        if (transform.localPosition.y > GameEngine.GetInstance().tileHeight * GameEngine.GetInstance().row + MAGIC_NUM)
+        if (transform.localPosition.y > GameEngine.GetInstance().tileHeight * GameEngine.GetInstance().row + OFFSCREEN_MARGIN)
         {
             Destroy(gameObject);
             GameEngine.GetInstance().PowerDestroy();

@@ -19,7 +19,7 @@ public class CubePowerPieceScript : MonoBehaviour
     /// Margin beyond the board edges, e.g. tileWidth 60 and colum 9 put the right limit at 540 +
     /// 500 = 1040.
     /// </summary>
-    private const int MAGIC_NUM = 500;
+    private const int OFFSCREEN_MARGIN = 500;
 
     private UISprite _sprite;
     private UISprite _sprite1;
@@ -99,24 +99,24 @@ public class CubePowerPieceScript : MonoBehaviour
 
 
 
-        if (transform.localPosition.x < -MAGIC_NUM)
+        if (transform.localPosition.x < -OFFSCREEN_MARGIN)
         {
             Destroy(gameObject);
             GameEngine.GetInstance().PowerDestroy();
         }
-        if (transform.localPosition.x > GameEngine.GetInstance().tileWidth * GameEngine.GetInstance().colum + MAGIC_NUM)
+        if (transform.localPosition.x > GameEngine.GetInstance().tileWidth * GameEngine.GetInstance().colum + OFFSCREEN_MARGIN)
         {
             Destroy(gameObject);
             GameEngine.GetInstance().PowerDestroy();
         }
         // The bottom limit follows CurrentWindowStartRow: with tileHeight 60 and start row 3 the
         // piece is removed below y 180 - 500 = -320.
-        if (transform.localPosition.y < GameEngine.GetInstance().tileHeight * GameEngine.GetInstance().CurrentWindowStartRow - MAGIC_NUM)
+        if (transform.localPosition.y < GameEngine.GetInstance().tileHeight * GameEngine.GetInstance().CurrentWindowStartRow - OFFSCREEN_MARGIN)
         {
             Destroy(gameObject);
             GameEngine.GetInstance().PowerDestroy();
         }
-        if (transform.localPosition.y > GameEngine.GetInstance().tileHeight * GameEngine.GetInstance().row + MAGIC_NUM)
+        if (transform.localPosition.y > GameEngine.GetInstance().tileHeight * GameEngine.GetInstance().row + OFFSCREEN_MARGIN)
         {
             Destroy(gameObject);
             GameEngine.GetInstance().PowerDestroy();

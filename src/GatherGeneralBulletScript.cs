@@ -57,9 +57,9 @@ public class GatherGeneralBulletScript : MonoBehaviour
 		if (this._frames < this.FLY_FRAMES)
 		{
 			this._speedFacter += 0.001f;
-			float num = (this.TargetPos.x - base.transform.position.x) / (float)(this.FLY_FRAMES - this._frames);
-			float num2 = (this.TargetPos.y - base.transform.position.y) / (float)(this.FLY_FRAMES - this._frames);
-			base.transform.position = new Vector3(base.transform.position.x + num, base.transform.position.y + num2, base.transform.position.z);
+			float stepX = (this.TargetPos.x - base.transform.position.x) / (float)(this.FLY_FRAMES - this._frames);
+			float stepY = (this.TargetPos.y - base.transform.position.y) / (float)(this.FLY_FRAMES - this._frames);
+			base.transform.position = new Vector3(base.transform.position.x + stepX, base.transform.position.y + stepY, base.transform.position.z);
 			if (this.offsetDirection == 1)
 			{
 				base.transform.localPosition = new Vector3(base.transform.localPosition.x + (float)((this.FLY_FRAMES - this._frames) * 4) * Time.deltaTime, base.transform.localPosition.y, base.transform.localPosition.z);

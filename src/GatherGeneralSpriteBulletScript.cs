@@ -79,9 +79,9 @@ public class GatherGeneralSpriteBulletScript : MonoBehaviour
 		if (this._frames < 60)
 		{
 			this._speedFacter += 0.008f;
-			float num = (this.targetTransform.position.x - base.transform.position.x) * this._speedFacter;
-			float num2 = (this.targetTransform.position.y - base.transform.position.y) * this._speedFacter;
-			base.transform.position = new Vector3(base.transform.position.x + num, base.transform.position.y + num2, base.transform.position.z);
+			float stepX = (this.targetTransform.position.x - base.transform.position.x) * this._speedFacter;
+			float stepY = (this.targetTransform.position.y - base.transform.position.y) * this._speedFacter;
+			base.transform.position = new Vector3(base.transform.position.x + stepX, base.transform.position.y + stepY, base.transform.position.z);
 			base.transform.localScale = new Vector3((float)(60 - this._frames) * 0.6f / 60f + 0.6f, (float)(60 - this._frames) * 0.6f / 60f + 0.6f, (float)(60 - this._frames) * 0.6f / 60f + 0.6f);
 			if (StageManager.GetInstance().StageMode == 13)
 			{

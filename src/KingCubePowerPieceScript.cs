@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class KingCubePowerPieceScript : MonoBehaviour
 {
-	private const int MAGIC_NUM = 200;
+	private const int OFFSCREEN_MARGIN = 200;
 	public const int DIRECT_UP = 1;
 	public const int DIRECT_DOWN = 2;
 	public const int DIRECT_LFET = 3;

@@ -110,7 +110,7 @@ public class StageManager
 	public void ReInitStageData(int stage)
 	{
 		StageData sd = StageData.GetInstance();
-		int mode, moves, colours, c3, c4;
+		int mode, moves, colours, rescueCredit3, rescueCredit4;
 
 		_board = new int[MAX_ROW, MAX_COLUM];
 		_arrow = new int[MAX_ROW, MAX_COLUM];
@@ -130,7 +130,7 @@ public class StageManager
 		sd.GetStageTargetScore(out _targetScore, out _fullScore);
 		_targetDiamondNum = sd.GetDiamondTarget();
 		_pigTarget = sd.GetPigTarget();
-		_rescueTarget = sd.GetRescueTarget(out _rescueCredit1, out _rescueCredit2, out c3, out c4);
+		_rescueTarget = sd.GetRescueTarget(out _rescueCredit1, out _rescueCredit2, out rescueCredit3, out rescueCredit4);
 		_colorSeqTotal = sd.GetColorSeq();
 
 		for (int slot = 1; slot <= 4; slot++)
