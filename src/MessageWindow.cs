@@ -199,6 +199,8 @@ public class MessageWindow : MonoBehaviour
 	private const int TRAING_IMAGE_SNOW_MONSTER = 43;
 	private const int TRAING_IMAGE_WOLF = 44;
 	private const int TRAING_IMAGE_ICE_SOURCE = 45;
+	private const int TRAINING_BANNER_Y_OFFSET = 20;
+	private const int AD_BANNER_Y_OFFSET = 42;
 	private int trainingTargetPos =0 ;
 	private int magicStepIndex = 0;
 	private bool _timedFlag = false;
@@ -418,12 +420,12 @@ public class MessageWindow : MonoBehaviour
 		_timedFlag = timed;
 
 
-		targetY += TRAING_IMAGE_SPREAD_ICE;
+		targetY += TRAINING_BANNER_Y_OFFSET;
 		trainingTargetPos = targetY;
 		if (timed==false && AdBannerManager.WillDisplayAD() )
 		{
-			trainingTargetPos += TRAING_IMAGE_BLACK_HOLE;
-			targetY+= TRAING_IMAGE_BLACK_HOLE;
+			trainingTargetPos += AD_BANNER_Y_OFFSET;
+			targetY+= AD_BANNER_Y_OFFSET;
 		}
 
 		_trainingWindow = (GameObject)Object.Instantiate(trainingImageWindowExPrefab);
@@ -594,13 +596,13 @@ public class MessageWindow : MonoBehaviour
 		_trainingBannerShow = true;
 		Hide();
 
-		targetP += TRAING_IMAGE_SPREAD_ICE;
+		targetP += TRAINING_BANNER_Y_OFFSET;
 		_timedFlag = timed;
 		trainingTargetPos = targetP;
 		if (timed==false && AdBannerManager.WillDisplayAD() )
 		{
-			trainingTargetPos += TRAING_IMAGE_BLACK_HOLE;
-			targetP += TRAING_IMAGE_BLACK_HOLE;
+			trainingTargetPos += AD_BANNER_Y_OFFSET;
+			targetP += AD_BANNER_Y_OFFSET;
 		}
 
 
@@ -730,7 +732,7 @@ public class MessageWindow : MonoBehaviour
 			GameEngine.GetInstance().UnCoverAllCubes();
 		}
 		//added for stage 11 and stage 21
-		else if ((UserManager.GetInstance().Stage ==11  || UserManager.GetInstance().Stage ==TRAING_IMAGE_CANDY_BOX) && magicStepIndex==1)
+		else if ((UserManager.GetInstance().Stage ==11  || UserManager.GetInstance().Stage ==21) && magicStepIndex==1)
 		{
 			ShowTrainingBanner("Great! Destory rocks and make all grid golden to finish this level!",true,0);
 			magicStepIndex = 2;
@@ -862,7 +864,7 @@ public class MessageWindow : MonoBehaviour
 		if (UserManager.GetInstance().Stage == 1 && !IsStageTrained(1))
 		{
 			magicStepIndex = 1;
-			ShowTrainingBanner("Swap jewels to match three! Tile background will turn golden after match.",false, TRAING_IMAGE_SPREAD_ICE);
+			ShowTrainingBanner("Swap jewels to match three! Tile background will turn golden after match.",false, 20);
 			GameEngine.GetInstance().CoverCubesExceptPos(new int[]{2,2,
 				2,
 				3,2,
@@ -876,7 +878,7 @@ public class MessageWindow : MonoBehaviour
 		else if (UserManager.GetInstance().Stage == 2 && !IsStageTrained(2))
 		{
 			magicStepIndex = 1;
-			ShowTrainingBanner("Match jewels under a hole! There will be an empty grid.",false,TRAING_IMAGE_SPREAD_ICE);
+			ShowTrainingBanner("Match jewels under a hole! There will be an empty grid.",false,20);
 			GameEngine.GetInstance().CoverCubesExceptPos(new int[]{2,2,
 				2,
 				3,2,

@@ -116,6 +116,7 @@ public class MusicManager : MonoBehaviour {
 
 	private static MusicManager _instance;
 	public const int MUSIC_BGM_VOLUM_DEFAULT = 80;
+	private const int SE_VOLUME_DEFAULT = 36;
 
     // Use this for initialization
     void Start () {
@@ -184,7 +185,7 @@ public class MusicManager : MonoBehaviour {
         {
             return;
         }
-            SoundTool.PlaySoundSE(seButton, 36, 1.0f, false);
+            SoundTool.PlaySoundSE(seButton, SE_VOLUME_DEFAULT, 1.0f, false);
     }
 
 	public void PlaySE(int id, int volume, int source = 1)
@@ -194,7 +195,7 @@ public class MusicManager : MonoBehaviour {
             return;
         }
             
-        volume = MusicManager.SE_CLIP_COMBO_UNBLIEVABLE;
+        volume = SE_VOLUME_DEFAULT;
 
         if (source == 1)
         {

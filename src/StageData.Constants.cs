@@ -51,6 +51,12 @@ public partial class StageData
             && t != BACKGROUND_MUSHROOM_5 && t != BACKGROUND_SUN;
     }
 
+    // not board codes: number padding of the text converter, the shown-row cap, the boss-stage mode
+    private const int TWO_DIGIT_MIN = 10;
+    private const int THREE_DIGIT_MIN = 100;
+    private const int MAX_VISIBLE_ROWS = 10;
+    private const int BOSS_STAGE_MODE = 13;
+
     // ---- board codes 10..110 (ascending, as ConvertSingle lists them) ----
     public const int BACKGROUND_MUSHROOM_3 = CubeConstant.CUBE_MUSHROOM_3;   // 10
     public const int BACKGROUND_MUSHROOM_4 = CubeConstant.CUBE_MUSHROOM_4;   // 11

@@ -422,11 +422,11 @@ public partial class StageData
             for (int j = 0; j < GetStageColum(); j++)
             {
                 t = ConvertSingle(_data[i, j]);
-                if (t < BACKGROUND_MUSHROOM_3)
+                if (t < TWO_DIGIT_MIN)
                 {
                     sw.Write("  ");
                 }
-                else if (t < BACKGROUND_CLOUD_WALL_1_MUD_2)
+                else if (t < THREE_DIGIT_MIN)
                 {
                     sw.Write(" ");
                 }
@@ -449,11 +449,11 @@ public partial class StageData
             if (i >= 4)
             {
                 t = ConvertGatherNum(_data[offset, i], _data[offset + 2, i-3]);
-                if (t < BACKGROUND_MUSHROOM_3)
+                if (t < TWO_DIGIT_MIN)
                 {
                     sw.Write("  ");
                 }
-                else if (t < BACKGROUND_CLOUD_WALL_1_MUD_2)
+                else if (t < THREE_DIGIT_MIN)
                 {
                     sw.Write(" ");
                 }
@@ -463,11 +463,11 @@ public partial class StageData
             else
             {
                 t = _data[offset, i];
-                if (t < BACKGROUND_MUSHROOM_3)
+                if (t < TWO_DIGIT_MIN)
                 {
                     sw.Write("  ");
                 }
-                else if (t < BACKGROUND_CLOUD_WALL_1_MUD_2)
+                else if (t < THREE_DIGIT_MIN)
                 {
                     sw.Write(" ");
                 }
@@ -488,11 +488,11 @@ public partial class StageData
         for (int i = 0; i < GetStageColum(); i++)
         {
             t = _data[offset, i];
-            if (t < BACKGROUND_MUSHROOM_3)
+            if (t < TWO_DIGIT_MIN)
             {
                 sw.Write("  ");
             }
-            else if (t < BACKGROUND_CLOUD_WALL_1_MUD_2)
+            else if (t < THREE_DIGIT_MIN)
             {
                 sw.Write(" ");
             }
@@ -514,11 +514,11 @@ public partial class StageData
             if (i == 0)
             {
                 t = _data[offset, i];
-                if (t < BACKGROUND_MUSHROOM_3)
+                if (t < TWO_DIGIT_MIN)
                 {
                     sw.Write("  ");
                 }
-                else if (t < BACKGROUND_CLOUD_WALL_1_MUD_2)
+                else if (t < THREE_DIGIT_MIN)
                 {
                     sw.Write(" ");
                 }
@@ -529,11 +529,11 @@ public partial class StageData
             else
             {
                 t = ConvertSingleTarget(_data[offset, i]);
-                if (t < BACKGROUND_MUSHROOM_3)
+                if (t < TWO_DIGIT_MIN)
                 {
                     sw.Write("  ");
                 }
-                else if (t < BACKGROUND_CLOUD_WALL_1_MUD_2)
+                else if (t < THREE_DIGIT_MIN)
                 {
                     sw.Write(" ");
                 }
@@ -568,11 +568,11 @@ public partial class StageData
             for (int j = 0; j < GetStageColum(); j++)
             {
                 t = _data[i, j];
-                if (t < BACKGROUND_MUSHROOM_3)
+                if (t < TWO_DIGIT_MIN)
                 {
                     sw.Write("  ");
                 }
-                else if (t < BACKGROUND_CLOUD_WALL_1_MUD_2)
+                else if (t < THREE_DIGIT_MIN)
                 {
                     sw.Write(" ");
                 }
@@ -595,7 +595,7 @@ public partial class StageData
             if (i >= 4)
             {
                 t = _data[offset, i];
-                if (t < BACKGROUND_MUSHROOM_3)
+                if (t < TWO_DIGIT_MIN)
                 {
                     sw.Write(" ");
                 }
@@ -603,7 +603,7 @@ public partial class StageData
             }
             else
             {
-                if (_data[offset, i] < BACKGROUND_MUSHROOM_3)
+                if (_data[offset, i] < TWO_DIGIT_MIN)
                 {
                     sw.Write(" ");
                 }
@@ -622,7 +622,7 @@ public partial class StageData
         sw.Write("        {");
         for (int i = 0; i < GetStageColum(); i++)
         {
-            if (_data[offset, i] < BACKGROUND_MUSHROOM_3)
+            if (_data[offset, i] < TWO_DIGIT_MIN)
             {
                 sw.Write(" ");
             }
@@ -641,7 +641,7 @@ public partial class StageData
         {
             if (i == 0)
             {
-                if (_data[offset, i] < BACKGROUND_MUSHROOM_3)
+                if (_data[offset, i] < TWO_DIGIT_MIN)
                 {
                     sw.Write(" ");
                 }
@@ -650,7 +650,7 @@ public partial class StageData
             else
             {
                 t = _data[offset, i];
-                if (t < BACKGROUND_MUSHROOM_3)
+                if (t < TWO_DIGIT_MIN)
                 {
                     sw.Write(" ");
                 }
@@ -681,11 +681,11 @@ public partial class StageData
             for (int j = 0; j < GetStageColum(); j++)
             {
                 t = _data[i, j];
-                if (t < BACKGROUND_MUSHROOM_3)
+                if (t < TWO_DIGIT_MIN)
                 {
                     sw.Write("  ");
                 }
-                else if (t < BACKGROUND_CLOUD_WALL_1_MUD_2)
+                else if (t < THREE_DIGIT_MIN)
                 {
                     sw.Write(" ");
                 }
@@ -729,11 +729,11 @@ public partial class StageData
             for (int j = 0; j < GetStageColum(); j++)
             {
                 t = _data[i, j];
-                if (t < BACKGROUND_MUSHROOM_3)
+                if (t < TWO_DIGIT_MIN)
                 {
                     sw.Write("  ");
                 }
-                else if (t < BACKGROUND_CLOUD_WALL_1_MUD_2)
+                else if (t < THREE_DIGIT_MIN)
                 {
                     sw.Write(" ");
                 }
@@ -762,7 +762,7 @@ public partial class StageData
             if (i >= 4)
             {
                 t = _data[offset, i];
-                if (t < BACKGROUND_MUSHROOM_3)
+                if (t < TWO_DIGIT_MIN)
                 {
                     sw.Write(" ");
                 }
@@ -770,7 +770,7 @@ public partial class StageData
             }
             else
             {
-                if (_data[offset, i] < BACKGROUND_MUSHROOM_3)
+                if (_data[offset, i] < TWO_DIGIT_MIN)
                 {
                     sw.Write(" ");
                 }
@@ -790,7 +790,7 @@ public partial class StageData
         sw.Write("        {");
         for (int i = 0; i < GetStageColum(); i++)
         {
-            if (_data[offset, i] < BACKGROUND_MUSHROOM_3)
+            if (_data[offset, i] < TWO_DIGIT_MIN)
             {
                 sw.Write(" ");
             }
@@ -810,7 +810,7 @@ public partial class StageData
         {
             if (i == 0)
             {
-                if (_data[offset, i] < BACKGROUND_MUSHROOM_3)
+                if (_data[offset, i] < TWO_DIGIT_MIN)
                 {
                     sw.Write(" ");
                 }
@@ -824,7 +824,7 @@ public partial class StageData
                     t = 0;
                 }
 
-                if (t < BACKGROUND_MUSHROOM_3)
+                if (t < TWO_DIGIT_MIN)
                 {
                     sw.Write(" ");
                 }
@@ -903,7 +903,7 @@ public partial class StageData
         }
 
         int[,] data = GetStageDataArray(stage);
-        if (data[data.GetLength(0) - 3, 0] == BACKGROUND_BLANK_NO_CUBE)
+        if (data[data.GetLength(0) - 3, 0] == BOSS_STAGE_MODE)
         {
             return true;
         }
@@ -949,9 +949,9 @@ public partial class StageData
 
     public int GetActuralRowNum()
     {
-        if(GetStageRow() > BACKGROUND_MUSHROOM_3)
+        if(GetStageRow() > MAX_VISIBLE_ROWS)
         {
-            return BACKGROUND_MUSHROOM_3;
+            return MAX_VISIBLE_ROWS;
         }
 
         for (int i = GetStageRow()-1; i >= 0; i--)
