@@ -57,11 +57,11 @@ public class BuletScript : MonoBehaviour
 		}
 		switch (_type) {
 		case GameEngine.ATTACK_TYPE_FIRE:
-			effectObj = GameObject.Instantiate (GameEngine.GetInstance ().fireAttackEffectPrefab) as GameObject;
+			effectObj = GameObject.Instantiate (GameEngine.GetInstance ().fireAttackEffectPrefab);
 			effectObj.transform.position = new Vector3 (this.transform.position.x, this.transform.position.y - 0.18f, -0.26f);
 			break;
 		case GameEngine.ATTACK_TYPE_WATER:
-			effectObj = GameObject.Instantiate (GameEngine.GetInstance ().waterAttackEffectPrefab) as GameObject;
+			effectObj = GameObject.Instantiate (GameEngine.GetInstance ().waterAttackEffectPrefab);
 			effectObj.transform.position = new Vector3 (this.transform.position.x, this.transform.position.y, -0.26f);
 			break;
 		case GameEngine.ATTACK_TYPE_WOOD:
@@ -69,15 +69,15 @@ public class BuletScript : MonoBehaviour
 		case GameEngine.ATTACK_TYPE_WIND:
 			break;
 		case GameEngine.ATTACK_TYPE_STONE:
-			effectObj = GameObject.Instantiate (GameEngine.GetInstance ().stoneAttackEffectPrefab) as GameObject;
+			effectObj = GameObject.Instantiate (GameEngine.GetInstance ().stoneAttackEffectPrefab);
 			effectObj.transform.position = new Vector3 (this.transform.position.x, this.transform.position.y + 0.25f, -0.26f);
 			break;
 		case GameEngine.ATTACK_TYPE_DARK:
-			effectObj = GameObject.Instantiate (GameEngine.GetInstance ().blackAttackEffectPrefab) as GameObject;
+			effectObj = GameObject.Instantiate (GameEngine.GetInstance ().blackAttackEffectPrefab);
 			effectObj.transform.position = new Vector3 (this.transform.position.x, this.transform.position.y, -0.26f);
 			break;
 		case GameEngine.ATTACK_TYPE_LIGHT:
-			effectObj = GameObject.Instantiate (GameEngine.GetInstance ().lightAttackEffectPrefab) as GameObject;
+			effectObj = GameObject.Instantiate (GameEngine.GetInstance ().lightAttackEffectPrefab);
 			effectObj.transform.position = new Vector3 (this.transform.position.x, this.transform.position.y - 0.24f, -0.26f);
 			break;
 		}

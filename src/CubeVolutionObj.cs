@@ -26,7 +26,7 @@ public class CubeVolutionObj : MonoBehaviour
 	void Update ()
 	{
 		if (_frameIndex % CIRCLE_BIRTH_FRAME_GAP == 0) {	
-			GameObject circle = GameObject.Instantiate (GameEngine.GetInstance().volutionCirclePrefab) as GameObject;
+			GameObject circle = GameObject.Instantiate (GameEngine.GetInstance().volutionCirclePrefab);
 			circle.transform.parent = this.transform;
 			circle.transform.localPosition = new Vector3 (0, 0, 0);
 			if(volutionInFlag){

@@ -208,7 +208,7 @@ public class GameBottomBannerView : MonoBehaviour {
 				
 				MusicManager.GetInstance().PlaySE(19, 100, 2);	
 
-				GameObject _timePropBullet = (GameObject)Instantiate(timePropBulletPrefab);	
+				GameObject _timePropBullet = Instantiate(timePropBulletPrefab);	
 				// The projectile is parented to the banner's parent, not the banner, so it does
 				// not move when the banner moves. It starts at slot 4's world position, shifted
 				// 0.2 toward negative z.

@@ -63,7 +63,7 @@ public class GameClock : MonoBehaviour {
 			if ((newRemainingSecond % 2 == 0) && newRemainingSecond != 0) {
 				MusicManager.GetInstance().PlaySE(17, 100, 2);
 				
-				GameObject _clockLineLight = (GameObject)Instantiate(_clockLight);	
+				GameObject _clockLineLight = Instantiate(_clockLight);	
 				// The light is parented to the clock at its centre, and GameClockLight destroys it
 				// once it has faded.
 				_clockLineLight.transform.parent = transform;

@@ -43,11 +43,11 @@ public class HouseAdList : MonoBehaviour {
         for (int i = 1; i < houseAdListCount; i++) {
             GameObject tempObj;
 
-            tempObj = GameObject.Instantiate(firstListItemSprite.gameObject) as GameObject;
+            tempObj = GameObject.Instantiate(firstListItemSprite.gameObject);
             tempObj.transform.parent = firstListItemSprite.transform.parent;
             adSprites[i] = tempObj.GetComponent(typeof(UISprite)) as UISprite;
 
-            tempObj = GameObject.Instantiate(firstListItemTexture.gameObject) as GameObject;
+            tempObj = GameObject.Instantiate(firstListItemTexture.gameObject);
             tempObj.transform.parent = firstListItemTexture.transform.parent;
             adTextures[i] = tempObj.GetComponent(typeof(UITexture)) as UITexture;
         }

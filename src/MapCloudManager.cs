@@ -46,7 +46,7 @@ public class MapCloudManager : MonoBehaviour {
 			alpha = Random.Range(cloudAlphaMin, cloudAlphaMax);
 			sz = Random.Range(cloudSizeMin, cloudSizeMax);
 			sy +=sz/2;
-			newCloud = GameObject.Instantiate(cloudBaseObj) as GameObject;
+			newCloud = GameObject.Instantiate(cloudBaseObj);
 			cloudName++;
 			newCloud.transform.parent = cloudBaseObj.transform.parent;
 			newCloud.name = "cloud" + cloudName.ToString("00");

@@ -191,7 +191,7 @@ public class MapPanel : MonoBehaviour {
 			return null;
 		}
 		
-		return chapters[(int)((targetStage-1)/LEVEL_PER_CHAPTER)].gameObject;
+		return chapters[(targetStage-1)/LEVEL_PER_CHAPTER].gameObject;
 	}
 
 	public Vector3 GetStagePosition(int targetStage) {

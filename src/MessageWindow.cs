@@ -242,7 +242,7 @@ public class MessageWindow : MonoBehaviour
 			Object.Destroy(_dialog);
 			_dialog = null;
 		}
-		_window = (GameObject)Object.Instantiate(warningWindowPrefab);
+		_window = Object.Instantiate(warningWindowPrefab);
 		_window.transform.parent = transform;
 		_window.transform.localScale = new Vector3(1, 1, 1);
 		_window.transform.localPosition = new Vector3(0, 0, MESSAGE_WINDOW_Z_ORDER_WARNING);
@@ -259,7 +259,7 @@ public class MessageWindow : MonoBehaviour
 			Object.Destroy(_dialog);
 			_dialog = null;
 		}		
-		_window = (GameObject)Object.Instantiate(messageWindowPrefab);
+		_window = Object.Instantiate(messageWindowPrefab);
 		_window.transform.parent = transform;
 		_window.transform.localScale = new Vector3(1, 1, 1);
 		_window.transform.localPosition = new Vector3(0, 0, MESSAGE_WINDOW_Z_ORDER_MESSAGE_WINDOW);
@@ -325,7 +325,7 @@ public class MessageWindow : MonoBehaviour
 		}
 		Hide();
 		
-		_reviewWindow = (GameObject)Object.Instantiate(reviewWindowPrefab);
+		_reviewWindow = Object.Instantiate(reviewWindowPrefab);
 		_reviewWindow.transform.parent = transform;
 		_reviewWindow.transform.localScale = new Vector3(1, 1, 1);
 		_reviewWindow.transform.localPosition = new Vector3(0, 1136, MESSAGE_WINDOW_Z_ORDER_REVIEW_WINDOW);
@@ -387,7 +387,7 @@ public class MessageWindow : MonoBehaviour
 		
 		GameEngine.GetInstance().GamePause();
 		
-		_pauseWindow = (GameObject)Object.Instantiate(pauseWindowPrefab);
+		_pauseWindow = Object.Instantiate(pauseWindowPrefab);
 		_pauseWindow.transform.parent = transform;
 		_pauseWindow.transform.localScale = new Vector3(1, 1, 1);
 		_pauseWindow.transform.localPosition = new Vector3(0, 1136, MESSAGE_WINDOW_Z_ORDER_PAUSE_WINDOW);
@@ -428,7 +428,7 @@ public class MessageWindow : MonoBehaviour
 			targetY+= AD_BANNER_Y_OFFSET;
 		}
 
-		_trainingWindow = (GameObject)Object.Instantiate(trainingImageWindowExPrefab);
+		_trainingWindow = Object.Instantiate(trainingImageWindowExPrefab);
 		_trainingWindow.transform.parent = transform;
 		_trainingWindow.transform.localScale = new Vector3(1, 1, 1);
 		_trainingWindow.transform.localPosition = new Vector3(0, 1136, MESSAGE_WINDOW_Z_ORDER_TRAINING);
@@ -607,7 +607,7 @@ public class MessageWindow : MonoBehaviour
 
 
 
-		_stageTargetBanner = (GameObject)Object.Instantiate(stageTargetBannerPrefab);
+		_stageTargetBanner = Object.Instantiate(stageTargetBannerPrefab);
 		_stageTargetBanner.transform.parent = transform;
 		_stageTargetBanner.transform.localScale = new Vector3(1, 1, 1);
 		_stageTargetBanner.transform.localPosition = new Vector3(0, 1136, MESSAGE_WINDOW_Z_ORDER_TRAINING);
@@ -1041,7 +1041,7 @@ public class MessageWindow : MonoBehaviour
 		Hide();
 		CrossPromotionIndex = cIndex;
 		
-		_crossPromotionWindow = (GameObject)Object.Instantiate(crossPromitionWindowPrefab);
+		_crossPromotionWindow = Object.Instantiate(crossPromitionWindowPrefab);
 		_crossPromotionWindow.transform.parent = transform;
 		_crossPromotionWindow.transform.localScale = new Vector3(1, 1, 1);
 		_crossPromotionWindow.transform.localPosition = new Vector3(0, 1136, -10);
@@ -1083,7 +1083,7 @@ public class MessageWindow : MonoBehaviour
 		}
 		Hide();
 		
-		_limitOfferWindow = (GameObject)Object.Instantiate(limitOfferWindowPrefab);
+		_limitOfferWindow = Object.Instantiate(limitOfferWindowPrefab);
 		_limitOfferWindow.transform.parent = transform;
 		_limitOfferWindow.transform.localScale = new Vector3(1, 1, 1);
 		_limitOfferWindow.transform.localPosition = new Vector3(0, 1136, MESSAGE_WINDOW_Z_ORDER_LIMIT_OFFER_WINDOW);
@@ -1122,7 +1122,7 @@ public class MessageWindow : MonoBehaviour
 		}
 		Hide();
 		
-		_houseAdWindow = (GameObject)Object.Instantiate(houseAdWindowPrefab);
+		_houseAdWindow = Object.Instantiate(houseAdWindowPrefab);
 		_houseAdWindow.transform.parent = transform;
 		_houseAdWindow.transform.localScale = new Vector3(1, 1, 1);
 		_houseAdWindow.transform.localPosition = new Vector3(0, 1136, MESSAGE_WINDOW_Z_HOUSEAD_WINDOW);
@@ -1163,7 +1163,7 @@ public class MessageWindow : MonoBehaviour
 		}
 		Hide();
 		
-		_settingWindow = (GameObject)Object.Instantiate(settingWindowPrefab);
+		_settingWindow = Object.Instantiate(settingWindowPrefab);
 		_settingWindow.transform.parent = transform;
 		_settingWindow.transform.localScale = new Vector3(1, 1, 1);
 		_settingWindow.transform.localPosition = new Vector3(0, 1136, MESSAGE_WINDOW_Z_ORDER_SETTING_WINDOW);
@@ -1202,7 +1202,7 @@ public class MessageWindow : MonoBehaviour
 		}
 		Hide();
 		
-		_vipWindow = (GameObject)Object.Instantiate(vipWindowPrefab);
+		_vipWindow = Object.Instantiate(vipWindowPrefab);
 		_vipWindow.transform.parent = transform;
 		_vipWindow.transform.localScale = new Vector3(1, 1, 1);
 		_vipWindow.transform.localPosition = new Vector3(0, 1136, MESSAGE_WINDOW_Z_ORDER_VIP_WINDOW);
@@ -1241,7 +1241,7 @@ public class MessageWindow : MonoBehaviour
 		}
 		Hide();
 		
-		_packageWindow = (GameObject)Object.Instantiate(packageWindowPrefab);
+		_packageWindow = Object.Instantiate(packageWindowPrefab);
 		_packageWindow.transform.parent = transform;
 		_packageWindow.transform.localScale = new Vector3(1, 1, 1);
 		_packageWindow.transform.localPosition = new Vector3(0, 1136, MESSAGE_WINDOW_Z_ORDER_PACKAGE_WINDOW);
@@ -1280,7 +1280,7 @@ public class MessageWindow : MonoBehaviour
 		}
 		Hide();
 		
-		_boosterDescWindow = (GameObject)Object.Instantiate(boosterDescWindowPrefab);
+		_boosterDescWindow = Object.Instantiate(boosterDescWindowPrefab);
 		_boosterDescWindow.transform.parent = transform;
 		_boosterDescWindow.transform.localScale = new Vector3(1, 1, 1);
 		_boosterDescWindow.transform.localPosition = new Vector3(0, 1136, MESSAGE_WINDOW_Z_ORDER_BOOSTER_DESC_WINDOW);
@@ -1322,7 +1322,7 @@ public class MessageWindow : MonoBehaviour
 		}
 		Hide();
 		
-		_facebookWindow = (GameObject)Object.Instantiate(facebookWindowPrefab);
+		_facebookWindow = Object.Instantiate(facebookWindowPrefab);
 		_facebookWindow.transform.parent = transform;
 		_facebookWindow.transform.localScale = new Vector3(1, 1, 1);
 		_facebookWindow.transform.localPosition = new Vector3(0, 1136, MESSAGE_WINDOW_Z_ORDER_FACEBOOK_WINDOW);
@@ -1361,7 +1361,7 @@ public class MessageWindow : MonoBehaviour
 		}
 		Hide();
 		
-		_stageFailedWindow = (GameObject)Object.Instantiate(stageFailedWindowPrefab);
+		_stageFailedWindow = Object.Instantiate(stageFailedWindowPrefab);
 		_stageFailedWindow.transform.parent = transform;
 		_stageFailedWindow.transform.localScale = new Vector3(1, 1, 1);
 		_stageFailedWindow.transform.localPosition = new Vector3(0, 1136, -7);
@@ -1401,7 +1401,7 @@ public class MessageWindow : MonoBehaviour
 		}
 		Hide();
 		
-		_coinsPurchaseWindow = (GameObject)Object.Instantiate(goldCornsPurchaseWindowPrefab);
+		_coinsPurchaseWindow = Object.Instantiate(goldCornsPurchaseWindowPrefab);
 		_coinsPurchaseWindow.transform.parent = transform;
 		_coinsPurchaseWindow.transform.localScale = new Vector3(1, 1, 1);
 		_coinsPurchaseWindow.transform.localPosition = new Vector3(0, 1136, MESSAGE_WINDOW_Z_ORDER_PURCHASE_COINS);
@@ -1444,7 +1444,7 @@ public class MessageWindow : MonoBehaviour
 		}
 		Hide();
 		
-		_freeCoinsWindow = (GameObject)Object.Instantiate(freeCoinsWindowPrefab);
+		_freeCoinsWindow = Object.Instantiate(freeCoinsWindowPrefab);
 		_freeCoinsWindow.transform.parent = transform;
 		_freeCoinsWindow.transform.localScale = new Vector3(1, 1, 1);
 		_freeCoinsWindow.transform.localPosition = new Vector3(0, 1136, -10);

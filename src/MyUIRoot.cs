@@ -36,7 +36,7 @@ public class MyUIRoot : MonoBehaviour {
         if (magicMapYOffset <= 0) {
             magicMapYOffset = 0;
         }
-        return (int)(magicMapYOffset / 2);
+        return magicMapYOffset / 2;
     }
 
     public void ResetGameEnginePos() {

@@ -22,7 +22,7 @@ public class PauseWindow : MonoBehaviour {
             _currentWindow = null;
         }
 
-        _currentWindow = GameObject.Instantiate(pauseWindowPrefab) as GameObject;
+        _currentWindow = GameObject.Instantiate(pauseWindowPrefab);
     }
 
     public void Hide() {

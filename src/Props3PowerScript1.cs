@@ -94,7 +94,7 @@ public class Props3PowerScript1 : MonoBehaviour {
 			offsetDirectionY = 1;
 		}
 		
-		GameObject trailInstance = Instantiate(trailPrefab) as GameObject;
+		GameObject trailInstance = Instantiate(trailPrefab);
 		trailInstance.transform.parent = transform;
 		
 		trailInstance.transform.localScale = new Vector3(1f, 1f, 1f);
