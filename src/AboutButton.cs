@@ -5,7 +5,7 @@ public class AboutButton : MonoBehaviour {
 
 	void OnClick () {
 		MusicManager.GetInstance().PlayButtonClickSound();
-		UIManager.GetInstance().ShowView(4);
+		UIManager.GetInstance().ShowView(UIManager.ABOUT_VIEW);
 	}
 
 }

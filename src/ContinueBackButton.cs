@@ -13,6 +13,6 @@ public class ContinueBackButton : MonoBehaviour {
 
 	void OnClick()
 	{
-		UIManager.GetInstance().ShowView(1);
+		UIManager.GetInstance().ShowView(UIManager.MAP_PANEL_VIEW);
 	}
 }

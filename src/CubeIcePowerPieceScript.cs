@@ -50,16 +50,16 @@ public class CubeIcePowerPieceScript : MonoBehaviour
         switch (direction)
         {
             // Up lowers y and down raises it; any other value leaves the piece still.
-            case 1:
+            case DIRECT_UP:
                 transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y - SPEED * Time.deltaTime, transform.localPosition.z);
                 break;
-            case 2:
+            case DIRECT_DOWN:
                 transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y + SPEED * Time.deltaTime, transform.localPosition.z);
                 break;
-            case 3:
+            case DIRECT_LFET:
                 transform.localPosition = new Vector3(transform.localPosition.x - SPEED * Time.deltaTime, transform.localPosition.y, transform.localPosition.z);
                 break;
-            case 4:
+            case DIRECT_RIGHT:
                 transform.localPosition = new Vector3(transform.localPosition.x + SPEED * Time.deltaTime, transform.localPosition.y, transform.localPosition.z);
                 break;
         }

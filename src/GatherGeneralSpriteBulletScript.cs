@@ -57,7 +57,7 @@ public class GatherGeneralSpriteBulletScript : MonoBehaviour
 
 	private IEnumerator StartFallCo()
 	{
-		yield return new WaitForSeconds(0.25f);
+		yield return new WaitForSeconds(FALLING_TIME);
 		this._fallingFlag = false;
 		yield break;
 	}
@@ -72,30 +72,30 @@ public class GatherGeneralSpriteBulletScript : MonoBehaviour
 		}
 		if (this._fallingFlag)
 		{
-			base.transform.localPosition = new Vector3(base.transform.localPosition.x + -36f * Time.deltaTime, base.transform.localPosition.y + -150f * Time.deltaTime, base.transform.localPosition.z);
+			base.transform.localPosition = new Vector3(base.transform.localPosition.x + FALL_X_SPEED * Time.deltaTime, base.transform.localPosition.y + FALL_Y_SPEED * Time.deltaTime, base.transform.localPosition.z);
 			return;
 		}
 		this._frames++;
-		if (this._frames < 60)
+		if (this._frames < FLY_FRAMES)
 		{
 			this._speedFacter += 0.008f;
 			float stepX = (this.targetTransform.position.x - base.transform.position.x) * this._speedFacter;
 			float stepY = (this.targetTransform.position.y - base.transform.position.y) * this._speedFacter;
 			base.transform.position = new Vector3(base.transform.position.x + stepX, base.transform.position.y + stepY, base.transform.position.z);
-			base.transform.localScale = new Vector3((float)(60 - this._frames) * 0.6f / 60f + 0.6f, (float)(60 - this._frames) * 0.6f / 60f + 0.6f, (float)(60 - this._frames) * 0.6f / 60f + 0.6f);
+			base.transform.localScale = new Vector3((float)(FLY_FRAMES - this._frames) * 0.6f / FLY_FRAMES + 0.6f, (float)(FLY_FRAMES - this._frames) * 0.6f / FLY_FRAMES + 0.6f, (float)(FLY_FRAMES - this._frames) * 0.6f / FLY_FRAMES + 0.6f);
 			if (StageManager.GetInstance().StageMode == 13)
 			{
-				base.transform.localPosition = new Vector3(base.transform.localPosition.x + (float)(60 - this._frames) * 0.3f, base.transform.localPosition.y, base.transform.localPosition.z);
+				base.transform.localPosition = new Vector3(base.transform.localPosition.x + (float)(FLY_FRAMES - this._frames) * X_OFFSET_FACTOR, base.transform.localPosition.y, base.transform.localPosition.z);
 			}
 			else if (this.offsetDirection == 1)
 			{
-				base.transform.localPosition = new Vector3(base.transform.localPosition.x + (float)(60 - this._frames) * 0.3f, base.transform.localPosition.y, base.transform.localPosition.z);
+				base.transform.localPosition = new Vector3(base.transform.localPosition.x + (float)(FLY_FRAMES - this._frames) * X_OFFSET_FACTOR, base.transform.localPosition.y, base.transform.localPosition.z);
 			}
 			else
 			{
-				base.transform.localPosition = new Vector3(base.transform.localPosition.x - (float)(60 - this._frames) * 0.3f, base.transform.localPosition.y, base.transform.localPosition.z);
+				base.transform.localPosition = new Vector3(base.transform.localPosition.x - (float)(FLY_FRAMES - this._frames) * X_OFFSET_FACTOR, base.transform.localPosition.y, base.transform.localPosition.z);
 			}
-			base.transform.localPosition = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y - (float)(60 - this._frames) * 0.25f, base.transform.localPosition.z);
+			base.transform.localPosition = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y - (float)(FLY_FRAMES - this._frames) * Y_OFFSET_FACTOR, base.transform.localPosition.z);
 			return;
 		}
 		MusicManager.GetInstance().PlaySE(5, 100, 3);

@@ -31,8 +31,8 @@ public class KingCubeColumPowerDisplay : MonoBehaviour
 		this.frameIndex = 0;
 		this._arrow1.depth = 100;
 		this._arrow2.depth = 100;
-		this._arrow1.alpha = 1f;
-		this._arrow2.alpha = 1f;
+		this._arrow1.alpha = ALPHA_START;
+		this._arrow2.alpha = ALPHA_START;
 		if (this.powerType == 3)
 		{
 			base.transform.Rotate(new Vector3(0f, 0f, -1f), 90f);
@@ -41,16 +41,16 @@ public class KingCubeColumPowerDisplay : MonoBehaviour
 
 	private void Update()
 	{
-		this._arrow1.transform.localPosition = new Vector3(16f + (float)(14 * this.frameIndex) * 1f / 40f, this._arrow1.transform.localPosition.y, this._arrow1.transform.localPosition.z);
+		this._arrow1.transform.localPosition = new Vector3(POS_START + (float)((POS_END - POS_START) * this.frameIndex) * 1f / TOTOAL_FRAMES, this._arrow1.transform.localPosition.y, this._arrow1.transform.localPosition.z);
 		this._arrow2.transform.localPosition = new Vector3(-this._arrow1.transform.localPosition.x, this._arrow2.transform.localPosition.y, this._arrow2.transform.localPosition.z);
 		this.frameIndex++;
-		this._arrow1.alpha -= 0.01f;
-		this._arrow2.alpha -= 0.01f;
-		if (this.frameIndex > 40)
+		this._arrow1.alpha -= ALPHA_STEP;
+		this._arrow2.alpha -= ALPHA_STEP;
+		if (this.frameIndex > TOTOAL_FRAMES)
 		{
 			this.frameIndex = 0;
-			this._arrow1.alpha = 1f;
-			this._arrow2.alpha = 1f;
+			this._arrow1.alpha = ALPHA_START;
+			this._arrow2.alpha = ALPHA_START;
 		}
 	}
 }

@@ -12,7 +12,7 @@ public class KingCubePowerPieceScript : MonoBehaviour
 	private UISprite _StarSprite1;
 	private UISprite _StarSprite2;
 	private UISprite _StarSprite3;
-	private int direction = 1;
+	private int direction = DIRECT_UP;
 	private int frameIndex;
 	private const int FRAME_GAP = 6;
 	private int SPEED = 420;
@@ -27,19 +27,19 @@ public class KingCubePowerPieceScript : MonoBehaviour
 		GameEngine.GetInstance().PowerBirth();
 		switch (this.direction)
 		{
-		case 1:
+		case DIRECT_UP:
 			this._sprite.transform.Rotate(new Vector3(0f, 0f, 1f), 90f);
 			this._StarSprite1.transform.Rotate(new Vector3(0f, 0f, 1f), 90f);
 			this._StarSprite2.transform.Rotate(new Vector3(0f, 0f, 1f), 90f);
 			this._StarSprite3.transform.Rotate(new Vector3(0f, 0f, 1f), 90f);
 			break;
-		case 2:
+		case DIRECT_DOWN:
 			this._sprite.transform.Rotate(new Vector3(0f, 0f, 1f), 270f);
 			this._StarSprite1.transform.Rotate(new Vector3(0f, 0f, 1f), 270f);
 			this._StarSprite2.transform.Rotate(new Vector3(0f, 0f, 1f), 270f);
 			this._StarSprite3.transform.Rotate(new Vector3(0f, 0f, 1f), 270f);
 			break;
-		case 3:
+		case DIRECT_LFET:
 			this._sprite.transform.Rotate(new Vector3(0f, 0f, 1f), 180f);
 			this._StarSprite1.transform.Rotate(new Vector3(0f, 0f, 1f), 180f);
 			this._StarSprite2.transform.Rotate(new Vector3(0f, 0f, 1f), 180f);
@@ -78,23 +78,23 @@ public class KingCubePowerPieceScript : MonoBehaviour
 			base.transform.localPosition = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y + (float)this.SPEED * Time.deltaTime, base.transform.localPosition.z);
 		}
 		this.frameIndex++;
-		this._sprite.spriteName = "CubeBullet" + (this.frameIndex / 6 % 7 + 1).ToString();
-		if (base.transform.localPosition.x < -200f)
+		this._sprite.spriteName = "CubeBullet" + (this.frameIndex / FRAME_GAP % 7 + 1).ToString();
+		if (base.transform.localPosition.x < -OFFSCREEN_MARGIN)
 		{
 			UnityEngine.Object.Destroy(base.gameObject);
 			GameEngine.GetInstance().PowerDestroy();
 		}
-		if (base.transform.localPosition.x > GameEngine.GetInstance().tileWidth * GameEngine.GetInstance().colum + 200f)
+		if (base.transform.localPosition.x > GameEngine.GetInstance().tileWidth * GameEngine.GetInstance().colum + OFFSCREEN_MARGIN)
 		{
 			UnityEngine.Object.Destroy(base.gameObject);
 			GameEngine.GetInstance().PowerDestroy();
 		}
-		if (base.transform.localPosition.y < GameEngine.GetInstance().tileHeight * GameEngine.GetInstance().CurrentWindowStartRow - 200f)
+		if (base.transform.localPosition.y < GameEngine.GetInstance().tileHeight * GameEngine.GetInstance().CurrentWindowStartRow - OFFSCREEN_MARGIN)
 		{
 			UnityEngine.Object.Destroy(base.gameObject);
 			GameEngine.GetInstance().PowerDestroy();
 		}
-		if (base.transform.localPosition.y > GameEngine.GetInstance().tileHeight * GameEngine.GetInstance().row + 200f)
+		if (base.transform.localPosition.y > GameEngine.GetInstance().tileHeight * GameEngine.GetInstance().row + OFFSCREEN_MARGIN)
 		{
 			UnityEngine.Object.Destroy(base.gameObject);
 			GameEngine.GetInstance().PowerDestroy();

@@ -37,7 +37,7 @@ public class MessageOKButton : MonoBehaviour
 		{
 		case MessageWindow.MESSAGE_GET_COINS:
 			
-			UIManager.GetInstance().ShowView(2);
+			UIManager.GetInstance().ShowView(UIManager.GAME_VIEW);
               
 			break;
 			

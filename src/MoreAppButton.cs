@@ -11,6 +11,6 @@ public class MoreAppButton : MonoBehaviour {
 	
 	void OnClick()
 	{
-		UIManager.GetInstance().ShowView(10);
+		UIManager.GetInstance().ShowView(UIManager.MORE_APPS_VIEW);
 	}
 }

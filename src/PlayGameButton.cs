@@ -8,6 +8,6 @@ public class PlayGameButton : MonoBehaviour {
 			return;
 		}
 		StageManager.GetInstance().GotoStage(UserManager.GetInstance().Stage);
-		UIManager.GetInstance().ShowView(2);
+		UIManager.GetInstance().ShowView(UIManager.GAME_VIEW);
 	}
 }

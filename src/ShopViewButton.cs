@@ -13,6 +13,6 @@ public class ShopViewButton : MonoBehaviour {
 
 	void OnClick()
 	{
-		UIManager.GetInstance().ShowView(5);
+		UIManager.GetInstance().ShowView(UIManager.SHOP_VIEW);
 	}
 }

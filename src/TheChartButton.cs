@@ -13,6 +13,6 @@ public class TheChartButton : MonoBehaviour {
 
 	void OnClick()
 	{
-		UIManager.GetInstance().ShowView(5);
+		UIManager.GetInstance().ShowView(UIManager.SHOP_VIEW);
 	}
 }

@@ -17,13 +17,13 @@ public class WaterFlowScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		frameIndex++;
-		if(frameIndex > 60) {
+		if(frameIndex > MAX_FRAMES * FRAME_GAP) {
 			frameIndex = 0;
 			_sprite.spriteName = "waterflow0001";
 			return;
 		}
-		if(frameIndex % 2 == 0) {
-			_sprite.spriteName = "waterflow" + (frameIndex/2).ToString("0000");
+		if(frameIndex % FRAME_GAP == 0) {
+			_sprite.spriteName = "waterflow" + (frameIndex/FRAME_GAP).ToString("0000");
 		}
 	}
 }
