@@ -926,8 +926,7 @@ public partial class StageData
     //不转换鸡
     public int GetGatherTypeEx(int iindex)
     {
-        int nCubeTypeSeted = _data[GetStageRow() + 2, iindex];
-        return nCubeTypeSeted;
+        return _data[GetStageRow() + 2, iindex];
     }
 
     public int GetActuralColumNum()
@@ -1003,8 +1002,7 @@ public partial class StageData
 
     public int GetBossCubeType(int index)
     {
-        int rtn = _data[GetStageRow() + 2, index];
-        return rtn;
+        return _data[GetStageRow() + 2, index];
     }
 
     public int GetBossAttackGap()//每隔多少步boss攻击,0表示无规律会尽快攻击

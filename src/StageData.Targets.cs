@@ -202,9 +202,7 @@ public partial class StageData
 
     public int GetBirthSailBoatRate()
     {
-        int rate = _data[GetStageRow() + 1, 7];
-
-        return rate;
+        return _data[GetStageRow() + 1, 7];
     }
 
     public bool IsBirthDarts()
@@ -216,9 +214,7 @@ public partial class StageData
 
     public int GetBirthDartsRate()
     {
-        int rate = _data[GetStageRow() + 1, 6];
-
-        return rate;
+        return _data[GetStageRow() + 1, 6];
     }
 
     public int GetGatherTarget(int iindex)
