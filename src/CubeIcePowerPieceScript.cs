@@ -18,7 +18,7 @@ public class CubeIcePowerPieceScript : MonoBehaviour
     /// Margin past the board edges before removal; 500 lets the piece travel well beyond the outer
     /// tiles.
     /// </summary>
-    private const int MAGIC_NUM = 500;
+    private const int OFFSCREEN_MARGIN = 500;
 
     private UISprite _sprite;
     private UISprite _sprite1;
@@ -50,16 +50,16 @@ public class CubeIcePowerPieceScript : MonoBehaviour
         switch (direction)
         {
             // Up lowers y and down raises it; any other value leaves the piece still.
-            case 1:
+            case DIRECT_UP:
                 transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y - SPEED * Time.deltaTime, transform.localPosition.z);
                 break;
-            case 2:
+            case DIRECT_DOWN:
                 transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y + SPEED * Time.deltaTime, transform.localPosition.z);
                 break;
-            case 3:
+            case DIRECT_LFET:
                 transform.localPosition = new Vector3(transform.localPosition.x - SPEED * Time.deltaTime, transform.localPosition.y, transform.localPosition.z);
                 break;
-            case 4:
+            case DIRECT_RIGHT:
                 transform.localPosition = new Vector3(transform.localPosition.x + SPEED * Time.deltaTime, transform.localPosition.y, transform.localPosition.z);
                 break;
         }
@@ -71,24 +71,24 @@ public class CubeIcePowerPieceScript : MonoBehaviour
 
 
 
-        if (transform.localPosition.x < -MAGIC_NUM)
+        if (transform.localPosition.x < -OFFSCREEN_MARGIN)
         {
             Destroy(gameObject);
             GameEngine.GetInstance().PowerDestroy();
         }
-        if (transform.localPosition.x > GameEngine.GetInstance().tileWidth * GameEngine.GetInstance().colum + MAGIC_NUM)
+        if (transform.localPosition.x > GameEngine.GetInstance().tileWidth * GameEngine.GetInstance().colum + OFFSCREEN_MARGIN)
         {
             Destroy(gameObject);
             GameEngine.GetInstance().PowerDestroy();
         }
         // The lower limit uses CurrentWindowStartRow, so leaving the visible window downward
         // removes the piece.
-        if (transform.localPosition.y < GameEngine.GetInstance().tileHeight * GameEngine.GetInstance().CurrentWindowStartRow - MAGIC_NUM)
+        if (transform.localPosition.y < GameEngine.GetInstance().tileHeight * GameEngine.GetInstance().CurrentWindowStartRow - OFFSCREEN_MARGIN)
         {
             Destroy(gameObject);
             GameEngine.GetInstance().PowerDestroy();
         }
-        if (transform.localPosition.y > GameEngine.GetInstance().tileHeight * GameEngine.GetInstance().row + MAGIC_NUM)
+        if (transform.localPosition.y > GameEngine.GetInstance().tileHeight * GameEngine.GetInstance().row + OFFSCREEN_MARGIN)
         {
             Destroy(gameObject);
             GameEngine.GetInstance().PowerDestroy();
