@@ -90,7 +90,9 @@ public class ShopTests
 		// higher level or more coins that the server holds
 		play.Dispose();
 		string records = System.IO.Path.Combine(play.Folder, "server-records.json");
-		System.IO.File.WriteAllText(records, System.IO.File.ReadAllText(records)
+		string stored = System.IO.File.ReadAllText(records);
+		Assert.Contains("\"money\":\"" + (corns + 1000) + "\"", stored);
+		System.IO.File.WriteAllText(records, stored
 			.Replace("\"money\":\"" + (corns + 1000) + "\"", "\"money\":\"" + (corns + 5000) + "\"")
 			.Replace("\"cur_process\":\"" + StageManager.HighestStage + "\"", "\"cur_process\":\"7\""));
 		using Play again = new Play(play.Folder);
