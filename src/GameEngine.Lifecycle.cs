@@ -213,7 +213,7 @@ public partial class GameEngine : MonoBehaviour
     foreach (GameObject obj in allCubes) {
       gc = (obj.GetComponent(typeof(GameCube))) as GameCube;
       if (gc.GetCOX() == xCo && gc.GetCOY() == yCo) {
-        gc.Covered = false;
+        gc.Covered =true;
       }
     }
   }
@@ -224,7 +224,7 @@ public partial class GameEngine : MonoBehaviour
     foreach (GameObject obj in allCubes) {
       gc = (obj.GetComponent(typeof(GameCube))) as GameCube;
       if (gc.GetCOX() == xCo && gc.GetCOY() == yCo) {
-        gc.Covered = true;
+        gc.Covered =false;
       }
     }
   }
