@@ -1,6 +1,6 @@
 /*
  * Holds the player's lives. Play is refused when none are left; nothing in the game spends a
- * life, so the count stays at its full value.
+ * life, so the count only grows, by the lives that a rewarded video adds.
  */
 public class LifeManager
 {
@@ -20,5 +20,10 @@ public class LifeManager
 
 	public int CurrentLives {
 		get { return _currentLives; }
+	}
+
+	public void AddLives (int lives)
+	{
+		_currentLives += lives;
 	}
 }

@@ -134,6 +134,7 @@ public class RewardAdManager : MonoBehaviour {
 			
 			break;
 		case REWARD_PURPOSE_LIFE:
+			LifeManager.GetInstance().AddLives(_rewardNumber);
 			MessageWindow.GetInstance().ShowWarning(_rewardNumber+" life added!");
 			break;
 		case REWARD_PURPOSE_PLAYON:

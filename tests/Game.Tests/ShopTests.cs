@@ -7,7 +7,7 @@ public class ShopTests
 	const string Store = "MessageWindow/goldCornsPurchaseWindowPrefab(Clone)";
 
 	[Fact]
-	public void AVideoWatchedToTheEndGivesItsCoinsAndTheyAreKept()
+	public void AVideoWatchedToTheEndGivesItsCoinsOrItsLifeAndTheCoinsAreKept()
 	{
 		string folder;
 		int corns;
@@ -17,6 +17,8 @@ public class ShopTests
 			corns = UserManager.GetInstance().Corns;
 			play.Do("tap MainView/bottomObjs/VideoAdsCoinsBonusButton");
 			Assert.Equal(corns + 100, UserManager.GetInstance().Corns);
+			play.Do("tap MainView/bottomObjs/VideoAdsLifeBonusButton");
+			Assert.Equal(LifeManager.MAX_LIVES + 1, LifeManager.GetInstance().CurrentLives);
 			Assert.Empty(Host.Errors);
 		}
 		using Play again = new Play(folder);
