@@ -21,6 +21,7 @@ public class RewardAdManager : MonoBehaviour {
 	void Start () {
 		_instance = this;
 		RewardBasedVideoAd.Instance.OnAdRewarded += HandleRewardBasedVideoRewarded;
+		ChartboostSDK.Chartboost.didCompleteRewardedVideo += HandleChartboostRewardVideoComplete;
 	}
 
 	public static RewardAdManager GetInstance(){

@@ -1,4 +1,6 @@
-// Stands in for the Chartboost ads SDK (namespace ChartboostSDK): a rewarded video caches at once and shows nothing.
+// Stands in for the Chartboost ads SDK (namespace ChartboostSDK): a rewarded video caches at once, shows nothing and completes at once.
+using System;
+
 namespace ChartboostSDK
 {
 	public class CBLocation
@@ -14,6 +16,8 @@ namespace ChartboostSDK
 	{
 		private static bool _rewardedVideoCached;
 
+		public static event Action<CBLocation, int> didCompleteRewardedVideo;
+
 		public static bool hasRewardedVideo(CBLocation location)
 		{
 			return _rewardedVideoCached;
@@ -27,6 +31,7 @@ namespace ChartboostSDK
 		public static void showRewardedVideo(CBLocation location)
 		{
 			_rewardedVideoCached = false;
+			didCompleteRewardedVideo?.Invoke(location, 0);
 		}
 	}
 }
